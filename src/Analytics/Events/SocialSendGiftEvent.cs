@@ -1,0 +1,17 @@
+namespace Analytics.Events {
+
+	/// <summary>
+	/// A gift sent to one recipient; no amount is recorded.
+	/// </summary>
+	public class SocialSendGiftEvent : SocialGiftEvent {
+
+		public readonly string recipientID;
+
+		public SocialSendGiftEvent( 	string giftID,
+										string recipientID,
+										string requestID ) : base( giftID, requestID ) {
+			this.recipientID = recipientID;
+		}
+	}
+
+}

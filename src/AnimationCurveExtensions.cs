@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public static class AnimationCurveExtensions {
+  /// <summary>
+  /// Time of the last key. An empty curve throws IndexOutOfRangeException.
+  /// </summary>
+  public static float EndTime(this AnimationCurve curve) {
+    var keys = curve.keys;
+    var key = keys[keys.Length - 1];
+    return key.time;
+  }
+}

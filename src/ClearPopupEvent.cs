@@ -1,0 +1,6 @@
+/// <summary>
+/// Event with no payload; its type alone is the signal.
+/// </summary>
+public class ClearPopupEvent : GameEvent 
+{
+}

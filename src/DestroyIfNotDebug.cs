@@ -1,0 +1,5 @@
+public class DestroyIfNotDebug : UnityEngine.MonoBehaviour {
+  void Awake() {
+    UnityEngine.Object.Destroy(gameObject);
+  }
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class EasyPause : MonoBehaviour {
+  public KeyCode pauseKey;
+}  // EasyPause

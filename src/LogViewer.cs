@@ -1,0 +1,7 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component; it adds no behaviour to its object.
+/// </summary>
+public class LogViewer : MonoBehaviour {}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Carries no data. Its type alone is the event.
+/// </summary>
+public class PerformanceRefreshEvent : GameEvent
+{
+}

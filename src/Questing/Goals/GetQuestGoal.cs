@@ -1,0 +1,9 @@
+namespace Questing.Goals
+{
+	/// <summary>
+	/// Progresses on each goal increment event.
+	/// </summary>
+	public class GetQuestGoal : BaseQuestGoal<GoalIncrementEvent>
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Questing {
+  /// <summary>
+  /// Marker event raised when a quest is reset; it carries no data.
+  /// </summary>
+  public class QuestResetEvent : GameEvent {}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Read only attribute.
+/// </summary>
+public class ReadOnlyAttribute : PropertyAttribute
+{
+}

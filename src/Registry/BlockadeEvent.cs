@@ -1,0 +1,30 @@
+using Foundation.Tasks;
+
+namespace Registry {
+    /// <summary>
+    /// Each blocked or inactive signal pairs with an unblocked or active counterpart; a sender that
+    /// raises one is expected to raise its partner so the paused system resumes.
+    /// </summary>
+    public static class BlockadeEvent {
+        public sealed class PopupsBlocked : GameEvent { }
+        public sealed class PopupsUnblocked : GameEvent { }
+        public sealed class PopupInputBlocked : GameEvent { }
+        public sealed class PopupInputUnblocked : GameEvent { }
+        public sealed class SceneChangeBlocked : GameEvent { }
+        public sealed class SceneChangeUnblocked : GameEvent { }
+        public sealed class InputBlocked : GameEvent { }
+        public sealed class InputUnblocked : GameEvent { }
+        public sealed class ReactionsBlocked : GameEvent { }
+        public sealed class ReactionsUnblocked : GameEvent { }
+        public sealed class BossActionsBlocked : GameEvent { }
+        public sealed class BossActionsUnblocked : GameEvent { }
+        public sealed class CameraPanBlocked : GameEvent { }
+        public sealed class CameraPanUnblocked : GameEvent { }
+        public sealed class EndOfRoundBlocked : GameEvent { }
+        public sealed class EndOfRoundUnblocked : GameEvent { }
+        public sealed class TurnActive : GameEvent { }
+        public sealed class TurnInactive : GameEvent { }
+        public sealed class ShotModifiersBlocked : GameEvent { }
+        public sealed class ShotModifiersUnblocked : GameEvent { }
+    }
+}

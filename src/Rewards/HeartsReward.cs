@@ -1,0 +1,14 @@
+namespace Rewards {
+    public sealed class HeartsReward : Reward {
+        public HeartsReward() { }
+
+        public void Apply(int count) {
+            // Adds to the stored lives with no cap applied here.
+            GlobalState.User.purchasables.hearts.quantity += count;
+        }
+
+        public string GetAssetName() {
+            return "heart_icon";
+        }
+    }
+}

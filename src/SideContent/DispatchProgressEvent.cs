@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace SideContent
+{
+  /// <summary>
+  /// Animator state hook that pushes a fixed map progress value each time its state is entered.
+  /// </summary>
+  public class DispatchProgressEvent : StateMachineBehaviour
+  {
+    [SerializeField]
+    private int progress;
+
+    private void OnStateEnter(Animator animator, AnimatorStateInfo animatorStateInfo, int layerIndex)
+    {
+      GlobalState.EventService.Dispatch<SetMapProgressEvent>(new SetMapProgressEvent(progress));
+    }
+  } 
+}

@@ -1,0 +1,7 @@
+namespace UI.Popup.Help.Event
+{
+	public sealed class FTUEPopupOutroFinishedEvent : GameEvent
+	{
+
+	}
+}
