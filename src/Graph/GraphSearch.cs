@@ -19,8 +19,7 @@ namespace Graph
             bool includeTouching = false)
             where T : GraphElement<T>
         {
-            // Descend is shown without its body; the return value comes straight from it and
-            // visited is cleared afterwards.
+            // The return value comes straight from Descend and visited is cleared afterwards.
             var result = Descend(origin, startValue, strategy, includeTouching);
             visited.Clear();
             return result;

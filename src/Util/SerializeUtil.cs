@@ -9,7 +9,7 @@ namespace Util
 		/// Round-trips through a JSON string, so only what Json.NET serializes survives the
 		/// conversion.
 		/// </summary>
-		public static T FromGenericObject<T>(IDictionary<string, object> genericObject) where T : class
+		public static T FromGenericObject<T>(this IDictionary<string, object> genericObject) where T : class
 		{
 			return JsonConvert.DeserializeObject<T>(JsonConvert.SerializeObject(genericObject));
 		}

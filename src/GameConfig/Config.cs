@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace GameConfig
+{
+	/// <summary>
+	/// The game's settings, read from the Config data file in Resources.
+	/// </summary>
+	public class Config
+	{
+		public static Config Load()
+		{
+			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);
+		}
+	}
+}

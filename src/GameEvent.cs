@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of every game event sent through the EventService.
+/// </summary>
+public class GameEvent
+{
+}

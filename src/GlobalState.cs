@@ -1,0 +1,80 @@
+using System;
+using System.Collections;
+using GameConfig;
+using Service;
+using UnityEngine;
+
+/// <summary>
+/// The game's start object: it creates the services, loads the config and connects to the backend,
+/// then sends GSInitializedEvent. It survives scene loads; a second one destroys itself.
+/// </summary>
+public class GlobalState : Util.SingletonBehaviour<GlobalState>
+{
+	public static EventService EventService { get; private set; }
+
+	public static SceneService SceneService { get; private set; }
+
+	public static InitializerService InitializerService { get; private set; }
+
+	public static UpdateService UpdateService { get; private set; }
+
+	public static AssetService AssetService { get; private set; }
+
+	public static BlockadeService Blockade { get; private set; }
+
+	public static TransformService TransformService { get; private set; }
+
+	public static UI.Popup.PopupService PopupService { get; private set; }
+
+	public Config Config { get; private set; }
+
+	public Services Services { get; private set; }
+
+	public static gs.log.Logger GetLogger(Type type)
+	{
+		return new gs.log.Logger(type.Name);
+	}
+
+	public Coroutine RunCoroutine(IEnumerator routine)
+	{
+		return StartCoroutine(routine);
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+		if (Instance != this)
+		{
+			return;
+		}
+
+		EventService = new EventService();
+		SceneService = new SceneService();
+		InitializerService = new InitializerService();
+		UpdateService = new UpdateService();
+		AssetService = new AssetService();
+		Blockade = new BlockadeService();
+		TransformService = new TransformService();
+		PopupService = new UI.Popup.PopupService();
+		Services = new Services();
+		Services.SetInstance(TransformService);
+		Config = Config.Load();
+
+		RunCoroutine(ConnectBackend());
+	}
+
+	private IEnumerator ConnectBackend()
+	{
+		yield return gs.GS.Init();
+		EventService.Dispatch(new GSInitializedEvent());
+	}
+
+	private void Update()
+	{
+		if (Instance == this)
+		{
+			InitializerService.InitializePending();
+			UpdateService.OnUpdate();
+		}
+	}
+}

@@ -1,0 +1,8 @@
+namespace UI.Popup
+{
+	public enum PopupPriority
+	{
+		Normal,
+		High
+	}
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class SingletonTests : GameTest
+	{
+		[Fact]
+		public void SecondGlobalStateDestroysItsOwnObject()
+		{
+			GlobalState first = GlobalState.Instance;
+			var second = new GameObject("Second").AddComponent<GlobalState>();
+			PlayerLoop.Step();
+
+			Assert.True(second == null);
+			Assert.Same(first, GlobalState.Instance);
+		}
+
+		[Fact]
+		public void KeptObjectsSurviveSceneLoadsUntilDestroyedOnCommand()
+		{
+			GlobalState first = GlobalState.Instance;
+			var kept = new GameObject("Kept").AddComponent<DontDestroyOnLoad>();
+			var sceneObject = new GameObject("SceneObject");
+
+			SceneManager.LoadScene("Scenes/Map");
+			PlayerLoop.Step();
+			Assert.True(sceneObject == null);
+			Assert.False(kept == null);
+			Assert.False(first == null);
+			Assert.Same(first, GlobalState.Instance);
+
+			kept.DestroyOnCommand(0.5f);
+			PlayerLoop.Step();
+			Assert.False(kept == null);
+			PlayerLoop.Run(30);
+			Assert.True(kept == null);
+		}
+	}
+}
