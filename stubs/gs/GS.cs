@@ -13,6 +13,7 @@ namespace gs
 		public static IEnumerator Init()
 		{
 			Ready = false;
+			Api = new Api();
 			yield return null;
 			Ready = true;
 		}
