@@ -1,4 +1,3 @@
-using GoldenHeart;
 using Service;
 using Social;
 using Util;

@@ -26,6 +26,11 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static UI.Popup.PopupService PopupService { get; private set; }
 
+	public static InboxService InboxService
+	{
+		get { return Instance.Services.Get<InboxService>(); }
+	}
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -58,6 +63,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		PopupService = new UI.Popup.PopupService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
+		Services.SetInstance(new FBService());
+		Services.SetInstance(new FBFriendService());
 		Config = Config.Load();
 
 		RunCoroutine(ConnectBackend());

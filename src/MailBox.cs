@@ -76,7 +76,7 @@ public class MailBox : MonoBehaviour
 
                         var targetSocialId = senderID;
                         var heartsGifted = quantity;
-                        GlobalState.EventService.Dispatch<GiftReceivedEvent>(new GiftReceivedEvent(id, targetSocialId, heartsGifted));
+                        GlobalState.EventService.Dispatch<GiftReceivedEvent>(new GiftReceivedEvent(id, targetSocialId, heartsGifted, null));
 
                     }
                     break;

@@ -18,6 +18,7 @@ namespace Host
 			PlayerLoop.Reset();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
+			SocialScenes.Register(globalStateObject);
 
 			bool initialized = false;
 			Action onInitialized = null;

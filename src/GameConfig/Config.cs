@@ -8,6 +8,11 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public StoreConfig stores;
+		public SocialConfig social;
+		public FBDataConfig fbData;
+		public AdminGiftConfig adminGift;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

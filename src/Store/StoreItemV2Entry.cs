@@ -1,12 +1,10 @@
 using System;
 using GameConfig;
-using Services;
 using UI;
 using UI.Popup;
 using UnityEngine;
 using UnityEngine.UI;
 using Localization;
-using Meta.Services.PlayerMigration;
 
 namespace Store
 {
@@ -98,7 +96,7 @@ namespace Store
                 {
                     int secondsPerHour = 3600;
                     var numHours = bundledItem.quantity / secondsPerHour;
-                    singleItem.SetQuantity(bundledItem.quantity * numHours);
+                    singleItem.SetQuantity(numHours);
                 }
                 else
                 {

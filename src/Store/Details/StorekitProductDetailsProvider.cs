@@ -34,8 +34,8 @@ namespace Store.Details
 				rewards.Add(new StorekitItemDetails(bundledItem.itemID, quantity, quantity));
 			}
             
-			// The second argument is "0" when the active scene is Map, otherwise "1".
-			StorekitProductDetails details = new StorekitProductDetails(GlobalState.User.maxLevel.ToString(), (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Map" ? 0 : 1).ToString(), string.Empty, rewards);
+			// The second argument is "0" when the active scene is the map, otherwise "1".
+			StorekitProductDetails details = new StorekitProductDetails(GlobalState.User.maxLevel.ToString(), (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Scenes/Map" ? 0 : 1).ToString(), string.Empty, rewards);
 			return details;
 		}
 	}

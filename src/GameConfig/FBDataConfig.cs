@@ -1,0 +1,7 @@
+namespace GameConfig
+{
+	public class FBDataConfig
+	{
+		public string FB_URL;
+	}
+}
