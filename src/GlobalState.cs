@@ -26,6 +26,10 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static UI.Popup.PopupService PopupService { get; private set; }
 
+	public static Localization.TranslationService TranslationService { get; private set; }
+
+	public static Sound.SoundService SoundService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -56,6 +60,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Blockade = new BlockadeService();
 		TransformService = new TransformService();
 		PopupService = new UI.Popup.PopupService();
+		TranslationService = new Localization.TranslationService();
+		SoundService = new Sound.SoundService(gameObject);
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();

@@ -1,5 +1,4 @@
 using UI.Popup;
-using UI.Popup.SettingsPopupElements;
 using UnityEngine;
 
 namespace UI.Callbacks

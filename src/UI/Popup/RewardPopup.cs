@@ -1,4 +1,3 @@
-using Model.Rank;
 using Util;
 
 namespace UI.Popup

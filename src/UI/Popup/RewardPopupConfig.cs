@@ -1,5 +1,4 @@
 using LiveEvents.Model;
-using Model.Rank;
 
 namespace UI.Popup
 {
