@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using Registry;
-using Registry.BlockadeEvent;
+using static Registry.BlockadeEvent;
 
 /// <summary>
 /// Blocks input from state entry until the animator is advanced.

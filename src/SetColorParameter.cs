@@ -11,7 +11,7 @@ public class SetColorParameter : StateMachineBehaviour {
 		// read.
 		FrameUtil.AtEndOfFrame( () => {
 			// Red is the default when there is no model.
-			int colorID = (int)BubbleColor.RED;
+			int colorID = (int)BubbleColor.Red;
 		  	Bubble bubbleModel = GetBubbleModel ( animator );
 		  	if ( bubbleModel != null ) {
 		  		colorID = (int)bubbleModel.Color;

@@ -8,6 +8,10 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public BubblesConfig bubbles;
+
+		public ImpactEffectConfig impactEffect;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

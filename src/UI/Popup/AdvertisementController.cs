@@ -10,6 +10,8 @@ using Model.Boosters;
 
 namespace UI.Popup
 {
+	using Util = global::Util;
+
 	/// <summary>
 	/// Controls the flow of setting rewards and how they are determined
 	/// </summary>

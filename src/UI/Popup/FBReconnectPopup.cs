@@ -34,7 +34,7 @@ namespace UI.Popup
                 }
             }
                 
-            Util.SingletonBehaviour<GlobalState>.Instance.Services.Get<FBService>().LoginWithReadPermissions(null);
+            global::Util.SingletonBehaviour<GlobalState>.Instance.Services.Get<FBService>().LoginWithReadPermissions(null);
         }
 
 

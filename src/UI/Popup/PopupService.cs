@@ -50,7 +50,7 @@ namespace UI.Popup
 
 		public void EnqueueWithDelay(float seconds, PopupConfig config)
 		{
-			Util.FrameUtil.AfterDelay(seconds, () => Enqueue(config));
+			global::Util.FrameUtil.AfterDelay(seconds, () => Enqueue(config));
 		}
 
 		public void RemovePopupByType(PopupType type)

@@ -1,0 +1,9 @@
+namespace Animation
+{
+	public enum AnimationType
+	{
+		Pop,
+		Cull,
+		RescueGoal
+	}
+}

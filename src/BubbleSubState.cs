@@ -1,0 +1,5 @@
+public enum BubbleSubState
+{
+	None,
+	Invincible
+}

@@ -1,0 +1,8 @@
+namespace GameTween
+{
+	public enum TweenMethod
+	{
+		PositionFrom,
+		PositionTo
+	}
+}

@@ -1,0 +1,59 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace Model
+{
+	/// <summary>
+	/// One bubble of a puzzle: its type, grid position and modifiers.
+	/// </summary>
+	[Serializable]
+	public class BubbleData
+	{
+		[Serializable]
+		public class ModifierData
+		{
+			public BubbleModifierType type;
+			public string data;
+		}
+
+		[SerializeField]
+		private BubbleType type;
+
+		[SerializeField]
+		private int x;
+
+		[SerializeField]
+		private int y;
+
+		public List<ModifierData> modifiers;
+
+		public BubbleType Type
+		{
+			get { return type; }
+			set { type = value; }
+		}
+
+		public int X
+		{
+			get { return x; }
+		}
+
+		public int Y
+		{
+			get { return y; }
+		}
+
+		public BubbleData CloneAt(int x, int y)
+		{
+			var clone = (BubbleData)MemberwiseClone();
+			clone.x = x;
+			clone.y = y;
+			if (modifiers != null)
+			{
+				clone.modifiers = modifiers.ConvertAll(m => new ModifierData { type = m.type, data = m.data });
+			}
+			return clone;
+		}
+	}
+}

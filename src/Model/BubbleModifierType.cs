@@ -1,0 +1,14 @@
+namespace Model
+{
+	public enum BubbleModifierType
+	{
+		Bees,
+		BossStartPosition,
+		Ladybug,
+		RandomColorCycle,
+		Random,
+		RopeStopper,
+		Shell,
+		TurnCounter
+	}
+}

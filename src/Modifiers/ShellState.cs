@@ -1,0 +1,8 @@
+namespace Modifiers
+{
+	public enum ShellState
+	{
+		Closed,
+		Open
+	}
+}

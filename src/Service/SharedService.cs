@@ -1,0 +1,9 @@
+namespace Service
+{
+	/// <summary>
+	/// Marks a service shared across scenes.
+	/// </summary>
+	public interface SharedService
+	{
+	}
+}
