@@ -16,6 +16,7 @@ namespace Modifiers
 	public abstract class BubbleModifier : ScriptableObject
 	{
 		private const string TEXT_NAME = "Modifier Text";
+		private const string BUBBLE_TEXT_NAME = "Bubble Text";
 		private const string EDITOR_SPRITE_NAME = "Modifier Sprite";
 
 		private static Dictionary<BubbleModifierType, Type> registered;
@@ -63,25 +64,36 @@ namespace Modifiers
 
 		protected abstract void ModifyEditorObject(GameObject target, BubbleData.ModifierData data, BubbleData bubbleData);
 
+		/// <summary>
+		/// Adds one more label to the bubble.
+		/// </summary>
 		protected void AddTextToBubble(GameObject target, string text)
 		{
-			var textObject = new GameObject(TEXT_NAME);
-			textObject.transform.SetParent(target.transform, false);
-			textObject.AddComponent<Text>().text = text;
+			CreateText(target, TEXT_NAME, text);
 		}
 
+		/// <summary>
+		/// Sets the bubble's own label, made on first use.
+		/// </summary>
 		protected void SetBubbleText(GameObject target, string text)
 		{
-			Text bubbleText = target.GetComponentsInChildren<Text>().FirstOrDefault(t => t.name == TEXT_NAME);
+			Transform bubbleText = target.transform.Find(BUBBLE_TEXT_NAME);
 
 			if (bubbleText == null)
 			{
-				AddTextToBubble(target, text);
+				CreateText(target, BUBBLE_TEXT_NAME, text);
 			}
 			else
 			{
-				bubbleText.text = text;
+				bubbleText.GetComponent<Text>().text = text;
 			}
+		}
+
+		private static void CreateText(GameObject target, string name, string text)
+		{
+			var textObject = new GameObject(name);
+			textObject.transform.SetParent(target.transform, false);
+			textObject.AddComponent<Text>().text = text;
 		}
 
 		protected void SetEditorSprite(GameObject target, Sprite sprite, bool nativeSize)

@@ -81,6 +81,7 @@ namespace Modifiers
             if ( bubbleData.modifiers.All( m => m.type != BubbleModifierType.Random ) )
             {
                 Sprite editorSprite;
+                sprites = sprites ?? LoadSprites();
 
                 if ( !sprites.TryGetValue( bubbleData.Type, out editorSprite ) )
                 {
@@ -90,6 +91,15 @@ namespace Modifiers
 
                 SetEditorSprite( target, editorSprite, false );
             }
+        }
+
+        /// <summary>
+        /// One dice sprite per colour type, and the colourless one, named after the bubble type.
+        /// </summary>
+        private Dictionary<BubbleType, Sprite> LoadSprites()
+        {
+            return colorMap.Keys.Concat( new[] { BubbleType.Colorless } )
+                .ToDictionary( type => type, type => GlobalState.AssetService.LoadAsset<Sprite>( SPRITE_PATH + type ) );
         }
     }
 }
