@@ -8,6 +8,10 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public BubblesConfig bubbles;
+
+		public ImpactEffectConfig impactEffect;
+
 		public StoreConfig stores;
 		public SocialConfig social;
 		public FBDataConfig fbData;

@@ -1,7 +1,7 @@
 namespace Service
 {
 	/// <summary>
-	/// Marks a service that other parts look up through GlobalState.Instance.Services.
+	/// Marks a service shared across scenes.
 	/// </summary>
 	public interface SharedService
 	{
