@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Facebook.Unity;
 using gs;
+using Social;
 using UI.Popup;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,28 @@ namespace Game.Tests
 			var friend = new Api();
 			friend.ConnectFacebook(friendID, "token", null);
 			friend.inbox.Send(to, type, type == "gift" ? "GIFT_HEARTS_SUB" : "REQUEST_HEARTS_SUB", data, null);
+		}
+
+		[Fact]
+		public void LivesAreSentAndRequestedThroughTheInbox()
+		{
+			SocialTests.LogIn();
+			var friend = new Api();
+			friend.ConnectFacebook("200", "token", null);
+			List<object> received = null;
+
+			InboxHelper.SendLives(new[] { "200" });
+			InboxHelper.RequestLives(new[] { "200" });
+			friend.inbox.List(list => received = list);
+			PlayerLoop.Step();
+
+			var gift = (Dictionary<string, object>)received[0];
+			Assert.Equal(FB.Account.Id, gift["fromId"]);
+			Assert.Equal("gift", gift["type"]);
+			Assert.Equal(1, ((Dictionary<string, object>)gift["data"])["quantity"]);
+			Assert.Equal("request", ((Dictionary<string, object>)received[1])["type"]);
+			Assert.Equal(new[] { "200" }, FB.SentRequests[0].To);
+			Assert.Equal("Here is a heart for you!", FB.SentRequests[0].Message);
 		}
 
 		[Fact]

@@ -94,6 +94,25 @@ namespace Game.Tests
 			Assert.Same(entry.transform.Find("Selected").GetComponent<Toggle>(), entry.ToggleSelector);
 		}
 
+		[Theory]
+		[InlineData(false, "Connected")]
+		[InlineData(true, "Not Connected")]
+		public void ReconnectPopupLogsInAndReportsTheResult(bool declines, string title)
+		{
+			FB.Account.DeclinesLogin = declines;
+			PopupHelper.Enqueue(PopupType.FBReconnect);
+			PopupHelper.Enqueue(PopupType.FBReconnect);
+			var popup = (FBReconnectPopup)GlobalState.PopupService.Current;
+
+			popup.Login();
+			Assert.Empty(GlobalState.PopupService.Queue);
+			PlayerLoop.Step();
+
+			Assert.Equal(!declines, Facebook.LoggedIn);
+			Assert.IsType<MessagePopupConfig>(GlobalState.PopupService.Current.Config);
+			Assert.Equal(title, GlobalState.PopupService.Current.Config.title);
+		}
+
 		[Fact]
 		public void SupportPageOpensWebViewAndReturnsToSettings()
 		{
