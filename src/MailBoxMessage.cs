@@ -100,6 +100,7 @@ public class MailBoxMessage : MonoBehaviour
                 {
                     title = header,
                     mainText = message,
+                    Type = PopupType.Generic,
                 };
 
                 GlobalState.PopupService.EnqueueInFront(popupConfig);

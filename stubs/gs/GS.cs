@@ -13,7 +13,7 @@ namespace gs
 		public static IEnumerator Init()
 		{
 			Ready = false;
-			Api = new Api();
+			Api.SocialId = null;
 			yield return null;
 			Ready = true;
 		}

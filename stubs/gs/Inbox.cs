@@ -43,7 +43,7 @@ namespace gs
 					MessagesOf(id).Add(new Dictionary<string, object>
 					{
 						{ "id", Guid.NewGuid().ToString("N") },
-						{ "fromId", api.PlayerId },
+						{ "fromId", api.InboxId },
 						{ "type", type },
 						{ "subject", subject },
 						{ "data", parameters != null ? new Dictionary<string, object>(parameters) : new Dictionary<string, object>() },
@@ -59,13 +59,13 @@ namespace gs
 		/// </summary>
 		public void List(Action<List<object>> callback)
 		{
-			var list = MessagesOf(api.PlayerId).Select(message => (object)new Dictionary<string, object>(message)).ToList();
+			var list = MessagesOf(api.InboxId).Select(message => (object)new Dictionary<string, object>(message)).ToList();
 			Api.Answer(callback, list);
 		}
 
 		public void Del(List<string> messageIDs, Action<bool> callback)
 		{
-			int removed = MessagesOf(api.PlayerId).RemoveAll(message => messageIDs.Contains((string)message["id"]));
+			int removed = MessagesOf(api.InboxId).RemoveAll(message => messageIDs.Contains((string)message["id"]));
 			Api.Answer(callback, removed > 0);
 		}
 

@@ -47,7 +47,7 @@ namespace Game.Tests
 			Assert.Equal(PopupType.NoMail, GlobalState.PopupService.Current.Config.Type);
 			GlobalState.PopupService.Current.Close();
 
-			SendFromFriend("200", GS.Api.PlayerId, "gift", new Dictionary<string, object> { { "type", "hearts" }, { "quantity", 1 } });
+			SendFromFriend("200", GS.Api.ClientId, "gift", new Dictionary<string, object> { { "type", "hearts" }, { "quantity", 1 } });
 			Assert.Empty(GlobalState.InboxService.Messages);
 			PlayerLoop.Step();
 			button.ShowMail();
