@@ -26,6 +26,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static UI.Popup.PopupService PopupService { get; private set; }
 
+	public static UserStateService User { get; private set; }
+
+	public static CollectablesService Collectables { get; private set; }
+
+	public static RewardService RewardService { get; private set; }
+
+	public static TutorialService TutorialService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -56,6 +64,10 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Blockade = new BlockadeService();
 		TransformService = new TransformService();
 		PopupService = new UI.Popup.PopupService();
+		User = new UserStateService();
+		Collectables = new CollectablesService();
+		RewardService = new RewardService();
+		TutorialService = new TutorialService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();

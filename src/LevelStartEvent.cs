@@ -1,0 +1,6 @@
+/// <summary>
+/// Sent when a level starts.
+/// </summary>
+public class LevelStartEvent : GameEvent
+{
+}

@@ -1,0 +1,107 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Facebook.MiniJSON;
+using State;
+using UnityEngine;
+
+namespace Service
+{
+	/// <summary>
+	/// The player's saved state. It is read from a JSON file under Application.persistentDataPath
+	/// when the game starts and written back whenever one of its parts changes.
+	/// </summary>
+	public class UserStateService : PersistableStateHandler
+	{
+		private const string FILE_NAME = "UserState.json";
+		private const string MAX_LEVEL = "maxLevel";
+		private const string MAX_LEVEL_TYPE = "maxLevelType";
+		private const string LEVELS = "levels";
+
+		public UserStateService()
+		{
+			Initialize(Load());
+		}
+
+		public long maxLevel
+		{
+			get { return GetValue<long>(MAX_LEVEL, 1L); }
+			set
+			{
+				SetValue<long>(MAX_LEVEL, value, true);
+				AddLevels();
+			}
+		}
+
+		public int maxLevelType
+		{
+			get { return GetValue<int>(MAX_LEVEL_TYPE, 0); }
+			set { SetValue<int>(MAX_LEVEL_TYPE, value, true); }
+		}
+
+		/// <summary>
+		/// The user's record per level number; every level up to maxLevel has one.
+		/// </summary>
+		public Dictionary<int, LevelProgress> levels { get; private set; }
+
+		public Purchasables purchasables { get; private set; }
+
+		public PVPState pvp { get; private set; }
+
+		public Collection collection { get; private set; }
+
+		public override void Initialize(IDictionary<string, object> topLevelState)
+		{
+			base.Initialize(topLevelState);
+
+			levels = new Dictionary<int, LevelProgress>();
+			foreach (var key in GetOrCreateStateContainer(LEVELS).Keys.ToList())
+			{
+				AddLevel(int.Parse(key));
+			}
+			AddLevels();
+
+			purchasables = BuildStateHandler<Purchasables>(state);
+			pvp = BuildStateHandler<PVPState>(state);
+			collection = BuildStateHandler<Collection>(state);
+		}
+
+		protected override void OnStateChanged()
+		{
+			base.OnStateChanged();
+			Save();
+		}
+
+		private void AddLevels()
+		{
+			for (int level = 1; level <= maxLevel; level++)
+			{
+				if (!levels.ContainsKey(level))
+				{
+					AddLevel(level);
+				}
+			}
+		}
+
+		private void AddLevel(int level)
+		{
+			levels[level] = BuildStateHandlerWithKeyAndCallback<LevelProgress>(level.ToString(), GetOrCreateStateContainer(LEVELS), NotifyListenersCallback);
+		}
+
+		private static string FilePath
+		{
+			get { return Path.Combine(Application.persistentDataPath, FILE_NAME); }
+		}
+
+		private static IDictionary<string, object> Load()
+		{
+			var saved = File.Exists(FilePath) ? Json.Deserialize(File.ReadAllText(FilePath)) as IDictionary<string, object> : null;
+			return saved ?? new Dictionary<string, object>();
+		}
+
+		private void Save()
+		{
+			File.WriteAllText(FilePath, Json.Serialize(state));
+		}
+	}
+}

@@ -1,0 +1,35 @@
+namespace State {
+  // Lives: one is needed to enter a level. Unlimited lives last until their end time.
+  public class Hearts : PersistableStateHandler {
+    private const string QUANTITY = "quantity";
+    private const string UNLIMITED_UNTIL = "unlimitedUntil";
+
+    // A new player starts with a full set of lives.
+    private const long START_QUANTITY = 5L;
+
+    public Hearts() {}
+
+    public long quantity {
+      get { return GetValue<long>(QUANTITY, START_QUANTITY); }
+      set { SetValue<long>(QUANTITY, value, true); }
+    }
+
+    /// <summary>
+    /// Unix time in seconds until which lives are unlimited.
+    /// </summary>
+    public long unlimitedUntil {
+      get { return GetValue<long>(UNLIMITED_UNTIL, 0L); }
+    }
+
+    public bool UnlimitedLives {
+      get { return Util.DateTimeUtil.GetUnixTime() < unlimitedUntil; }
+    }
+
+    /// <summary>
+    /// Lives are unlimited for the given number of seconds from now.
+    /// </summary>
+    public void ActivateUnlimitedLives(int seconds) {
+      SetValue<long>(UNLIMITED_UNTIL, Util.DateTimeUtil.GetUnixTime() + seconds, true);
+    }
+  }
+}

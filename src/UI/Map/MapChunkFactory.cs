@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace UI.Map
+{
+    /// <summary>
+    /// Asset the map scene's chunks come from.
+    /// </summary>
+    public class MapChunkFactory : ScriptableObject
+    {
+    }
+}
