@@ -11,6 +11,7 @@ namespace GameConfig
 		public BubblesConfig bubbles;
 
 		public ImpactEffectConfig impactEffect;
+		public bool development;
 
 		public static Config Load()
 		{
