@@ -82,6 +82,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services.SetInstance(TransformService);
 		Services.SetInstance(new FBService());
 		Services.SetInstance(new FBFriendService());
+		Services.SetInstance(new StoreService());
+		Services.SetInstance(new Advertisements.AdvertisementService());
 		Config = Config.Load();
 
 		RunCoroutine(ConnectBackend());

@@ -17,6 +17,7 @@ namespace GameConfig
 		public SocialConfig social;
 		public FBDataConfig fbData;
 		public AdminGiftConfig adminGift;
+		public AdvertisementConfig advertisements;
 
 		public static Config Load()
 		{

@@ -75,6 +75,7 @@ namespace Service
 			if (success)
 			{
 				GS.Api.ConnectFacebook(AccessToken.CurrentAccessToken.UserId, AccessToken.CurrentAccessToken.TokenString, null);
+				GlobalState.User.hasConnectedFacebook = true;
 			}
 
 			FBEventType type = success ? FBEventType.Success : (result.Cancelled ? FBEventType.Cancelled : FBEventType.Error);

@@ -14,6 +14,9 @@ namespace Service
 	/// </summary>
 	public class StoreService
 	{
+		private const string UNLIMITED_LIVES = "unlimited_lives";
+		private const string UNLIMITED_HEARTS_REWARD = "unlimitedHearts";
+
 		private readonly AbstractStoreAnalytics analytics = new StorekitStoreAnalytics();
 
 		public StoreService()
@@ -36,10 +39,13 @@ namespace Service
 			string sku = purchase.Product.definition.id;
 			StoreConfig.StoreItem storeItem = StoreHelper.FindStoreItem(GlobalState.Instance.Config.stores, sku);
 
+			GlobalState.User.hasPaid++;
 			GlobalState.User.purchasables.coins.quantity += storeItem.coins;
 			foreach (StoreConfig.BundledItem bundledItem in storeItem.bundledItems)
 			{
-				GlobalState.RewardService.Create(bundledItem.itemID).Apply(bundledItem.quantity);
+				// The store's unlimited lives are the unlimited-hearts reward; other items are rewards of their own id.
+				string rewardType = bundledItem.itemID == UNLIMITED_LIVES ? UNLIMITED_HEARTS_REWARD : bundledItem.itemID;
+				GlobalState.RewardService.Create(rewardType).Apply(bundledItem.quantity);
 			}
 
 			analytics.Track(new StorekitPaymentProcessor(purchase), sku);

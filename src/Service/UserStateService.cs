@@ -17,6 +17,8 @@ namespace Service
 		private const string MAX_LEVEL = "maxLevel";
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
 		private const string LEVELS = "levels";
+		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
+		private const string HAS_PAID = "hasPaid";
 
 		public UserStateService()
 		{
@@ -44,6 +46,23 @@ namespace Service
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
 
+		public bool hasConnectedFacebook
+		{
+			get { return GetValue<bool>(HAS_CONNECTED_FACEBOOK, false); }
+			set { SetValue<bool>(HAS_CONNECTED_FACEBOOK, value, true); }
+		}
+
+		/// <summary>
+		/// How many purchases the player has paid for.
+		/// </summary>
+		public long hasPaid
+		{
+			get { return GetValue<long>(HAS_PAID, 0L); }
+			set { SetValue<long>(HAS_PAID, value, true); }
+		}
+
+		public AdvertisementState advertisement { get; private set; }
+
 		public Purchasables purchasables { get; private set; }
 
 		public PVPState pvp { get; private set; }
@@ -64,6 +83,7 @@ namespace Service
 			purchasables = BuildStateHandler<Purchasables>(state);
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
+			advertisement = BuildStateHandler<AdvertisementState>(state);
 		}
 
 		protected override void OnStateChanged()

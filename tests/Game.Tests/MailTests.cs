@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class MailTests : GameTest
+	public class MailTests : SavedStateTest
 	{
 		internal static void SendFromFriend(string friendID, string to, string type, Dictionary<string, object> data)
 		{

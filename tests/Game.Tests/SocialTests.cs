@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class SocialTests : GameTest
+	public class SocialTests : SavedStateTest
 	{
 		internal static FBService Facebook
 		{
@@ -73,6 +73,20 @@ namespace Game.Tests
 
 			Assert.False(Facebook.LoggedIn);
 			Assert.False(button.gameObject.activeSelf);
+		}
+
+		[Fact]
+		public void LoginRewardHidesOnceConnected()
+		{
+			var before = Object.Instantiate(Resources.Load<GameObject>("Social/FBLoginReward"));
+			PlayerLoop.Step();
+			LogIn();
+			var after = Object.Instantiate(Resources.Load<GameObject>("Social/FBLoginReward"));
+			PlayerLoop.Step();
+
+			Assert.True(before.transform.Find("RewardBadge").gameObject.activeSelf);
+			Assert.False(after.transform.Find("RewardBadge").gameObject.activeSelf);
+			Assert.False(after.transform.Find("RewardText").gameObject.activeSelf);
 		}
 
 		[Fact]

@@ -1,4 +1,10 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using gs;
+using Registry;
+using Service;
+using Velvovik.Storekit.api;
 using CRM.Placement;
 using Store;
 using UI.Popup;
@@ -8,8 +14,101 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class StoreTests : GameTest
+	public class StoreTests : SavedStateTest
 	{
+		private const string BUNDLE = "coins_bundle_1000";
+
+		private class PopupInputBlockade : Blockade
+		{
+			public BlockadeType BlockadeType { get { return BlockadeType.PopupInput; } }
+		}
+
+		private static StoreService Store
+		{
+			get { return GlobalState.Instance.Services.Get<StoreService>(); }
+		}
+
+		private static StoreItemV2Entry Row(List<string> clicks)
+		{
+			Storekit.AddProduct(BUNDLE, 9.99m);
+			var row = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Store/StoreItemV2Entry")).GetComponent<StoreItemV2Entry>();
+			row.Initialize(StoreHelper.FindStoreItem(GlobalState.Instance.Config.stores, BUNDLE), Store, "coins", () => clicks.Add("block"), clicks.Add);
+			return row;
+		}
+
+		private static string TextOf(Component row, string path)
+		{
+			return row.transform.Find(path).GetComponent<Text>().text;
+		}
+
+		[Fact]
+		public void StoreRowShowsTheItem()
+		{
+			var row = Row(new List<string>());
+
+			Assert.Equal("Coin Bundle", TextOf(row, "Title"));
+			Assert.Equal("$9.99", TextOf(row, "BuyButton/Price"));
+			Assert.Equal("1000 coins", TextOf(row, "Coins"));
+			Assert.Equal("20% OFF", TextOf(row, "DiscountBadge/Text"));
+			Assert.Equal("2X", TextOf(row, "MultiplierBadge/Count"));
+			Assert.Equal("MORE", TextOf(row, "MultiplierBadge/More"));
+			Assert.True(row.transform.Find("DiscountBadge").gameObject.activeSelf);
+			var bundled = row.transform.Find("Items").GetComponentInChildren<StoreSingleItemContainer>();
+			Assert.Equal("2", TextOf(bundled, "Quantity"));
+			Assert.Equal("unlimited_lives", bundled.transform.Find("Icon").GetComponent<Image>().sprite.name);
+		}
+
+		[Fact]
+		public void UnpaidPurchaseFailsAndGrantsNothing()
+		{
+			var clicks = new List<string>();
+			PurchaseFailureEvent failure = null;
+			GlobalState.EventService.AddEventHandler<PurchaseFailureEvent>(e => failure = e);
+			GlobalState.EventService.AddEventHandler<PurchaseSuccessEvent>(e => Assert.Fail("granted"));
+			var button = Row(clicks).transform.Find("BuyButton").GetComponent<Button>();
+
+			var blockade = new PopupInputBlockade();
+			GlobalState.Blockade.Add(blockade);
+			button.onClick.Invoke();
+			Assert.Empty(clicks);
+			GlobalState.Blockade.Remove(blockade);
+			button.onClick.Invoke();
+			PlayerLoop.Step();
+
+			Assert.Equal(new[] { BUNDLE, "block" }, clicks);
+			Assert.Equal(StorekitPurchaseFailure.NotPaid, failure.failureReason);
+			Assert.Equal(0L, GlobalState.User.purchasables.coins.quantity);
+			Assert.False(GlobalState.User.purchasables.hearts.UnlimitedLives);
+		}
+
+		[Fact]
+		public void PaidPurchaseGrantsTheItemAndTracksIt()
+		{
+			PurchaseSuccessEvent success = null;
+			GlobalState.EventService.Persistent.AddEventHandler<PurchaseSuccessEvent>(e => success = e);
+			GlobalState.User.purchasables.coins.quantity = 500;
+			Row(new List<string>());
+			Storekit.MarkPaid(BUNDLE);
+			GlobalState.SceneService.TransitionToScene("Scenes/Map", true);
+			PlayerLoop.Step();
+
+			Store.BuySKU(BUNDLE);
+			PlayerLoop.Step();
+
+			Assert.Equal(1500L, GlobalState.User.purchasables.coins.quantity);
+			Assert.True(GlobalState.User.purchasables.hearts.UnlimitedLives);
+			Assert.Equal(1L, GlobalState.User.hasPaid);
+			Assert.Equal(BUNDLE, success.storeItem.sku);
+			var tracked = GS.Api.Analytics.TrackedMTX.Last();
+			Assert.Equal(success.transactionID, tracked.StoreTransactionId);
+			Assert.Equal(BUNDLE, tracked.ProductDetails["productId"]);
+			var details = Storekit.LastProductDetails;
+			Assert.Equal("0", details.Placement);
+			Assert.Equal(GlobalState.User.maxLevel.ToString(), details.Level);
+			Assert.Equal(new[] { "coins:1000:1500", "unlimited_lives:7200:7200" },
+				details.Items.Select(item => item.ItemId + ":" + item.Quantity + ":" + item.Total));
+		}
+
 		[Fact]
 		public void StoreHelperFindsItemsOfTheActiveStoreAndShowsPopups()
 		{
