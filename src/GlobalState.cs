@@ -26,6 +26,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static UI.Popup.PopupService PopupService { get; private set; }
 
+	public static Questing.QuestService QuestService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -59,6 +61,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();
+		QuestService = new Questing.QuestService();
 
 		RunCoroutine(ConnectBackend());
 	}

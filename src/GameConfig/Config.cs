@@ -8,6 +8,8 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public QuestsConfig quests;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

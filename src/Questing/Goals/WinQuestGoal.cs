@@ -7,7 +7,7 @@ namespace Questing.Goals
 		protected override void MakeProgress(RoundEndEvent gameEvent)
 		{
 			// Only won rounds count toward progress.
-			if (gameEvent.Result == RoundOutcome.Win)
+			if (gameEvent.Result == LevelResult.Win)
 			{
 				base.MakeProgress(gameEvent);
 			}

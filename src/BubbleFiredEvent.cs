@@ -1,0 +1,6 @@
+/// <summary>
+/// Sent when the shooter fires a bubble.
+/// </summary>
+public class BubbleFiredEvent : GameEvent
+{
+}
