@@ -1,8 +1,8 @@
 /// <summary>
-/// How a bubble left the board: popped in a match or culled (dropped).
+/// How a bubble left the board: popped by a match or reaction, or culled (dropped or removed).
 /// </summary>
 public enum BubbleDeathType
 {
-	Cull,
-	Pop
+	Pop,
+	Cull
 }

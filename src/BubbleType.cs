@@ -1,15 +1,15 @@
 /// <summary>
-/// What a bubble is: an obstacle or one of the colours.
+/// What a bubble is: one of the six colours, or a special bubble.
 /// </summary>
 public enum BubbleType
 {
-	Ladybug,
 	Blue,
 	Red,
 	Yellow,
 	Green,
 	Purple,
 	Pink,
+	Colorless,
 	Dice,
-	Colorless
+	Ladybug
 }

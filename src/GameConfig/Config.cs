@@ -8,6 +8,11 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public BubblesConfig bubbles;
+
+		public ImpactEffectConfig impactEffect;
+		public bool development;
+
 		public QuestsConfig quests;
 
 		public static Config Load()

@@ -7,16 +7,17 @@ using Model.Boosters;
 using Questing;
 using Questing.Goals;
 using Questing.Restrictions;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
 {
 	public class QuestTests : GameTest
 	{
-		private static readonly Bubble red = new Bubble { type = BubbleType.Red };
-		private static readonly Bubble blue = new Bubble { type = BubbleType.Blue };
+		private readonly Bubble red = new Bubble(new GameObject("Red"), BubbleType.Red);
+		private readonly Bubble blue = new Bubble(new GameObject("Blue"), BubbleType.Blue);
 
-		private static QuestGoal StartGoal(QuestType type, int target, params string[] restrictions)
+		internal static QuestGoal StartGoal(QuestType type, int target, params string[] restrictions)
 		{
 			QuestGoal goal = QuestGoalFactory.CreateQuestGoal(type);
 			goal.Initialize(restrictions.ToList(), target);
@@ -24,7 +25,7 @@ namespace Game.Tests
 			return goal;
 		}
 
-		private static void Send(params GameEvent[] events)
+		internal static void Send(params GameEvent[] events)
 		{
 			foreach (GameEvent gameEvent in events)
 			{
@@ -62,7 +63,7 @@ namespace Game.Tests
 
 			Send(new BubbleClearedEvent(red, BubbleDeathType.Pop), new BubbleClearedEvent(red, BubbleDeathType.Cull),
 				new BubbleClearedEvent(blue, BubbleDeathType.Pop), new BubbleMatchedEvent(red),
-				new GoalIncrementEvent(new Goal(Goal.GoalType.BossMode)), new BoosterActivatedEvent(BoosterType.Hammer),
+				new GoalIncrementEvent(new Goal(Goal.GoalType.BossMode, 1)), new BoosterActivatedEvent(BoosterType.Hammer),
 				new RoundEndEvent(LevelResult.Lose, 100), new RoundEndEvent(LevelResult.Quit, 0), new RoundEndEvent(LevelResult.Win, 200),
 				new LevelCompleteEvent(4, LevelResult.Win),
 				new BubbleClearedEvent(red, BubbleDeathType.Cull), new BubbleClearedEvent(red, BubbleDeathType.Pop));
@@ -104,7 +105,7 @@ namespace Game.Tests
 			QuestGoal singleThrow = StartGoal(QuestType.Pop, 3, "singleThrow");
 
 			Send(new BoosterActivatedEvent(BoosterType.Hammer), new BoosterActivatedEvent(BoosterType.Fireworks),
-				new GoalIncrementEvent(new Goal(Goal.GoalType.BossMode)),
+				new GoalIncrementEvent(new Goal(Goal.GoalType.BossMode, 1)),
 				new BubbleFiredEvent(), new BubbleMatchedEvent(red),
 				new BubbleFiredEvent(), new BubbleWallTouchEvent(), new BubbleMatchedEvent(red), new BubbleMatchedEvent(blue),
 				new BubbleFiredEvent(), new BubbleClearedEvent(red, BubbleDeathType.Pop), new BubbleClearedEvent(blue, BubbleDeathType.Pop));
@@ -141,7 +142,7 @@ namespace Game.Tests
 			var restriction = new BubbleTypeRestriction();
 			string log = CaptureLog(() => restriction.Initialize(new List<int> { 42, (int)BubbleType.Pink }));
 			Assert.Contains("Unable to convert 42 to BubbleType.", log);
-			Assert.True(restriction.Pass(new BubbleMatchedEvent(new Bubble { type = BubbleType.Pink }), 0));
+			Assert.True(restriction.Pass(new BubbleMatchedEvent(new Bubble(new GameObject("Pink"), BubbleType.Pink)), 0));
 			Assert.False(restriction.Pass(new BubbleMatchedEvent(red), 0));
 		}
 
@@ -163,6 +164,42 @@ namespace Game.Tests
 			Send(new BubbleClearedEvent(red, BubbleDeathType.Pop), new BubbleClearedEvent(blue, BubbleDeathType.Pop),
 				new BubbleClearedEvent(red, BubbleDeathType.Cull));
 			Assert.Equal(1, goal.Progress);
+		}
+	}
+
+	public class QuestLevelStateTests : SavedStateTest
+	{
+		[Fact]
+		public void LevelStateRestrictionsReadTheLevelBeingPlayed()
+		{
+			GlobalState.User.maxLevel = 3;
+			GlobalState.User.levels[2].attempts = 1;
+			GlobalState.User.levels[2].score = 500;
+			GlobalState.User.levels[3].attempts = 2;
+			GlobalState.SceneService.LevelNumber = 2;
+			QuestGoal firstTry = QuestTests.StartGoal(QuestType.Win, 5, "firstTry");
+			QuestGoal highScore = QuestTests.StartGoal(QuestType.Win, 5, "highScore");
+			QuestGoal newLevel = QuestTests.StartGoal(QuestType.Win, 5, "newLevel");
+			// The target of a level quest is the level's number; playing it completes the goal.
+			QuestGoal level = QuestTests.StartGoal(QuestType.Win, 2, "level");
+
+			// A tie with the best score is no high score.
+			QuestTests.Send(new RoundEndEvent(LevelResult.Win, 500), new RoundEndEvent(LevelResult.Win, 501));
+			Assert.Equal(2, firstTry.Progress);
+			Assert.Equal(1, highScore.Progress);
+			Assert.Equal(0, newLevel.Progress);
+			Assert.Equal(2, level.Progress);
+
+			GlobalState.SceneService.LevelNumber = 3;
+			foreach (QuestGoal goal in new[] { firstTry, highScore, newLevel, level })
+			{
+				goal.Restart();
+			}
+			QuestTests.Send(new RoundEndEvent(LevelResult.Win, 10));
+			Assert.Equal(0, firstTry.Progress);
+			Assert.Equal(1, highScore.Progress);
+			Assert.Equal(1, newLevel.Progress);
+			Assert.Equal(0, level.Progress);
 		}
 	}
 }
