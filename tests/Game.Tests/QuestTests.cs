@@ -14,8 +14,14 @@ namespace Game.Tests
 {
 	public class QuestTests : GameTest
 	{
-		private readonly Bubble red = new Bubble(new GameObject("Red"), BubbleType.Red);
-		private readonly Bubble blue = new Bubble(new GameObject("Blue"), BubbleType.Blue);
+		private readonly Bubble red;
+		private readonly Bubble blue;
+
+		public QuestTests()
+		{
+			red = new Bubble(new GameObject("Red"), BubbleType.Red);
+			blue = new Bubble(new GameObject("Blue"), BubbleType.Blue);
+		}
 
 		internal static QuestGoal StartGoal(QuestType type, int target, params string[] restrictions)
 		{
