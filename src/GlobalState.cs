@@ -37,6 +37,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static TutorialService TutorialService { get; private set; }
 
+	public static Questing.QuestService QuestService { get; private set; }
+
 	public static InboxService InboxService
 	{
 		get { return Instance.Services.Get<InboxService>(); }
@@ -85,6 +87,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services.SetInstance(new StoreService());
 		Services.SetInstance(new Advertisements.AdvertisementService());
 		Config = Config.Load();
+		QuestService = new Questing.QuestService();
 
 		RunCoroutine(ConnectBackend());
 	}

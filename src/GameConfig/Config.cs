@@ -13,6 +13,7 @@ namespace GameConfig
 		public ImpactEffectConfig impactEffect;
 		public bool development;
 
+		public QuestsConfig quests;
 		public StoreConfig stores;
 		public SocialConfig social;
 		public FBDataConfig fbData;
