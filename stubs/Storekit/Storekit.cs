@@ -81,9 +81,11 @@ namespace Velvovik.Storekit.api
         // Stand-in only: the product details handed to the store with the last purchase.
         public static StorekitProductDetails LastProductDetails { get; private set; }
 
+        // A new session: payments made for an earlier one are gone.
         public static void Initialize(IProductDetailsProvider provider)
         {
             s_Provider = provider;
+            s_Paid.Clear();
             LastProductDetails = null;
         }
 
