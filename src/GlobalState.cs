@@ -59,6 +59,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();
+		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
 
 		RunCoroutine(ConnectBackend());
 	}

@@ -15,6 +15,14 @@ namespace DeviceOrientation {
     bool rotationEnabled;
 
     /// <summary>
+    /// GlobalState adds the listener at the game's start.
+    /// </summary>
+    void Awake() {
+      Initialize();
+      TryToEnableTabletMode();
+    }
+
+    /// <summary>
     /// Both landscape sides collapse to LandscapeLeft, so later comparisons need only two values.
     /// </summary>
     public void Initialize() {

@@ -145,10 +145,10 @@ namespace UnityEngine
         public void Stop() => isPlaying = false;
     }
 
-    // No bundles are built for the stand-in: a bundle "loads" when its file exists, and holds nothing.
+    // No bundles are built for the stand-in: a bundle loads when its file exists, and holds what the file holds (AssetBundle.cs).
     public partial class AssetBundle : Object
     {
-        public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null;
+        public static AssetBundle LoadFromFile(string path) => File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path), m_Path = path } : null;
         public static AssetBundleCreateRequest LoadFromFileAsync(string path)
         {
             var req = new AssetBundleCreateRequest();

@@ -85,12 +85,11 @@ namespace UnityEngine
 
     public enum ScreenOrientation { Unknown = 0, Portrait = 1, PortraitUpsideDown = 2, LandscapeLeft = 3, LandscapeRight = 4, AutoRotation = 5 }
 
-    // Width, height and orientation are settable so a host can play the device.
+    // Width, height and orientation are settable so a host can play the device (orientation: Screen.cs).
     public static partial class Screen
     {
         public static int width { get; set; } = 1080;
         public static int height { get; set; } = 1920;
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
         public static bool autorotateToPortrait { get; set; } = true;
         public static bool autorotateToPortraitUpsideDown { get; set; } = true;
         public static bool autorotateToLandscapeLeft { get; set; } = true;
@@ -121,7 +120,7 @@ namespace UnityEngine
 
     public static partial class SystemInfo
     {
-        public static string deviceModel => "Stand-in device";
+        public static string deviceModel { get; set; } = "Stand-in device"; // settable so a host can play the device
         public static string operatingSystem => Environment.OSVersion.ToString();
     }
 
