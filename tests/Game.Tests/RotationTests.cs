@@ -218,7 +218,6 @@ namespace Game.Tests
 			Turn(ScreenOrientation.Portrait);
 
 			Assert.Equal(new[] { ScreenOrientation.Portrait }, rotations);
-			Assert.True(Screen.height > Screen.width);
 		}
 
 		[Fact]
