@@ -8,6 +8,11 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public BubblesConfig bubbles;
+
+		public ImpactEffectConfig impactEffect;
+		public bool development;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);
