@@ -79,6 +79,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services.SetInstance(TransformService);
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
+		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
 
 		RunCoroutine(ConnectBackend());
 	}
