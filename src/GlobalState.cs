@@ -88,6 +88,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services.SetInstance(new Advertisements.AdvertisementService());
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
+		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
 
 		RunCoroutine(ConnectBackend());
 	}
