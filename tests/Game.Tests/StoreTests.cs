@@ -134,6 +134,37 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void SaleBadgeIsPlacedForTheOrientationAndMovesOnRotation()
+		{
+			Screen.width = 1536;
+			Screen.height = 2048;
+			try
+			{
+				Assert.True(Host.Player.Start());
+				var placer = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("CRM/SaleBadgePlacer"));
+				PlayerLoop.Step();
+				var badge = new GameObject("SaleBadge");
+				badge.SetActive(false);
+
+				GlobalState.EventService.Dispatch(new SaleBadgeInstantiatedEvent(badge));
+				Assert.True(badge.activeSelf);
+				Assert.Same(placer.transform.Find("Portrait"), badge.transform.parent);
+
+				badge.transform.localPosition = Vector3.one;
+				Screen.deviceOrientation = ScreenOrientation.LandscapeLeft;
+				PlayerLoop.Run(2);
+				Assert.Same(placer.transform.Find("Landscape"), badge.transform.parent);
+				Assert.Equal(Vector3.zero, badge.transform.localPosition);
+			}
+			finally
+			{
+				Screen.width = 1080;
+				Screen.height = 1920;
+				Screen.orientation = Screen.deviceOrientation = ScreenOrientation.Portrait;
+			}
+		}
+
+		[Fact]
 		public void PlacementTypeGivesPlacementIds()
 		{
 			Assert.Equal("out_of_lives", PlacementType.FromBasicType(BasicPlacementType.OutOfLives));
