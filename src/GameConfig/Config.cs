@@ -19,6 +19,7 @@ namespace GameConfig
 		public FBDataConfig fbData;
 		public AdminGiftConfig adminGift;
 		public AdvertisementConfig advertisements;
+		public PurchasablesConfig purchasables;
 
 		public static Config Load()
 		{

@@ -1,42 +1,109 @@
 using System.Collections.Generic;
+using System.Linq;
+using Analytics.Events;
 using Facebook.Unity;
 using gs;
-using Social;
 using UI.Popup;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests
 {
 	public class MailTests : SavedStateTest
 	{
-		internal static void SendFromFriend(string friendID, string to, string type, Dictionary<string, object> data)
+		private const string FRIEND = "200";
+
+		private static Api Friend()
 		{
 			var friend = new Api();
-			friend.ConnectFacebook(friendID, "token", null);
-			friend.inbox.Send(to, type, type == "gift" ? "GIFT_HEARTS_SUB" : "REQUEST_HEARTS_SUB", data, null);
+			friend.ConnectFacebook(FRIEND, "token", null);
+			return friend;
+		}
+
+		private static string TextOf(Component view, string path)
+		{
+			return view.transform.Find(path).GetComponent<Text>().text;
+		}
+
+		// A heart gift and a life request from a friend, and a coin gift from the game's team.
+		private static MailBoxMessage[] OpenMailBox()
+		{
+			Friend().inbox.Send(FB.Account.Id, "gift", "GIFT_HEARTS_SUB", new Dictionary<string, object> { { "type", "hearts" }, { "quantity", 1 } }, null);
+			Friend().inbox.Send(FB.Account.Id, "request", "REQUEST_HEARTS_SUB", new Dictionary<string, object> { { "type", "hearts" } }, null);
+			new Api().inbox.Send(FB.Account.Id, "adminGift", "Thanks for playing!", new Dictionary<string, object> { { "subType", "coins" }, { "quantity", 50 } }, null);
+			FB.Account.Friends[FRIEND] = "Ann Lee";
+			SocialTests.LogIn();
+			Assert.Empty(GlobalState.InboxService.Messages);
+			PlayerLoop.Run(2);
+
+			new GameObject("MailButton").AddComponent<MailBoxButton>().ShowMail();
+			PlayerLoop.Run(2);
+			return GlobalState.PopupService.Current.GetComponentsInChildren<MailBoxMessage>();
 		}
 
 		[Fact]
-		public void LivesAreSentAndRequestedThroughTheInbox()
+		public void MailBoxListsMessagesAndAcceptsAHeartGift()
 		{
-			SocialTests.LogIn();
-			var friend = new Api();
-			friend.ConnectFacebook("200", "token", null);
-			List<object> received = null;
+			GiftReceivedEvent gift = null;
+			GlobalState.EventService.Persistent.AddEventHandler<GiftReceivedEvent>(e => gift = e);
+			var views = OpenMailBox();
+			GlobalState.User.purchasables.hearts.quantity = 3;
 
-			InboxHelper.SendLives(new[] { "200" });
-			InboxHelper.RequestLives(new[] { "200" });
-			friend.inbox.List(list => received = list);
+			Assert.Equal(3, views.Length);
+			Assert.Equal("Ann Lee", TextOf(views[0], "SenderName"));
+			Assert.Equal("sent you a heart!", TextOf(views[0], "MessageText"));
+			Assert.Equal("picture_" + FRIEND, views[0].transform.Find("ProfilePic").GetComponent<Image>().sprite.texture.name);
+			Assert.Equal("Send", TextOf(views[1], "AcceptButton/Label"));
+			Assert.Equal("Bubble Team", TextOf(views[2], "SenderName"));
+			Assert.True(views[2].transform.Find("CoinImage").gameObject.activeSelf);
+
+			views[0].ProcessMessage();
 			PlayerLoop.Step();
 
-			var gift = (Dictionary<string, object>)received[0];
-			Assert.Equal(FB.Account.Id, gift["fromId"]);
-			Assert.Equal("gift", gift["type"]);
-			Assert.Equal(1, ((Dictionary<string, object>)gift["data"])["quantity"]);
-			Assert.Equal("request", ((Dictionary<string, object>)received[1])["type"]);
-			Assert.Equal(new[] { "200" }, FB.SentRequests[0].To);
-			Assert.Equal("Here is a heart for you!", FB.SentRequests[0].Message);
+			Assert.Equal(4L, GlobalState.User.purchasables.hearts.quantity);
+			Assert.Equal(FRIEND, gift.senderID);
+			Assert.Equal(1, gift.amount);
+			Assert.False(views[0]);
+			Assert.Equal(2, GlobalState.InboxService.MessageCount);
+		}
+
+		[Fact]
+		public void HeartGiftWithFullHeartsStaysAndShowsHeartsFull()
+		{
+			var views = OpenMailBox();
+			GlobalState.User.purchasables.hearts.quantity = 5;
+
+			views[0].ProcessMessage();
+			PlayerLoop.Step();
+
+			Assert.Equal(5L, GlobalState.User.purchasables.hearts.quantity);
+			Assert.True(views[0]);
+			Assert.Equal("Hearts Full", GlobalState.PopupService.Queue[0].title);
+		}
+
+		[Fact]
+		public void AcceptAllTakesCoinsHeartsAndAnswersTheRequest()
+		{
+			BonusReceivedEvent bonus = null;
+			GlobalState.EventService.Persistent.AddEventHandler<BonusReceivedEvent>(e => bonus = e);
+			var views = OpenMailBox();
+			GlobalState.User.purchasables.hearts.quantity = 3;
+			List<object> friendInbox = null;
+
+			views[0].GetComponentInParent<MailBox>().AcceptAll();
+			Friend().inbox.List(list => friendInbox = list);
+			PlayerLoop.Step();
+
+			Assert.Equal(4L, GlobalState.User.purchasables.hearts.quantity);
+			Assert.Equal(50L, GlobalState.User.purchasables.coins.quantity);
+			Assert.Equal("coins", bonus.giftType);
+			Assert.Equal(50, bonus.amount);
+			Assert.Empty(GlobalState.PopupService.Current.GetComponentsInChildren<MailBoxMessage>());
+			var lifeSent = (Dictionary<string, object>)friendInbox.Single();
+			Assert.Equal(FB.Account.Id, lifeSent["fromId"]);
+			Assert.Equal("gift", lifeSent["type"]);
+			Assert.Equal(new[] { FRIEND }, FB.SentRequests.Single().To);
 		}
 
 		[Fact]
@@ -47,7 +114,8 @@ namespace Game.Tests
 			Assert.Equal(PopupType.NoMail, GlobalState.PopupService.Current.Config.Type);
 			GlobalState.PopupService.Current.Close();
 
-			SendFromFriend("200", GS.Api.ClientId, "gift", new Dictionary<string, object> { { "type", "hearts" }, { "quantity", 1 } });
+			Friend().inbox.Send(FB.Account.Id, "gift", "GIFT_HEARTS_SUB", new Dictionary<string, object> { { "type", "hearts" }, { "quantity", 1 } }, null);
+			SocialTests.LogIn();
 			Assert.Empty(GlobalState.InboxService.Messages);
 			PlayerLoop.Step();
 			button.ShowMail();
@@ -58,7 +126,7 @@ namespace Game.Tests
 		[Fact]
 		public void NewMailBadgeShowsWhileLoggedInWithMessages()
 		{
-			SendFromFriend("200", FB.Account.Id, "request", new Dictionary<string, object> { { "type", "hearts" } });
+			Friend().inbox.Send(FB.Account.Id, "request", "REQUEST_HEARTS_SUB", new Dictionary<string, object> { { "type", "hearts" } }, null);
 			var button = Object.Instantiate(Resources.Load<GameObject>("Mail/MailBoxButton"));
 			var badge = button.transform.Find("NewMailBadge").gameObject;
 			PlayerLoop.Step();

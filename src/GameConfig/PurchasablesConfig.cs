@@ -1,0 +1,10 @@
+namespace GameConfig
+{
+	public class PurchasablesConfig
+	{
+		/// <summary>
+		/// The most hearts the player can hold from gifts.
+		/// </summary>
+		public int maxHearts;
+	}
+}
