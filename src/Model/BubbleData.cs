@@ -44,6 +44,14 @@ namespace Model
 			get { return y; }
 		}
 
+		/// <summary>
+		/// The bubble's grid cell, by which the level editor keeps its view.
+		/// </summary>
+		public string Key
+		{
+			get { return x + "," + y; }
+		}
+
 		public BubbleData CloneAt(int x, int y)
 		{
 			var clone = (BubbleData)MemberwiseClone();
