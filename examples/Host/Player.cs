@@ -16,6 +16,7 @@ namespace Host
 		public static bool Start(int maxFrames = 300)
 		{
 			PlayerLoop.Reset();
+			LevelEditorScenes.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
 
