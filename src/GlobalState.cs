@@ -29,6 +29,13 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 	public static Localization.TranslationService TranslationService { get; private set; }
 
 	public static Sound.SoundService SoundService { get; private set; }
+	public static UserStateService User { get; private set; }
+
+	public static CollectablesService Collectables { get; private set; }
+
+	public static RewardService RewardService { get; private set; }
+
+	public static TutorialService TutorialService { get; private set; }
 
 	public Config Config { get; private set; }
 
@@ -62,6 +69,10 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		PopupService = new UI.Popup.PopupService();
 		TranslationService = new Localization.TranslationService();
 		SoundService = new Sound.SoundService(gameObject);
+		User = new UserStateService();
+		Collectables = new CollectablesService();
+		RewardService = new RewardService();
+		TutorialService = new TutorialService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();

@@ -16,6 +16,7 @@ namespace Host
 			SceneManager.RegisterSceneBuilder(EDITOR_SCENE, () =>
 			{
 				Object.Instantiate(Resources.Load<GameObject>("LevelEditor/LevelEditor")).name = "LevelEditor";
+				new GameObject("ReturnToEditor").AddComponent<LevelEditor.ReturnToEditor>();
 			});
 		}
 	}

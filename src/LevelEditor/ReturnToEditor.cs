@@ -12,7 +12,9 @@ namespace LevelEditor
     {
         public void Start()
         {
+            DontDestroyOnLoad(gameObject);
             SceneManager.sceneLoaded += OnSceneLoaded;
+            GlobalState.EventService.Persistent.AddEventHandler<TransitionToReturnSceneEvent>(OnReturn);
         }
 
         public void Return()
@@ -30,6 +32,11 @@ namespace LevelEditor
                             SceneManager.GetActiveScene().name, true);
         }
 
+        private void OnReturn()
+        {
+            GlobalState.SceneService.TransitionToScene("LevelEditor", true);
+        }
+
         private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
         {
             // Back in the editor, unsubscribe before destroying so the static event keeps no
@@ -37,6 +44,7 @@ namespace LevelEditor
             if (SceneManager.GetActiveScene().name == "LevelEditor")
             {
                 SceneManager.sceneLoaded -= OnSceneLoaded;
+                GlobalState.EventService.RemoveEventHandler<TransitionToReturnSceneEvent>(OnReturn);
                 Destroy(gameObject);
             }
             else
