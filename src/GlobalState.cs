@@ -37,6 +37,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static TutorialService TutorialService { get; private set; }
 
+	public static Questing.QuestService QuestService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -76,6 +78,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();
+		QuestService = new Questing.QuestService();
 
 		RunCoroutine(ConnectBackend());
 	}

@@ -13,6 +13,8 @@ namespace GameConfig
 		public ImpactEffectConfig impactEffect;
 		public bool development;
 
+		public QuestsConfig quests;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);
