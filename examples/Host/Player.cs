@@ -17,6 +17,7 @@ namespace Host
 		{
 			PlayerLoop.Reset();
 			MapScenes.Register();
+			LevelEditorScenes.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
 

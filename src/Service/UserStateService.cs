@@ -16,6 +16,7 @@ namespace Service
 		private const string FILE_NAME = "UserState.json";
 		private const string MAX_LEVEL = "maxLevel";
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
+		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
 
 		public UserStateService()
@@ -37,6 +38,15 @@ namespace Service
 		{
 			get { return GetValue<int>(MAX_LEVEL_TYPE, 0); }
 			set { SetValue<int>(MAX_LEVEL_TYPE, value, true); }
+		}
+
+		/// <summary>
+		/// The level the player is at.
+		/// </summary>
+		public long currentLevel
+		{
+			get { return GetValue<long>(CURRENT_LEVEL, 1L); }
+			set { SetValue<long>(CURRENT_LEVEL, value, true); }
 		}
 
 		/// <summary>
