@@ -8,6 +8,8 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public AbTestConfig abtest;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

@@ -1,0 +1,6 @@
+/// <summary>
+/// Sent when the game leaves the map for a level.
+/// </summary>
+public class TransitionToLevelEvent : GameEvent
+{
+}
