@@ -274,7 +274,7 @@ namespace PVP {
 				Action<APIError> onFailure = (error) => {
 					claimed(true);
 					int position = (int)GlobalState.PVPService.User.Position - 1;
-					this.Event.finalRewards[position].Claim();
+					this.Event.finalRewards.First((reward) => reward.from <= position && position < reward.to).Claim();
 					GlobalState.User.pvp.claimedFinalReward = true;
 					GlobalState.EventService.Dispatch(new ClaimedFinalRewardEvent());
 					this.SendTaskUpdate();

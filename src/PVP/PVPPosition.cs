@@ -1,7 +1,5 @@
 using Service;
-using Tutorial;
 using UI.Popup;
-using UI.Popup.PreLevel;
 using UnityEngine;
 using UnityEngine.UI;
 
