@@ -10,6 +10,10 @@ namespace GameConfig
 	{
 		public AbTestConfig abtest;
 
+		public BubblesConfig bubbles;
+
+		public ImpactEffectConfig impactEffect;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

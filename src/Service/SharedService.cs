@@ -1,7 +1,7 @@
 namespace Service
 {
 	/// <summary>
-	/// Marks a service that lives as long as the game, shared by every scene.
+	/// Marks a service shared across scenes.
 	/// </summary>
 	public interface SharedService
 	{
