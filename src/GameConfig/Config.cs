@@ -13,6 +13,9 @@ namespace GameConfig
 		public BubblesConfig bubbles;
 
 		public ImpactEffectConfig impactEffect;
+		public bool development;
+
+		public QuestsConfig quests;
 
 		public static Config Load()
 		{
