@@ -39,6 +39,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static Questing.QuestService QuestService { get; private set; }
 
+	public static PVPService PVPService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -75,6 +77,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Collectables = new CollectablesService();
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
+		PVPService = new PVP.PVPEventHandler();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();

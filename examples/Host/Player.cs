@@ -17,6 +17,7 @@ namespace Host
 		{
 			PlayerLoop.Reset();
 			MapScenes.Register();
+			PVPBackend.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
 

@@ -1,7 +1,7 @@
 // Stand-in for the gs backend's PVP service (GS.Api.pvp) and its server, in process, no network.
 // The server keeps events, the players' groups, the scores it is sent and the rewards it granted; a run fills it with
 // PVPServer.AddEvent / AddRival / SetScore and tells it where the player's score comes from (PVPServer.PlayerScore).
-// Replies come a frame later, as over a network; each call gives back the reply the client last had (null at first).
+// Replies come 0.1 s of game time later, as over a network; each call gives back the reply the client last had (null at first).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +12,11 @@ namespace gs
 {
 	public sealed class PVPApi
 	{
+		/// <summary>
+		/// Seconds of game time a reply takes to come back.
+		/// </summary>
+		private const float LATENCY = 0.1f;
+
 		private IDictionary<string, object> events;
 		private readonly Dictionary<string, IDictionary<string, object>> groups = new Dictionary<string, IDictionary<string, object>>();
 		private readonly Dictionary<string, IDictionary<string, object>> claims = new Dictionary<string, IDictionary<string, object>>();
@@ -55,8 +60,15 @@ namespace gs
 		private static void Send(Request request, Action<IDictionary<string, object>> keep,
 			Action<IDictionary<string, object>> onSuccess, Action<APIError> onFailure)
 		{
-			EngineCore.NextFrame.Add(() =>
+			float due = Time.time + LATENCY;
+			Action answer = null;
+			answer = () =>
 			{
+				if (Time.time < due)
+				{
+					EngineCore.NextFrame.Add(answer);
+					return;
+				}
 				APIError error;
 				IDictionary<string, object> reply = request(out error);
 				if (error != null)
@@ -66,7 +78,8 @@ namespace gs
 				}
 				keep(reply);
 				onSuccess?.Invoke(reply);
-			});
+			};
+			EngineCore.NextFrame.Add(answer);
 		}
 	}
 
