@@ -92,7 +92,7 @@ namespace gs
 		}
 
 		/// <summary>
-		/// The reward for the ranks from+1 to `to` (from is 0-based, to is not included).
+		/// The reward for the ranks from+1 to `to`: from 3, to 5 are the 4th and 5th.
 		/// </summary>
 		public class Bracket
 		{
@@ -102,7 +102,7 @@ namespace gs
 		}
 
 		/// <summary>
-		/// Granted once when a player's progress in the event reaches the score.
+		/// Granted once when a player's progress in the event reaches the score; an event lists its steps by score.
 		/// </summary>
 		public class Step
 		{
@@ -141,6 +141,7 @@ namespace gs
 		private class Group
 		{
 			public string id;
+			public string eventID;
 			public long createdAt;
 			public readonly List<Member> members = new List<Member>();
 			public readonly Dictionary<string, object> finalRewards = new Dictionary<string, object>();
@@ -215,9 +216,11 @@ namespace gs
 
 			Event pvpEvent = events[eventID];
 			long now = Now();
+			long savedAt = 0L;
 			List<object> granted = new List<object>();
 			if (now < pvpEvent.endTime)
 			{
+				savedAt = now;
 				Member self = group.members.First(member => member.id == player);
 				self.currentVal = Score();
 				List<object> owned = group.intermediateRewards[player];
@@ -231,7 +234,7 @@ namespace gs
 				}
 				owned.AddRange(granted);
 			}
-			return GroupReply(group, now, 0L, null, granted);
+			return GroupReply(group, savedAt, 0L, null, granted);
 		}
 
 		internal static IDictionary<string, object> ClaimReward(string eventID, string player, out APIError error)
@@ -285,7 +288,7 @@ namespace gs
 			}
 
 			long score = Score();
-			group = new Group { id = eventID + "-" + (++groupCount), createdAt = now };
+			group = new Group { id = eventID + "-" + (++groupCount), eventID = eventID, createdAt = now };
 			group.members.Add(new Member { id = player, name = player, image = string.Empty, initialVal = score, currentVal = score });
 			group.members.AddRange(rivals[eventID].Take((int)Math.Max(0L, pvpEvent.groupSize - 1L)));
 			group.intermediateRewards[player] = new List<object>();
@@ -330,7 +333,7 @@ namespace gs
 				group = new
 				{
 					id = group.id,
-					bandId = "band-1",
+					bandId = group.eventID,
 					createdAt = group.createdAt,
 					timezone = "UTC",
 					users = users,
