@@ -43,6 +43,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 	{
 		get { return Instance.Services.Get<InboxService>(); }
 	}
+	public static PVPService PVPService { get; private set; }
 
 	public Config Config { get; private set; }
 
@@ -80,6 +81,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Collectables = new CollectablesService();
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
+		PVPService = new PVP.PVPEventHandler();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Services.SetInstance(new FBService());

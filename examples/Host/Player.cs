@@ -18,6 +18,7 @@ namespace Host
 			PlayerLoop.Reset();
 			MapScenes.Register();
 			LevelEditorScenes.Register();
+			PVPBackend.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
 			SocialScenes.Register(globalStateObject);

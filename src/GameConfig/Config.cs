@@ -8,6 +8,8 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public AbTestConfig abtest;
+
 		public BubblesConfig bubbles;
 
 		public ImpactEffectConfig impactEffect;
