@@ -3,7 +3,6 @@ using LiveEvents.Model;
 using Localization;
 using UnityEngine;
 using UnityEngine.UI;
-using Log;
 
 namespace LiveEvents.UI
 {

@@ -4,8 +4,6 @@ using Questing.Restrictions;
 using UnityEngine;
 using UnityEngine.UI;
 using Util;
-using Standard;
-using Log;
 
 namespace LiveEvents.UI
 {
