@@ -27,8 +27,11 @@ namespace State {
     }
 
     protected void SetValue<T>(string key, T value, bool persist) {
+      // Writing the value already held is no change, so nothing is passed up.
+      object old;
+      bool changed = !state.TryGetValue(key, out old) || !Equals(old, value);
       state[key] = value;
-      if (persist) {
+      if (persist && changed) {
         NotifyListenersCallback(null);
       }
     }

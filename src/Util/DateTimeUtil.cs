@@ -19,7 +19,8 @@ namespace Util
 		/// </summary>
 		public static string ReadableStringForUnixTimestamp(long seconds)
 		{
-			TimeSpan span = TimeSpan.FromSeconds(Math.Max(0, seconds));
+			// Capped at the longest span: a live event counts long.MaxValue until its first tick.
+			TimeSpan span = TimeSpan.FromSeconds(Math.Min(Math.Max(0, seconds), (long)TimeSpan.MaxValue.TotalSeconds));
 			if (span.Days > 0)
 			{
 				return string.Format("{0}d {1:00}h", span.Days, span.Hours);

@@ -7,6 +7,9 @@ namespace UI.Popup
 	{
 		None,
 		LiveEvent,
+		PopBubbleEvent,
+		FourthOfJulyEvent,
+		SideContentEvent,
 		Reward,
 		PreLevel,
 		Generic,
