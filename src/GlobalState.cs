@@ -37,6 +37,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static TutorialService TutorialService { get; private set; }
 
+	public static AnalyticsService AnalyticsService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -73,6 +75,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Collectables = new CollectablesService();
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
+		AnalyticsService = new AnalyticsService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();

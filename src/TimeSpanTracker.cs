@@ -14,7 +14,7 @@ public class TimeSpanTracker : MonoBehaviour {
 		GlobalState.EventService.Persistent.AddEventHandler<LoadMapChunksEvent>( OnLoadMapChunks );
 		// Either event ends the measurement. Both handlers are removed on the first one, so only
 		// one report is sent.
-		GlobalState.EventService.Persistent.AddEventHandler<Slideout.SlideoutCompleteEvent>( OnLoadMapChunks );
+		GlobalState.EventService.Persistent.AddEventHandler<Slideout.SlideoutQueueCompleteEvent>( OnLoadMapChunks );
 		GlobalState.EventService.AddEventHandler<IntroMoviePlayEvent>( OnPlayIntroMovie );
 		GlobalState.EventService.AddEventHandler<IntroMovieEndEvent>( OnEndIntroMovie );
 		GlobalState.EventService.AddEventHandler<EnableSplashButtonsEvent>( OnEnableSplashButtons );
@@ -33,7 +33,7 @@ public class TimeSpanTracker : MonoBehaviour {
 
 	private void OnLoadMapChunks() {
 		GlobalState.EventService.RemoveEventHandler<LoadMapChunksEvent>( OnLoadMapChunks );
-		GlobalState.EventService.RemoveEventHandler<Slideout.SlideoutCompleteEvent>( OnLoadMapChunks );
+		GlobalState.EventService.RemoveEventHandler<Slideout.SlideoutQueueCompleteEvent>( OnLoadMapChunks );
 
 
 		GlobalState.EventService.Dispatch( new LoadingTimesTrackingEvent( "HitPlay_FirstScene",

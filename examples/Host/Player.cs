@@ -19,6 +19,7 @@ namespace Host
 			MapScenes.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
+			TrackingScenes.Register(globalStateObject);
 
 			bool initialized = false;
 			Action onInitialized = null;

@@ -9,5 +9,10 @@ namespace Service
 		/// Whether a tutorial is running now.
 		/// </summary>
 		public bool TutorialActive { get; set; }
+
+		/// <summary>
+		/// The step the running tutorial is at.
+		/// </summary>
+		public int TutorialStep { get; set; }
 	}
 }

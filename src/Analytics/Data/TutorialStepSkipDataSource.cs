@@ -1,7 +1,6 @@
 namespace Analytics.Data
 {
   using Analytics.Events;
-  using Config.Tutorial;
 
   public sealed class TutorialStepSkipDataSource : BaseAnalyticsDataSource
   {

@@ -1,0 +1,69 @@
+using System.Collections.Generic;
+using System.Linq;
+using Analytics.Events;
+using gs.analytics;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class AnalyticsTests : GameTest
+	{
+		// Field initializers run before the base constructor starts the game.
+		private readonly int firstTracked = gs.GS.Api.Analytics.TrackedEvents.Count;
+
+		private IEnumerable<TrackedEvent> Tracked
+		{
+			get { return gs.GS.Api.Analytics.TrackedEvents.Skip(firstTracked); }
+		}
+
+		private Dictionary<string, object> Send(GameEvent gameEvent)
+		{
+			GlobalState.EventService.Dispatch(gameEvent);
+			TrackedEvent tracked = gs.GS.Api.Analytics.TrackedEvents.Last();
+			Assert.Equal(gameEvent.GetType().Name, tracked.Name);
+			return tracked.Data;
+		}
+
+		[Fact]
+		public void AnalyticsEventsGoOutWithTheirDataSourcesFields()
+		{
+			GlobalState.User.maxLevel = 7;
+			var volume = Send(new VolumeChangedEvent(VolumeChangedEvent.MUSIC_ID, "0.5"));
+			Assert.Equal("game_music", volume["config_id"]);
+			Assert.Equal("0.5", volume["config_val"]);
+			Assert.Equal(Application.identifier, volume["bundle_id"]);
+			Assert.Equal(7L, volume["level_cd"]);
+			// The social sources cast the event and fail on any other: they add nothing.
+			Assert.False(volume.ContainsKey("social_ref"));
+			Assert.False(volume.ContainsKey("popup_cd"));
+
+			Assert.Equal("store", Send(new AppPopupShowedEvent("store"))["popup_cd"]);
+
+			var gift = Send(new SocialSendGiftEvent("heart", "friend1", "request1"));
+			Assert.Equal("heart", gift["gift_id"]);
+			Assert.Equal("friend1", gift["recipient_id"]);
+			Assert.Equal("request1", gift["request_id"]);
+			Assert.False(gift.ContainsKey("sender_id"));
+
+			var received = Send(new GiftReceivedEvent("heart", "friend2", 1, "request2"));
+			Assert.Equal("friend2", received["sender_id"]);
+			Assert.Null(received["recipient_id"]);
+
+			Assert.Equal("map_button", Send(new SocialClickEvent("map_button"))["social_ref"]);
+			Assert.Equal(12L, Send(new LoadingTimesTrackingEvent("HitPlay_FirstScene", 12))["timespan"]);
+		}
+
+		[Fact]
+		public void ItemLoadTimeReplacesTheMaxLevelAndOtherEventsStayHome()
+		{
+			var load = Send(new ItemLoadStartEvent("map", 2.5f));
+			Assert.Equal(2.5f, load["level_cd"]);
+
+			int count = gs.GS.Api.Analytics.TrackedEvents.Count;
+			GlobalState.EventService.Dispatch(new GSInitializedEvent());
+			GlobalState.EventService.Dispatch(new Slideout.SlideoutStartEvent(null));
+			Assert.Equal(count, gs.GS.Api.Analytics.TrackedEvents.Count);
+		}
+	}
+}
