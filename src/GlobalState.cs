@@ -37,6 +37,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static TutorialService TutorialService { get; private set; }
 
+	public static Questing.QuestService QuestService { get; private set; }
+
 	public static AnalyticsService AnalyticsService { get; private set; }
 
 	public Config Config { get; private set; }
@@ -79,6 +81,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Config = Config.Load();
+		QuestService = new Questing.QuestService();
+		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
 
 		RunCoroutine(ConnectBackend());
 	}
