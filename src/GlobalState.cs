@@ -39,6 +39,12 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static Questing.QuestService QuestService { get; private set; }
 
+	public static InboxService InboxService
+	{
+		get { return Instance.Services.Get<InboxService>(); }
+	}
+	public static PVPService PVPService { get; private set; }
+
 	public static AnalyticsService AnalyticsService { get; private set; }
 
 	public Config Config { get; private set; }
@@ -77,9 +83,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Collectables = new CollectablesService();
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
+		PVPService = new PVP.PVPEventHandler();
 		AnalyticsService = new AnalyticsService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
+		Services.SetInstance(new FBService());
+		Services.SetInstance(new FBFriendService());
+		Services.SetInstance(new StoreService());
+		Services.SetInstance(new Advertisements.AdvertisementService());
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
 		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();

@@ -16,7 +16,10 @@ namespace Service
 		private const string FILE_NAME = "UserState.json";
 		private const string MAX_LEVEL = "maxLevel";
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
+		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
+		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
+		private const string HAS_PAID = "hasPaid";
 
 		public UserStateService()
 		{
@@ -40,9 +43,35 @@ namespace Service
 		}
 
 		/// <summary>
+		/// The level the player is at.
+		/// </summary>
+		public long currentLevel
+		{
+			get { return GetValue<long>(CURRENT_LEVEL, 1L); }
+			set { SetValue<long>(CURRENT_LEVEL, value, true); }
+		}
+
+		/// <summary>
 		/// The user's record per level number; every level up to maxLevel has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
+
+		public bool hasConnectedFacebook
+		{
+			get { return GetValue<bool>(HAS_CONNECTED_FACEBOOK, false); }
+			set { SetValue<bool>(HAS_CONNECTED_FACEBOOK, value, true); }
+		}
+
+		/// <summary>
+		/// How many purchases the player has paid for.
+		/// </summary>
+		public long hasPaid
+		{
+			get { return GetValue<long>(HAS_PAID, 0L); }
+			set { SetValue<long>(HAS_PAID, value, true); }
+		}
+
+		public AdvertisementState advertisement { get; private set; }
 
 		public Purchasables purchasables { get; private set; }
 
@@ -64,6 +93,7 @@ namespace Service
 			purchasables = BuildStateHandler<Purchasables>(state);
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
+			advertisement = BuildStateHandler<AdvertisementState>(state);
 		}
 
 		protected override void OnStateChanged()

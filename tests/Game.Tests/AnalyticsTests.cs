@@ -39,6 +39,8 @@ namespace Game.Tests
 			Assert.False(volume.ContainsKey("popup_cd"));
 
 			Assert.Equal("store", Send(new AppPopupShowedEvent("store"))["popup_cd"]);
+			var clicked = Send(new AppPopupClickedEvent("store", "buy", "task1", "sku1"));
+			Assert.Equal(new object[] { "store", "sku1", "task1" }, new[] { clicked["popup_cd"], clicked["product_sku"], clicked["task_id"] });
 
 			var gift = Send(new SocialSendGiftEvent("heart", "friend1", "request1"));
 			Assert.Equal("heart", gift["gift_id"]);
@@ -52,6 +54,25 @@ namespace Game.Tests
 
 			Assert.Equal("map_button", Send(new SocialClickEvent("map_button"))["social_ref"]);
 			Assert.Equal(12L, Send(new LoadingTimesTrackingEvent("HitPlay_FirstScene", 12))["timespan"]);
+		}
+
+		[Fact]
+		public void SocialLoginCarriesTheClickedRefToItsConnectEvents()
+		{
+			var connected = new List<SocialConnectEvent>();
+			GlobalState.EventService.AddEventHandler<SocialConnectEvent>(connected.Add);
+			GlobalState.EventService.Dispatch(new SocialClickEvent("settings_button"));
+			GlobalState.Instance.Services.Get<Service.FBService>().LoginWithReadPermissions(null);
+			Assert.Equal("settings_button", Tracked.Last(e => e.Name == "SocialConnectStartEvent").Data["social_ref"]);
+			PlayerLoop.Run(3);
+
+			Assert.Equal("settings_button", connected.Single().socialRef);
+			Assert.Equal(Facebook.Unity.FB.Account.Name, connected[0].result["name"]);
+			Assert.Equal("settings_button", Tracked.Last(e => e.Name == "SocialConnectEvent").Data["social_ref"]);
+
+			// An automatic login is never credited to the button clicked before it.
+			GlobalState.EventService.Dispatch(new Social.FBLoginBeginEvent(true));
+			Assert.Equal("auto_connect", Tracked.Last(e => e.Name == "SocialConnectStartEvent").Data["social_ref"]);
 		}
 
 		[Fact]
