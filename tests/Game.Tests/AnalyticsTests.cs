@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class AnalyticsTests : GameTest
+	public class AnalyticsTests : SavedStateTest
 	{
 		// Field initializers run before the base constructor starts the game.
 		private readonly int firstTracked = gs.GS.Api.Analytics.TrackedEvents.Count;
@@ -28,12 +28,11 @@ namespace Game.Tests
 		[Fact]
 		public void AnalyticsEventsGoOutWithTheirDataSourcesFields()
 		{
-			GlobalState.User.maxLevel = 7;
 			var volume = Send(new VolumeChangedEvent(VolumeChangedEvent.MUSIC_ID, "0.5"));
 			Assert.Equal("game_music", volume["config_id"]);
 			Assert.Equal("0.5", volume["config_val"]);
 			Assert.Equal(Application.identifier, volume["bundle_id"]);
-			Assert.Equal(7L, volume["level_cd"]);
+			Assert.Equal(GlobalState.User.maxLevel, volume["level_cd"]);
 			// The social sources cast the event and fail on any other: they add nothing.
 			Assert.False(volume.ContainsKey("social_ref"));
 			Assert.False(volume.ContainsKey("popup_cd"));
