@@ -39,6 +39,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static Questing.QuestService QuestService { get; private set; }
 
+	public static LiveEventService LiveEventService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -79,6 +81,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Services.SetInstance(TransformService);
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
+		LiveEventService = new LiveEvents.LiveEventTracker();
 
 		RunCoroutine(ConnectBackend());
 	}
@@ -95,6 +98,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		{
 			InitializerService.InitializePending();
 			UpdateService.OnUpdate();
+		}
+	}
+
+	private void OnApplicationPause(bool paused)
+	{
+		if (Instance == this)
+		{
+			EventService.Dispatch(new ApplicationPausedEvent(paused));
 		}
 	}
 }

@@ -15,6 +15,12 @@ namespace GameConfig
 
 		public QuestsConfig quests;
 
+		public LevelConfig level;
+
+		public LiveEventConfig liveEvent;
+
+		public LiveEvents.Model.LiveEventData liveEventData;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

@@ -212,6 +212,7 @@ namespace LiveEvents
             {
                 State.startedAtLevel = GlobalState.User.maxLevel;
             }
+            userMaxLevel = GlobalState.User.maxLevel;
         }
 
         public void CompleteEvent()

@@ -1,6 +1,4 @@
-using LiveEvents.LevelUpChallenge.Config;
 using LiveEvents.LevelUpChallenge.Events;
-using LiveEvents.LevelUpChallenge.Model;
 using LiveEvents.LevelUpChallenge.UI.Rewards;
 using LiveEvents.Model;
 using Questing;

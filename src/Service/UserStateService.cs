@@ -17,6 +17,8 @@ namespace Service
 		private const string MAX_LEVEL = "maxLevel";
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
 		private const string LEVELS = "levels";
+		private const string CURRENT_LEVEL = "currentLevel";
+		private const string NORMAL_LOSE_LEVEL = "normalLoseLevel";
 
 		public UserStateService()
 		{
@@ -40,6 +42,24 @@ namespace Service
 		}
 
 		/// <summary>
+		/// The level the player is on in the main map.
+		/// </summary>
+		public long currentLevel
+		{
+			get { return GetValue<long>(CURRENT_LEVEL, 1L); }
+			set { SetValue<long>(CURRENT_LEVEL, value, true); }
+		}
+
+		/// <summary>
+		/// Set when a normal level was lost; the win streak takes it (and clears it) when its event surfaces.
+		/// </summary>
+		public bool normalLoseLevel
+		{
+			get { return GetValue<bool>(NORMAL_LOSE_LEVEL, false); }
+			set { SetValue<bool>(NORMAL_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
 		/// The user's record per level number; every level up to maxLevel has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
@@ -49,6 +69,16 @@ namespace Service
 		public PVPState pvp { get; private set; }
 
 		public Collection collection { get; private set; }
+
+		public LiveEvents.State.LiveEventState events { get; private set; }
+
+		/// <summary>
+		/// Whether maxLevel lies between the two levels, both included.
+		/// </summary>
+		public bool IsMaxLevelInRange(int minimumLevel, int maximumLevel)
+		{
+			return maxLevel >= minimumLevel && maxLevel <= maximumLevel;
+		}
 
 		public override void Initialize(IDictionary<string, object> topLevelState)
 		{
@@ -64,6 +94,7 @@ namespace Service
 			purchasables = BuildStateHandler<Purchasables>(state);
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
+			events = BuildStateHandler<LiveEvents.State.LiveEventState>(state);
 		}
 
 		protected override void OnStateChanged()

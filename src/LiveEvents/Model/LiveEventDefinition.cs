@@ -17,5 +17,10 @@ namespace LiveEvents.Model
     public sealed class LiveEventData
     {
         public Dictionary<string, LiveEventDefinition> events;
+
+        public Dictionary<string, LiveEventDefinition> ToDictionary()
+        {
+            return events;
+        }
     }
 }

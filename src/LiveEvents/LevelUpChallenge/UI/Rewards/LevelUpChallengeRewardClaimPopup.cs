@@ -1,4 +1,3 @@
-using FTUE;
 using LiveEvents.Model;
 using UI.Popup;
 using UnityEngine;

@@ -1,0 +1,6 @@
+/// <summary>
+/// Sent when a level has loaded, before play starts.
+/// </summary>
+public class PreLevelLoadedEvent : GameEvent
+{
+}
