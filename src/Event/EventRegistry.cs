@@ -59,7 +59,11 @@ namespace Event
 				list = new List<KeyValuePair<Delegate, Action<GameEvent>>>();
 				handlers.Add(type, list);
 			}
-			list.Add(new KeyValuePair<Delegate, Action<GameEvent>>(handler, call));
+			// A handler already added for this type stays where it is, called once.
+			if (!list.Exists(entry => entry.Key.Equals(handler)))
+			{
+				list.Add(new KeyValuePair<Delegate, Action<GameEvent>>(handler, call));
+			}
 		}
 	}
 }

@@ -31,13 +31,13 @@ namespace Questing.Goals
 		}
 
 		/// <summary>
-		/// Starts a new attempt from 0 and listens again, in case the goal stopped listening.
+		/// Starts a new attempt from 0 and listens again, in case the goal stopped listening. A
+		/// goal still listening keeps its place, ahead of the live event that reads its progress.
 		/// </summary>
 		public virtual void Restart()
 		{
 			Progress = 0;
 			restrictions.ForEach(restriction => restriction.Restart());
-			GlobalState.EventService.RemoveEventHandler<TEvent>(MakeProgress);
 			GlobalState.EventService.Persistent.AddEventHandler<TEvent>(MakeProgress);
 		}
 
