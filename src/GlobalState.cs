@@ -39,6 +39,12 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static Questing.QuestService QuestService { get; private set; }
 
+	public static InboxService InboxService
+	{
+		get { return Instance.Services.Get<InboxService>(); }
+	}
+	public static PVPService PVPService { get; private set; }
+
 	public static LiveEventService LiveEventService { get; private set; }
 
 	public Config Config { get; private set; }
@@ -77,10 +83,16 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Collectables = new CollectablesService();
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
+		PVPService = new PVP.PVPEventHandler();
 		Services = new Services();
 		Services.SetInstance(TransformService);
+		Services.SetInstance(new FBService());
+		Services.SetInstance(new FBFriendService());
+		Services.SetInstance(new StoreService());
+		Services.SetInstance(new Advertisements.AdvertisementService());
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
+		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
 		LiveEventService = new LiveEvents.LiveEventTracker();
 
 		RunCoroutine(ConnectBackend());

@@ -8,12 +8,20 @@ namespace GameConfig
 	/// </summary>
 	public class Config
 	{
+		public AbTestConfig abtest;
+
 		public BubblesConfig bubbles;
 
 		public ImpactEffectConfig impactEffect;
 		public bool development;
 
 		public QuestsConfig quests;
+		public StoreConfig stores;
+		public SocialConfig social;
+		public FBDataConfig fbData;
+		public AdminGiftConfig adminGift;
+		public AdvertisementConfig advertisements;
+		public PurchasablesConfig purchasables;
 
 		public LevelConfig level;
 

@@ -16,9 +16,11 @@ namespace Service
 		private const string FILE_NAME = "UserState.json";
 		private const string MAX_LEVEL = "maxLevel";
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
-		private const string LEVELS = "levels";
 		private const string CURRENT_LEVEL = "currentLevel";
+		private const string LEVELS = "levels";
 		private const string NORMAL_LOSE_LEVEL = "normalLoseLevel";
+		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
+		private const string HAS_PAID = "hasPaid";
 
 		public UserStateService()
 		{
@@ -42,7 +44,7 @@ namespace Service
 		}
 
 		/// <summary>
-		/// The level the player is on in the main map.
+		/// The level the player is at.
 		/// </summary>
 		public long currentLevel
 		{
@@ -63,6 +65,23 @@ namespace Service
 		/// The user's record per level number; every level up to maxLevel has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
+
+		public bool hasConnectedFacebook
+		{
+			get { return GetValue<bool>(HAS_CONNECTED_FACEBOOK, false); }
+			set { SetValue<bool>(HAS_CONNECTED_FACEBOOK, value, true); }
+		}
+
+		/// <summary>
+		/// How many purchases the player has paid for.
+		/// </summary>
+		public long hasPaid
+		{
+			get { return GetValue<long>(HAS_PAID, 0L); }
+			set { SetValue<long>(HAS_PAID, value, true); }
+		}
+
+		public AdvertisementState advertisement { get; private set; }
 
 		public Purchasables purchasables { get; private set; }
 
@@ -94,6 +113,7 @@ namespace Service
 			purchasables = BuildStateHandler<Purchasables>(state);
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
+			advertisement = BuildStateHandler<AdvertisementState>(state);
 			events = BuildStateHandler<LiveEvents.State.LiveEventState>(state);
 		}
 

@@ -20,6 +20,8 @@ namespace gs
 		/// </summary>
 		public string ClientId { get; set; } = "c" + Guid.NewGuid().ToString("N");
 
+		public PVPApi pvp { get; } = new PVPApi();
+
 		/// <summary>
 		/// The id the backend knows the player by: the social account when signed in, else the install.
 		/// </summary>

@@ -15,6 +15,15 @@ namespace Analytics.Events {
 			SKU = sku;
 		}
 
+		/// <summary>
+		/// A gift from the inbox: type is the message type ("adminGift"), giftType what it gave ("coins").
+		/// </summary>
+		public BonusReceivedEvent( string type, string giftType, int amount ) : this( type, amount ) {
+			this.giftType = giftType;
+		}
+
+		public readonly string giftType;
+
 		public string TaskID { get; private set; }
 		public string SKU { get; private set; }
 
