@@ -315,6 +315,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void BadgeCreatorShowsTheBadgeWhileEnrolledUntilTheFinalRewardIsClaimed()
+		{
+			Enrol();
+			var container = new GameObject("Content").AddComponent<RectTransform>();
+			var creator = new GameObject("BadgeCreator").AddComponent<PVPBadgeCreator>();
+			SerializedFields.Set(creator, "badgePrefab", Resources.Load<GameObject>("PVP/PVPBadge"));
+			SerializedFields.Set(creator, "contentContainer", container);
+			PlayerLoop.Run(1);
+			Assert.Equal(1, container.childCount);
+
+			GlobalState.EventService.Dispatch(new ClaimedFinalRewardEvent());
+			PlayerLoop.Run(1);
+			Assert.Equal(0, container.childCount);
+		}
+
+		[Fact]
 		public void HintsShowWhenRivalsOrRewardsLieInTheNextWorld()
 		{
 			Enrol();
