@@ -45,6 +45,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 	}
 	public static PVPService PVPService { get; private set; }
 
+	public static LiveEventService LiveEventService { get; private set; }
+
 	public static AnalyticsService AnalyticsService { get; private set; }
 
 	public Config Config { get; private set; }
@@ -94,6 +96,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
 		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
+		LiveEventService = new LiveEvents.LiveEventTracker();
 
 		RunCoroutine(ConnectBackend());
 	}
@@ -110,6 +113,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		{
 			InitializerService.InitializePending();
 			UpdateService.OnUpdate();
+		}
+	}
+
+	private void OnApplicationPause(bool paused)
+	{
+		if (Instance == this)
+		{
+			EventService.Dispatch(new ApplicationPausedEvent(paused));
 		}
 	}
 }

@@ -23,6 +23,12 @@ namespace GameConfig
 		public AdvertisementConfig advertisements;
 		public PurchasablesConfig purchasables;
 
+		public LevelConfig level;
+
+		public LiveEventConfig liveEvent;
+
+		public LiveEvents.Model.LiveEventData liveEventData;
+
 		public static Config Load()
 		{
 			return JsonConvert.DeserializeObject<Config>(Resources.Load<TextAsset>("Config").text);

@@ -18,6 +18,7 @@ namespace Service
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
 		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
+		private const string NORMAL_LOSE_LEVEL = "normalLoseLevel";
 		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
 		private const string HAS_PAID = "hasPaid";
 
@@ -52,6 +53,15 @@ namespace Service
 		}
 
 		/// <summary>
+		/// Set when a normal level was lost; the win streak takes it (and clears it) when its event surfaces.
+		/// </summary>
+		public bool normalLoseLevel
+		{
+			get { return GetValue<bool>(NORMAL_LOSE_LEVEL, false); }
+			set { SetValue<bool>(NORMAL_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
 		/// The user's record per level number; every level up to maxLevel has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
@@ -79,6 +89,16 @@ namespace Service
 
 		public Collection collection { get; private set; }
 
+		public LiveEvents.State.LiveEventState events { get; private set; }
+
+		/// <summary>
+		/// Whether maxLevel lies between the two levels, both included.
+		/// </summary>
+		public bool IsMaxLevelInRange(int minimumLevel, int maximumLevel)
+		{
+			return maxLevel >= minimumLevel && maxLevel <= maximumLevel;
+		}
+
 		public override void Initialize(IDictionary<string, object> topLevelState)
 		{
 			base.Initialize(topLevelState);
@@ -94,6 +114,7 @@ namespace Service
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
 			advertisement = BuildStateHandler<AdvertisementState>(state);
+			events = BuildStateHandler<LiveEvents.State.LiveEventState>(state);
 		}
 
 		protected override void OnStateChanged()
