@@ -1,7 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
 using Analytics.Events;
+using gs;
 using gs.analytics;
+using LiveEvents;
+using LiveEvents.Model;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +56,45 @@ namespace Game.Tests
 
 			Assert.Equal("map_button", Send(new SocialClickEvent("map_button"))["social_ref"]);
 			Assert.Equal(12L, Send(new LoadingTimesTrackingEvent("HitPlay_FirstScene", 12))["timespan"]);
+		}
+
+		[Fact]
+		public void TaskProgressForALiveEventCarriesItsGoalScoreAndTime()
+		{
+			long now = Util.DateTimeUtil.GetUnixTime();
+			var run = new ScheduleData { eventID = "winStreak", startDate = now - 60, endDate = now + 3600, minimumLevel = 1, maximumLevel = 100,
+				thresholds = new[] { 2, 5 }.Select(amount => new ThresholdData { amount = amount, rewards = new ThresholdData.RewardInfo[0] }).ToList() };
+			GlobalState.Instance.Config.liveEvent.scheduledEvents = new List<ScheduleData> { run };
+			GlobalState.SceneService.TransitionToScene("Scenes/Map", true);
+			PlayerLoop.Run(2);
+			GlobalState.EventService.Dispatch(new PreLevelLoadedEvent());
+			GlobalState.EventService.Dispatch(new RoundEndEvent(LevelResult.Win, 0));
+
+			LiveEvent liveEvent = GlobalState.LiveEventService.Events[run.EventKey];
+			var progress = Tracked.Last(e => e.Name == "TaskProgressEvent").Data;
+			Assert.Equal(new object[] { run.EventKey, "goal_0", 1 }, new[] { progress["task_id"], progress["sub_event_id"], progress["score"] });
+			Assert.InRange((long)progress["tot_time"], 0L, Util.DateTimeUtil.GetUnixTime() - liveEvent.StartDate);
+			Assert.Null(progress["rank"]);
+		}
+
+		[Fact]
+		public void TaskProgressForPVPCarriesTheRankScoreAndGroup()
+		{
+			PVPServer.Clear();
+			long now = System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			PVPServer.AddEvent("spring", new PVPServer.Event { startTime = now - 3600000, endTime = now + 3600000, minLevel = 1, groupSize = 5 });
+			PVPServer.AddRival("spring", "c-ann", "Ann", 3);
+			Assert.True(Host.Player.Start());
+			PlayerLoop.Run(20);
+			GlobalState.User.maxLevel += 5;
+			GlobalState.EventService.Dispatch(new LevelUpEvent());
+			PlayerLoop.Run(20);
+			PVPServer.Clear();
+
+			var pvp = GlobalState.PVPService;
+			var progress = Tracked.Last(e => e.Name == "TaskProgressEvent").Data;
+			Assert.Equal(new object[] { pvp.User.Position, pvp.User.Progress, pvp.Group.id }, new[] { progress["rank"], progress["score"], progress["sub_event_id"] });
+			Assert.Null(progress["tot_time"]);
 		}
 
 		[Fact]
