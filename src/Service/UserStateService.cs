@@ -18,6 +18,10 @@ namespace Service
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
 		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
+		private const string LAST_LEVEL_LOST = "lastLevelLost";
+		private const string SIDE_CONTENT_LOSE_LEVEL = "sideContentLoseLevel";
+		// Side-content levels are numbered -9 to -1.
+		private const int FIRST_SIDE_LEVEL = -9;
 
 		public UserStateService()
 		{
@@ -50,7 +54,26 @@ namespace Service
 		}
 
 		/// <summary>
-		/// The user's record per level number; every level up to maxLevel has one.
+		/// The last level the player gave up on.
+		/// </summary>
+		public int lastLevelLost
+		{
+			get { return GetValue<int>(LAST_LEVEL_LOST, 0); }
+			set { SetValue<int>(LAST_LEVEL_LOST, value, true); }
+		}
+
+		/// <summary>
+		/// Set when the side-content progress must go back to 0 the next time its map opens.
+		/// </summary>
+		public bool sideContentLoseLevel
+		{
+			get { return GetValue<bool>(SIDE_CONTENT_LOSE_LEVEL, false); }
+			set { SetValue<bool>(SIDE_CONTENT_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
+		/// The user's record per level number; every level up to maxLevel and every side-content
+		/// level has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
 
@@ -84,9 +107,9 @@ namespace Service
 
 		private void AddLevels()
 		{
-			for (int level = 1; level <= maxLevel; level++)
+			for (int level = FIRST_SIDE_LEVEL; level <= maxLevel; level++)
 			{
-				if (!levels.ContainsKey(level))
+				if (level != 0 && !levels.ContainsKey(level))
 				{
 					AddLevel(level);
 				}

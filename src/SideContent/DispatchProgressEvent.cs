@@ -10,7 +10,7 @@ namespace SideContent
     [SerializeField]
     private int progress;
 
-    private void OnStateEnter(Animator animator, AnimatorStateInfo animatorStateInfo, int layerIndex)
+    public override void OnStateEnter(Animator animator, AnimatorStateInfo animatorStateInfo, int layerIndex)
     {
       GlobalState.EventService.Dispatch<SetMapProgressEvent>(new SetMapProgressEvent(progress));
     }

@@ -1,3 +1,6 @@
+using UnityEngine;
+using UnityEngine.UI;
+
 namespace UI.Popup
 {
 	/// <summary>
@@ -5,6 +8,9 @@ namespace UI.Popup
 	/// </summary>
 	public class PreLevelPopup : Popup
 	{
+		[SerializeField]
+		private Text bannerText;
+
 		public static PopupType GetPopupTypeForLevelType(LevelType levelType)
 		{
 			return PopupType.PreLevel;
@@ -13,6 +19,20 @@ namespace UI.Popup
 		public static string GetSceneForLevelType(LevelType levelType)
 		{
 			return "Scenes/Level";
+		}
+
+		public override void Setup(PopupConfig config)
+		{
+			base.Setup(config);
+			SetBannerText(((PreLevelPopupConfig)config).level);
+		}
+
+		/// <summary>
+		/// The banner shows the level's number.
+		/// </summary>
+		protected virtual void SetBannerText(int levelNumber)
+		{
+			bannerText.text = levelNumber.ToString();
 		}
 	}
 }

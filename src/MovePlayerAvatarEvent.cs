@@ -1,0 +1,6 @@
+/// <summary>
+/// Asks the map to move the player's avatar on to its level.
+/// </summary>
+public class MovePlayerAvatarEvent : GameEvent
+{
+}
