@@ -18,6 +18,9 @@ namespace Service
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
 		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
+		private const string NORMAL_LOSE_LEVEL = "normalLoseLevel";
+		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
+		private const string HAS_PAID = "hasPaid";
 		private const string LAST_LEVEL_LOST = "lastLevelLost";
 		private const string SIDE_CONTENT_LOSE_LEVEL = "sideContentLoseLevel";
 		// Side-content levels are numbered -9 to -1.
@@ -54,6 +57,15 @@ namespace Service
 		}
 
 		/// <summary>
+		/// Set when a normal level was lost; the win streak takes it (and clears it) when its event surfaces.
+		/// </summary>
+		public bool normalLoseLevel
+		{
+			get { return GetValue<bool>(NORMAL_LOSE_LEVEL, false); }
+			set { SetValue<bool>(NORMAL_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
 		/// The last level the player gave up on.
 		/// </summary>
 		public int lastLevelLost
@@ -77,11 +89,38 @@ namespace Service
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
 
+		public bool hasConnectedFacebook
+		{
+			get { return GetValue<bool>(HAS_CONNECTED_FACEBOOK, false); }
+			set { SetValue<bool>(HAS_CONNECTED_FACEBOOK, value, true); }
+		}
+
+		/// <summary>
+		/// How many purchases the player has paid for.
+		/// </summary>
+		public long hasPaid
+		{
+			get { return GetValue<long>(HAS_PAID, 0L); }
+			set { SetValue<long>(HAS_PAID, value, true); }
+		}
+
+		public AdvertisementState advertisement { get; private set; }
+
 		public Purchasables purchasables { get; private set; }
 
 		public PVPState pvp { get; private set; }
 
 		public Collection collection { get; private set; }
+
+		public LiveEvents.State.LiveEventState events { get; private set; }
+
+		/// <summary>
+		/// Whether maxLevel lies between the two levels, both included.
+		/// </summary>
+		public bool IsMaxLevelInRange(int minimumLevel, int maximumLevel)
+		{
+			return maxLevel >= minimumLevel && maxLevel <= maximumLevel;
+		}
 
 		public override void Initialize(IDictionary<string, object> topLevelState)
 		{
@@ -97,6 +136,8 @@ namespace Service
 			purchasables = BuildStateHandler<Purchasables>(state);
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
+			advertisement = BuildStateHandler<AdvertisementState>(state);
+			events = BuildStateHandler<LiveEvents.State.LiveEventState>(state);
 		}
 
 		protected override void OnStateChanged()

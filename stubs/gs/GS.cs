@@ -13,6 +13,7 @@ namespace gs
 		public static IEnumerator Init()
 		{
 			Ready = false;
+			Api.SocialId = null;
 			yield return null;
 			Ready = true;
 		}

@@ -32,6 +32,7 @@ namespace UI.Popup
 		LevelUpChallengeRewardClaim,
 		LevelUpChallengeRewardClaimed,
 		LevelUpChallengeRewardDetail,
+		Settings,
 		OutOfMoves
 	}
 }
