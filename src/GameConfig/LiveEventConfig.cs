@@ -10,5 +10,6 @@ namespace GameConfig
 	{
 		public bool enabled;
 		public List<ScheduleData> scheduledEvents;
+		public SideContentEventConfig sideContentEventConfig;
 	}
 }
