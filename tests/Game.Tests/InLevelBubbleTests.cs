@@ -72,7 +72,7 @@ namespace Game.Tests
 		public void RopeCollisionPopsSelfAndOtherUnlessIgnoredOrInvincible()
 		{
 			Bubble roped = MakeBubble<PopOnRopeCollision>(BubbleType.Blue);
-			SetField(roped.gameObject.GetComponent<PopOnRopeCollision>(), "ignoreList", new List<BubbleType> { BubbleType.Ladybug });
+			SerializedFields.Set(roped.gameObject.GetComponent<PopOnRopeCollision>(), "ignoreList", new List<BubbleType> { BubbleType.Ladybug });
 			Bubble other = MakeBubble<BubbleModelBehaviour>(BubbleType.Red);
 			Bubble ladybug = MakeBubble<BubbleModelBehaviour>(BubbleType.Ladybug);
 
@@ -86,7 +86,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { roped }, reactions[2].Bubbles);
 
 			var component = roped.gameObject.GetComponent<PopOnRopeCollision>();
-			SetField(component, "popSelf", false);
+			SerializedFields.Set(component, "popSelf", false);
 			roped.CollideWithRope(other);
 			Assert.Equal(3, reactions.Count);
 		}

@@ -65,7 +65,7 @@ namespace Game.Tests
 			var emitter = new GameObject("Emitter");
 			emitter.SetActive(false);
 			var particles = emitter.AddComponent<ParticleSystem>();
-			SetField(emitter.AddComponent<ParticleMutatorListener>(), "mutators", new List<ParticleMutator> { well });
+			SerializedFields.Set(emitter.AddComponent<ParticleMutatorListener>(), "mutators", new List<ParticleMutator> { well });
 			emitter.SetActive(true);
 			particles.SetParticles(new[]
 			{
@@ -111,7 +111,7 @@ namespace Game.Tests
 			var go = new GameObject("Locked");
 			var skeleton = go.AddComponent<SkeletonGraphic>();
 			var bubble = go.AddComponent<LockedWorldBubble>();
-			SetField(bubble, "maxSpeed", 2f);
+			SerializedFields.Set(bubble, "maxSpeed", 2f);
 			PlayerLoop.Step();
 
 			bubble.Freeze(true);

@@ -19,7 +19,7 @@ namespace Game.Tests
 		private static Animator MakeRound(params EndOfRoundActivity[] activities)
 		{
 			var trigger = ScriptableObject.CreateInstance<EndOfRoundTrigger>();
-			SetField(trigger, "activities", activities);
+			SerializedFields.Set(trigger, "activities", activities);
 			var animator = new GameObject("Round").AddComponent<Animator>();
 			animator.AddState("Play");
 			animator.AddTransition("Play", "EndOfRound", "RoundOver");

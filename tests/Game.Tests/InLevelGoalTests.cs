@@ -15,10 +15,10 @@ namespace Game.Tests
 			animator = go.AddComponent<Animator>();
 			text = go.AddComponent<Text>();
 			var updater = go.AddComponent<UITextUpdater>();
-			SetField(updater, "text", text);
-			SetField(monitor, "goalType", type);
-			SetField(monitor, "updater", updater);
-			SetField(monitor, "animator", animator);
+			SerializedFields.Set(updater, "text", text);
+			SerializedFields.Set(monitor, "goalType", type);
+			SerializedFields.Set(monitor, "updater", updater);
+			SerializedFields.Set(monitor, "animator", animator);
 			return monitor;
 		}
 
@@ -79,7 +79,7 @@ namespace Game.Tests
 			target.transform.position = new Vector3(2f, 2f, 0f);
 			GlobalState.TransformService.Register(TransformUsage.MoveCountDisplay, target.transform);
 			var translator = ScriptableObject.CreateInstance<ParabolicTranslator>();
-			SetField(translator, "usage", TransformUsage.MoveCountDisplay);
+			SerializedFields.Set(translator, "usage", TransformUsage.MoveCountDisplay);
 			var animator = new GameObject("Flyer").AddComponent<Animator>();
 			animator.AddState("Fly", translator);
 			animator.AddTransition("Fly", "Landed", "Land");

@@ -22,23 +22,6 @@ namespace Game.Tests
 			}
 		}
 
-		/// <summary>
-		/// Sets a serialized field the way a prefab would.
-		/// </summary>
-		public static void SetField(object target, string name, object value)
-		{
-			for (var type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-				{
-					field.SetValue(target, value);
-					return;
-				}
-			}
-			throw new KeyNotFoundException(name);
-		}
-
 		private static BubbleData.ModifierData Data(BubbleModifierType type, string data)
 		{
 			return new BubbleData.ModifierData { type = type, data = data };

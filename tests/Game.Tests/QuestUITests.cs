@@ -20,19 +20,6 @@ namespace Game.Tests
 			}
 		}
 
-		private static void SetField(object target, string name, object value)
-		{
-			for (var type = target.GetType(); type != null; type = type.BaseType)
-			{
-				FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (field != null)
-				{
-					field.SetValue(target, value);
-					return;
-				}
-			}
-		}
-
 		[Fact]
 		public void LaunchQuestsPopupOpensQuestsUnlessInputIsBlocked()
 		{
@@ -98,8 +85,8 @@ namespace Game.Tests
 			var text = new GameObject("Time").AddComponent<Text>();
 			text.transform.SetParent(timerObject.transform);
 			var timer = timerObject.AddComponent<NavigationTimer>();
-			SetField(timer, "fillBar", fillBar);
-			SetField(timer, "text", text);
+			SerializedFields.Set(timer, "fillBar", fillBar);
+			SerializedFields.Set(timer, "text", text);
 
 			GlobalState.QuestService.EndDate = DateTimeUtil.GetUnixTime() + 20 * 3600;
 			PlayerLoop.Step();
