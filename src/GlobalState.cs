@@ -45,6 +45,10 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 	}
 	public static PVPService PVPService { get; private set; }
 
+	public static LiveEventService LiveEventService { get; private set; }
+
+	public static AnalyticsService AnalyticsService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -82,6 +86,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
 		PVPService = new PVP.PVPEventHandler();
+		AnalyticsService = new AnalyticsService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Services.SetInstance(new FBService());
@@ -91,6 +96,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
 		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
+		LiveEventService = new LiveEvents.LiveEventTracker();
 
 		RunCoroutine(ConnectBackend());
 	}
@@ -107,6 +113,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		{
 			InitializerService.InitializePending();
 			UpdateService.OnUpdate();
+		}
+	}
+
+	private void OnApplicationPause(bool paused)
+	{
+		if (Instance == this)
+		{
+			EventService.Dispatch(new ApplicationPausedEvent(paused));
 		}
 	}
 }

@@ -18,10 +18,12 @@ namespace Host
 			PlayerLoop.Reset();
 			MapScenes.Register();
 			LevelEditorScenes.Register();
+			SideContentScenes.Register();
 			PVPBackend.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
 			SocialScenes.Register(globalStateObject);
+			TrackingScenes.Register(globalStateObject);
 
 			bool initialized = false;
 			Action onInitialized = null;

@@ -18,8 +18,13 @@ namespace Service
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
 		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
+		private const string NORMAL_LOSE_LEVEL = "normalLoseLevel";
 		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
 		private const string HAS_PAID = "hasPaid";
+		private const string LAST_LEVEL_LOST = "lastLevelLost";
+		private const string SIDE_CONTENT_LOSE_LEVEL = "sideContentLoseLevel";
+		// Side-content levels are numbered -9 to -1.
+		private const int FIRST_SIDE_LEVEL = -9;
 
 		public UserStateService()
 		{
@@ -52,7 +57,35 @@ namespace Service
 		}
 
 		/// <summary>
-		/// The user's record per level number; every level up to maxLevel has one.
+		/// Set when a normal level was lost; the win streak takes it (and clears it) when its event surfaces.
+		/// </summary>
+		public bool normalLoseLevel
+		{
+			get { return GetValue<bool>(NORMAL_LOSE_LEVEL, false); }
+			set { SetValue<bool>(NORMAL_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
+		/// The last level the player gave up on.
+		/// </summary>
+		public int lastLevelLost
+		{
+			get { return GetValue<int>(LAST_LEVEL_LOST, 0); }
+			set { SetValue<int>(LAST_LEVEL_LOST, value, true); }
+		}
+
+		/// <summary>
+		/// Set when the side-content progress must go back to 0 the next time its map opens.
+		/// </summary>
+		public bool sideContentLoseLevel
+		{
+			get { return GetValue<bool>(SIDE_CONTENT_LOSE_LEVEL, false); }
+			set { SetValue<bool>(SIDE_CONTENT_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
+		/// The user's record per level number; every level up to maxLevel and every side-content
+		/// level has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
 
@@ -79,6 +112,16 @@ namespace Service
 
 		public Collection collection { get; private set; }
 
+		public LiveEvents.State.LiveEventState events { get; private set; }
+
+		/// <summary>
+		/// Whether maxLevel lies between the two levels, both included.
+		/// </summary>
+		public bool IsMaxLevelInRange(int minimumLevel, int maximumLevel)
+		{
+			return maxLevel >= minimumLevel && maxLevel <= maximumLevel;
+		}
+
 		public override void Initialize(IDictionary<string, object> topLevelState)
 		{
 			base.Initialize(topLevelState);
@@ -94,6 +137,7 @@ namespace Service
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
 			advertisement = BuildStateHandler<AdvertisementState>(state);
+			events = BuildStateHandler<LiveEvents.State.LiveEventState>(state);
 		}
 
 		protected override void OnStateChanged()
@@ -104,9 +148,9 @@ namespace Service
 
 		private void AddLevels()
 		{
-			for (int level = 1; level <= maxLevel; level++)
+			for (int level = FIRST_SIDE_LEVEL; level <= maxLevel; level++)
 			{
-				if (!levels.ContainsKey(level))
+				if (level != 0 && !levels.ContainsKey(level))
 				{
 					AddLevel(level);
 				}

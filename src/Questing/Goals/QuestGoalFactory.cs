@@ -16,12 +16,12 @@ namespace Questing.Goals
 			{ QuestType.Use, () => new UseQuestGoal() },
 			{ QuestType.Win, () => new WinQuestGoal() },
 			{ QuestType.WinStreak, () => new WinQuestGoal() },
-			{ QuestType.UnlimitedLives, () => new WinQuestGoal() }
+			{ QuestType.UnlimitedLives, () => new WinQuestGoal() },
+			{ QuestType.SideContent, () => new SideContent.SideContentGoal() }
 		};
 
 		/// <summary>
-		/// WinStreak and UnlimitedLives count won rounds. Null for a type with no goal here
-		/// (SideContent's goal is SideContent.SideContentGoal).
+		/// WinStreak and UnlimitedLives count won rounds. Null for a type with no goal here.
 		/// </summary>
 		public static QuestGoal CreateQuestGoal(QuestType type)
 		{

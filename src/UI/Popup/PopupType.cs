@@ -35,6 +35,7 @@ namespace UI.Popup
 		LevelUpChallengeRewardClaim,
 		LevelUpChallengeRewardClaimed,
 		LevelUpChallengeRewardDetail,
-		Settings
+		Settings,
+		OutOfMoves
 	}
 }
