@@ -3,6 +3,7 @@ namespace State {
   public class Hearts : PersistableStateHandler {
     private const string QUANTITY = "quantity";
     private const string UNLIMITED_UNTIL = "unlimitedUntil";
+    private const string GOLDEN_HEART = "goldenHeart";
 
     // A new player starts with a full set of lives.
     private const long START_QUANTITY = 5L;
@@ -11,7 +12,10 @@ namespace State {
 
     public long quantity {
       get { return GetValue<long>(QUANTITY, START_QUANTITY); }
-      set { SetValue<long>(QUANTITY, value, true); }
+      set {
+        SetValue<long>(QUANTITY, value, true);
+        GlobalState.EventService.Dispatch(new GoldenHeart.HeartsChangedEvent());
+      }
     }
 
     /// <summary>
@@ -30,6 +34,18 @@ namespace State {
     /// </summary>
     public void ActivateUnlimitedLives(int seconds) {
       SetValue<long>(UNLIMITED_UNTIL, Util.DateTimeUtil.GetUnixTime() + seconds, true);
+      GlobalState.EventService.Dispatch(new GoldenHeart.HeartsChangedEvent());
+    }
+
+    /// <summary>
+    /// Whether the golden heart booster is engaged.
+    /// </summary>
+    public bool GoldenHeartIsActive {
+      get { return GetValue<bool>(GOLDEN_HEART, false); }
+      set {
+        SetValue<bool>(GOLDEN_HEART, value, true);
+        GlobalState.EventService.Dispatch(new GoldenHeart.GoldenHeartActivateEvent(value));
+      }
     }
   }
 }

@@ -31,6 +31,7 @@ namespace UI.Popup
 		PVPRewardsTable,
 		LevelUpChallengeRewardClaim,
 		LevelUpChallengeRewardClaimed,
-		LevelUpChallengeRewardDetail
+		LevelUpChallengeRewardDetail,
+		ActivateBooster
 	}
 }
