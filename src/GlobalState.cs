@@ -39,6 +39,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static Questing.QuestService QuestService { get; private set; }
 
+	public static InboxService InboxService
+	{
+		get { return Instance.Services.Get<InboxService>(); }
+	}
+	public static PVPService PVPService { get; private set; }
+
+	public static LiveEventService LiveEventService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -75,11 +83,17 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		Collectables = new CollectablesService();
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
+		PVPService = new PVP.PVPEventHandler();
 		Services = new Services();
 		Services.SetInstance(TransformService);
+		Services.SetInstance(new FBService());
+		Services.SetInstance(new FBFriendService());
+		Services.SetInstance(new StoreService());
+		Services.SetInstance(new Advertisements.AdvertisementService());
 		Config = Config.Load();
 		QuestService = new Questing.QuestService();
 		gameObject.AddComponent<DeviceOrientation.DeviceRotationListener>();
+		LiveEventService = new LiveEvents.LiveEventTracker();
 
 		RunCoroutine(ConnectBackend());
 	}
@@ -96,6 +110,14 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		{
 			InitializerService.InitializePending();
 			UpdateService.OnUpdate();
+		}
+	}
+
+	private void OnApplicationPause(bool paused)
+	{
+		if (Instance == this)
+		{
+			EventService.Dispatch(new ApplicationPausedEvent(paused));
 		}
 	}
 }

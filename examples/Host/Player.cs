@@ -17,8 +17,11 @@ namespace Host
 		{
 			PlayerLoop.Reset();
 			MapScenes.Register();
+			LevelEditorScenes.Register();
+			PVPBackend.Register();
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
+			SocialScenes.Register(globalStateObject);
 
 			bool initialized = false;
 			Action onInitialized = null;

@@ -16,7 +16,11 @@ namespace Service
 		private const string FILE_NAME = "UserState.json";
 		private const string MAX_LEVEL = "maxLevel";
 		private const string MAX_LEVEL_TYPE = "maxLevelType";
+		private const string CURRENT_LEVEL = "currentLevel";
 		private const string LEVELS = "levels";
+		private const string NORMAL_LOSE_LEVEL = "normalLoseLevel";
+		private const string HAS_CONNECTED_FACEBOOK = "hasConnectedFacebook";
+		private const string HAS_PAID = "hasPaid";
 
 		public UserStateService()
 		{
@@ -40,15 +44,60 @@ namespace Service
 		}
 
 		/// <summary>
+		/// The level the player is at.
+		/// </summary>
+		public long currentLevel
+		{
+			get { return GetValue<long>(CURRENT_LEVEL, 1L); }
+			set { SetValue<long>(CURRENT_LEVEL, value, true); }
+		}
+
+		/// <summary>
+		/// Set when a normal level was lost; the win streak takes it (and clears it) when its event surfaces.
+		/// </summary>
+		public bool normalLoseLevel
+		{
+			get { return GetValue<bool>(NORMAL_LOSE_LEVEL, false); }
+			set { SetValue<bool>(NORMAL_LOSE_LEVEL, value, true); }
+		}
+
+		/// <summary>
 		/// The user's record per level number; every level up to maxLevel has one.
 		/// </summary>
 		public Dictionary<int, LevelProgress> levels { get; private set; }
+
+		public bool hasConnectedFacebook
+		{
+			get { return GetValue<bool>(HAS_CONNECTED_FACEBOOK, false); }
+			set { SetValue<bool>(HAS_CONNECTED_FACEBOOK, value, true); }
+		}
+
+		/// <summary>
+		/// How many purchases the player has paid for.
+		/// </summary>
+		public long hasPaid
+		{
+			get { return GetValue<long>(HAS_PAID, 0L); }
+			set { SetValue<long>(HAS_PAID, value, true); }
+		}
+
+		public AdvertisementState advertisement { get; private set; }
 
 		public Purchasables purchasables { get; private set; }
 
 		public PVPState pvp { get; private set; }
 
 		public Collection collection { get; private set; }
+
+		public LiveEvents.State.LiveEventState events { get; private set; }
+
+		/// <summary>
+		/// Whether maxLevel lies between the two levels, both included.
+		/// </summary>
+		public bool IsMaxLevelInRange(int minimumLevel, int maximumLevel)
+		{
+			return maxLevel >= minimumLevel && maxLevel <= maximumLevel;
+		}
 
 		public override void Initialize(IDictionary<string, object> topLevelState)
 		{
@@ -64,6 +113,8 @@ namespace Service
 			purchasables = BuildStateHandler<Purchasables>(state);
 			pvp = BuildStateHandler<PVPState>(state);
 			collection = BuildStateHandler<Collection>(state);
+			advertisement = BuildStateHandler<AdvertisementState>(state);
+			events = BuildStateHandler<LiveEvents.State.LiveEventState>(state);
 		}
 
 		protected override void OnStateChanged()
