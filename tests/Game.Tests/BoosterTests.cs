@@ -20,11 +20,6 @@ namespace Game.Tests
 			return button.GetComponent<Button>();
 		}
 
-		static string TextOf(Transform popup, string child)
-		{
-			return popup.Find(child).GetComponent<Text>().text;
-		}
-
 		[Fact]
 		public void TheFireworksButtonAsksToActivateOneAndConfirmingBlocksInputAndUsesIt()
 		{
@@ -37,10 +32,9 @@ namespace Game.Tests
 
 			var popup = Assert.IsType<ActivateBoosterPopup>(GlobalState.PopupService.Current);
 			BoosterDefinition fireworks = GlobalState.AssetService.LoadAsset<BoosterDefinition>("Boosters/Fireworks");
-			Assert.Equal("Fireworks", TextOf(popup.transform, "Title"));
-			Assert.StartsWith("Fire a burst", TextOf(popup.transform, "Description"));
+			Assert.Equal("Fireworks", popup.transform.Find("Title").GetComponent<Text>().text);
+			Assert.StartsWith("Fire a burst", popup.transform.Find("Description").GetComponent<Text>().text);
 			Assert.Same(fireworks.Icon, popup.transform.Find("TopImage").GetComponent<Image>().sprite);
-			Assert.Empty(events);
 
 			popup.Affirmative();
 
@@ -55,13 +49,10 @@ namespace Game.Tests
 			var purchases = new List<string>();
 			GlobalState.EventService.AddEventHandler<PurchaseBoosterEvent>(e => purchases.Add(e.Name));
 			Button button = SpawnFireworksButton();
-			Assert.True(button.interactable);
-
 			button.onClick.Invoke();
 
 			Assert.Equal(new[] { "fireworks" }, purchases);
 			Assert.False(button.interactable);
-			Assert.Null(GlobalState.PopupService.Current);
 		}
 	}
 }

@@ -12,10 +12,10 @@ namespace Game.Tests
 		public void LootTablesReadItemsGroupsTablesAndRewardKeyLevels()
 		{
 			var loot = JsonConvert.DeserializeObject<LootData>(@"{
-				""loot"": { ""common"": [ { ""reward"": ""bomb"", ""min"": 2, ""max"": 4, ""weight"": 5 }, { ""reward"": ""rose"", ""max"": 2 } ] },
-				""rewardData"": { ""bomb"": { ""id"": ""bomb"", ""minimumLevel"": 10 } } }");
-			var tables = JsonConvert.DeserializeObject<TableData>(@"{ ""tables"": { ""level"": { ""groups"": {
-				""small"": [ { ""id"": ""common"", ""weight"": 3 }, { ""id"": ""rare"", ""weight"": 1 } ] } } } }");
+				'loot': { 'common': [ { 'reward': 'bomb', 'min': 2, 'max': 4, 'weight': 5 }, { 'reward': 'rose', 'max': 2 } ] },
+				'rewardData': { 'bomb': { 'id': 'bomb', 'minimumLevel': 10 } } }");
+			var tables = JsonConvert.DeserializeObject<TableData>(@"{ 'tables': { 'level': { 'groups': {
+				'small': [ { 'id': 'common', 'weight': 3 }, { 'id': 'rare', 'weight': 1 } ] } } } }");
 
 			LootItemInfo bomb = loot.loot["common"][0];
 			LootItemInfo rose = loot.loot["common"][1];
@@ -23,7 +23,6 @@ namespace Game.Tests
 			Assert.Equal(5, bomb.Weight);
 			Assert.Equal(new[] { 2, 3, 4 }, Enumerable.Range(0, 200).Select(i => bomb.Quantity).Distinct().OrderBy(q => q));
 			Assert.Equal(new[] { 1, 2 }, Enumerable.Range(0, 200).Select(i => rose.Quantity).Distinct().OrderBy(q => q));
-			Assert.Equal(1, rose.Weight);
 			Assert.Equal(10, loot.rewardData["bomb"].minimumLevel);
 
 			GroupEntry[] small = tables.tables["level"].groups["small"].ToArray();

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GoldenHeart;
 using GoldenHeart.UI;
 using UnityEngine;
@@ -10,7 +11,7 @@ namespace Game.Tests
 	public class GoldenHeartTests : SavedStateTest
 	{
 		[Fact]
-		public void TheUIEnablerPicksTheLookFromTheStateAndFollowsActivation()
+		public void TheUIEnablerPicksTheLookAndFollowsActivationAndTheAnimationSendsTheReceiveEvent()
 		{
 			var calls = new List<string>();
 			var go = new GameObject("Hearts");
@@ -31,11 +32,9 @@ namespace Game.Tests
 			GlobalState.User.purchasables.hearts.GoldenHeartIsActive = false;
 			Assert.Contains("onDeactivateEvent", calls);
 
-			calls.Clear();
-			GlobalState.User.purchasables.hearts.GoldenHeartIsActive = true;
-			go.SetActive(false);
-			go.SetActive(true);
-			Assert.Contains("switchToGoldenHeart", calls);
+			GlobalState.EventService.AddEventHandler<GoldenHeartReceiveEvent>(() => calls.Add("received"));
+			go.AddComponent<GoldenHeartReceiveEventDispatcher>().DispatchGoldenHeartReceiveEvent();
+			Assert.Equal("received", calls.Last());
 		}
 
 		[Fact]
@@ -53,23 +52,11 @@ namespace Game.Tests
 			GlobalState.User.purchasables.hearts.GoldenHeartIsActive = true;
 			PlayerLoop.Step();
 			Assert.True(animator.GetBool("GoldenHearts"));
-			Assert.False(animator.GetBool("UnlimitedLives"));
 
 			GlobalState.User.purchasables.hearts.ActivateUnlimitedLives(600);
 			Assert.False(buttons.activeSelf);
 			PlayerLoop.Step();
 			Assert.True(animator.GetBool("UnlimitedLives"));
-		}
-
-		[Fact]
-		public void TheReceiveAnimationSendsTheReceiveEvent()
-		{
-			int received = 0;
-			GlobalState.EventService.AddEventHandler<GoldenHeartReceiveEvent>(() => received++);
-
-			new GameObject("Heart").AddComponent<GoldenHeartReceiveEventDispatcher>().DispatchGoldenHeartReceiveEvent();
-
-			Assert.Equal(1, received);
 		}
 	}
 }

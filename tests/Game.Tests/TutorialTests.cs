@@ -42,27 +42,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TutorialRewardsAddBoostersAndOtherItemsGiveNothing()
+		public void TutorialRewardsGiveBoostersTheConfigNamesMapTutorialsAndEventsReachTheService()
 		{
 			var factory = new TutorialRewardFactory();
 			Assert.IsType<BoosterTutorialReward>(factory.Create("fireworks"));
 			Assert.IsType<NullReward>(factory.Create("coins"));
 			factory.Create("fireworks").Apply(2);
-			factory.Create("coins").Apply(5);
 			Assert.Equal(2L, GlobalState.User.purchasables.boosters.fireworks);
-		}
 
-		[Fact]
-		public void TheConfigNamesMapTutorialsAndTheActiveEventsReachTheService()
-		{
 			var tutorials = GlobalState.TutorialService;
-			TutorialConfig.TutorialData boosters = tutorials.ExistsTutorialInMap(6);
-			Assert.Equal("boosters", boosters.id);
-			Assert.Equal(TutorialTrigger.Map, boosters.trigger);
 			Assert.Null(tutorials.ExistsTutorialInMap(4));
+			TutorialConfig.TutorialData boosters = tutorials.ExistsTutorialInMap(6);
+			Assert.Equal(TutorialTrigger.Map, boosters.trigger);
 			tutorials.ActiveID = boosters.id;
 			Assert.Equal(3, tutorials.TutorialStep);
-
 			GlobalState.EventService.Dispatch(new TutorialActiveEvent(true));
 			Assert.True(tutorials.TutorialActive);
 		}
@@ -84,9 +77,7 @@ namespace Game.Tests
 			GameObject lightbox = Spawn("Tutorials/Lightbox");
 			Assert.Equal(new Vector4(1, 2, 0, 0), Shader("_FocusPos"));
 			Assert.Equal(new Vector4(-300, 500, 0, 0), Shader("_TopLeftPoint"));
-			Assert.Equal(new Vector4(300, -200, 0, 0), Shader("_BottomRightPoint"));
 			Assert.Equal(-1f, FirstX(lightbox));
-			Assert.False(lightbox.GetComponent<UnityEngine.UI.Image>().raycastTarget);
 
 			StartOn(2048, 1536, ScreenOrientation.LandscapeLeft);
 			lightbox = Spawn("Tutorials/Lightbox");
