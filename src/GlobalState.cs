@@ -47,6 +47,8 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 
 	public static LiveEventService LiveEventService { get; private set; }
 
+	public static AnalyticsService AnalyticsService { get; private set; }
+
 	public Config Config { get; private set; }
 
 	public Services Services { get; private set; }
@@ -84,6 +86,7 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		RewardService = new RewardService();
 		TutorialService = new TutorialService();
 		PVPService = new PVP.PVPEventHandler();
+		AnalyticsService = new AnalyticsService();
 		Services = new Services();
 		Services.SetInstance(TransformService);
 		Services.SetInstance(new FBService());

@@ -44,7 +44,7 @@ namespace SideContent
       base.OnDestroy();
 
       var eventService = GlobalState.EventService;
-      eventService.RemoveEventHandler<LiveEventCompleteEvent>(OnContinue);
+      eventService.RemoveEventHandler<LiveEventContinueEvent>(OnContinue);
       eventService.RemoveEventHandler<ReturnToMainMapEvent>(OnReturnToMainMap);
       eventService.RemoveEventHandler<GoToWorldEvent>(GoToWorld);
     }

@@ -19,6 +19,7 @@ namespace Game.Tests
 			Level.levelState = new LevelState();
 			GlobalState.User.maxLevel = 5;
 			GlobalState.Instance.Config.liveEvent.scheduledEvents.RemoveAll(run => run.eventID != "winStreak");
+			Object.FindObjectOfType<TimeSpanTracker>().InitPlayTracker(); // as the splash's play does
 			GlobalState.SceneService.TransitionToScene("Scenes/Map", true);
 			PlayerLoop.Run(3);
 			GlobalState.LiveEventService.GetWinStreak().Progress = progress;
@@ -30,7 +31,7 @@ namespace Game.Tests
 
 		static string ShownPopupName()
 		{
-			GlobalState.PopupService.Enqueue(new PopupConfig { Type = PopupType.PreLevel });
+			GlobalState.PopupService.Enqueue(new PreLevelPopupConfig { Type = PopupType.PreLevel });
 			string name = GlobalState.PopupService.Current.name;
 			GlobalState.PopupService.Current.Close();
 			return name;
