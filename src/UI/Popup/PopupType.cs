@@ -36,6 +36,7 @@ namespace UI.Popup
 		LevelUpChallengeRewardClaimed,
 		LevelUpChallengeRewardDetail,
 		Settings,
-		OutOfMoves
+		OutOfMoves,
+		ActivateBooster
 	}
 }
