@@ -11,6 +11,14 @@ namespace UI.Popup
 		[SerializeField]
 		private Text bannerText;
 
+		/// <summary>
+		/// The config the popup was set up with.
+		/// </summary>
+		public PreLevelPopupConfig config
+		{
+			get { return (PreLevelPopupConfig)Config; }
+		}
+
 		public static PopupType GetPopupTypeForLevelType(LevelType levelType)
 		{
 			return PopupType.PreLevel;
