@@ -23,6 +23,7 @@ namespace Host
 			var globalStateObject = new GameObject("GlobalState");
 			globalStateObject.AddComponent<GlobalState>();
 			SocialScenes.Register(globalStateObject);
+			TrackingScenes.Register(globalStateObject);
 
 			bool initialized = false;
 			Action onInitialized = null;

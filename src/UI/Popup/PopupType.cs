@@ -33,6 +33,7 @@ namespace UI.Popup
 		LevelUpChallengeRewardClaimed,
 		LevelUpChallengeRewardDetail,
 		Settings,
-		OutOfMoves
+		OutOfMoves,
+		ActivateBooster
 	}
 }
