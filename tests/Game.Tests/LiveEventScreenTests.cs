@@ -190,7 +190,7 @@ namespace Game.Tests
 			definition.translations.complete = "{0}";
 
 			Popup popup = Open(run, PopupType.PopBubbleEvent);
-			Assert.Equal("Charlie Brown|20|red", TextOf(popup, "Body"));
+			Assert.Equal("Charlie|20|red", TextOf(popup, "Body"));
 			Assert.Equal("event_popbubbles_header", TextOf(popup, "Header/Title"));
 			Assert.Equal(new Color(0.2f, 0.5f, 1f, 1f), popup.transform.Find("Header").GetComponent<Image>().color);
 			Assert.Equal(new Color(0f, 0.2f, 0.6f, 1f), popup.transform.Find("Header/Title").GetComponent<Outline>().effectColor);
@@ -203,7 +203,7 @@ namespace Game.Tests
 
 			SetTimeLeft(run, 0);
 			popup = Open(run, PopupType.PopBubbleEvent);
-			Assert.Equal("Charlie Brown!", TextOf(popup, "Body"));
+			Assert.Equal("Charlie!", TextOf(popup, "Body"));
 			popup.Close();
 			SetTimeLeft(run, 3000);
 

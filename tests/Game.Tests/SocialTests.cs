@@ -140,7 +140,7 @@ namespace Game.Tests
 			Assert.False(settings);
 			var webView = GlobalState.PopupService.Current;
 			Assert.Equal(PopupType.WebView, webView.Config.Type);
-			Assert.Equal("https://support.bubbleshooter.example/contact?version=1.0&fbid=" + FB.Account.Id + "&clientId=" + GS.Api.ClientId
+			Assert.Equal("https://support.example/contact?version=1.0&fbid=" + FB.Account.Id + "&clientId=" + GS.Api.ClientId
 				+ "&device=" + SystemInfo.deviceModel + "&os=" + SystemInfo.operatingSystem, ((WebViewPopupConfig)webView.Config).URL);
 
 			webView.Close();
