@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -119,10 +118,34 @@ namespace UnityEngine
             }
         }
 
+        // Only what Unity serializes is copied; every other field keeps what the clone's constructor gave it.
         static void CopyFields(object src, object dst, Context ctx)
         {
             foreach (var f in AllFields(src.GetType()))
-                f.SetValue(dst, CloneValue(f.GetValue(src), ctx));
+                if (IsSerialized(f)) f.SetValue(dst, CloneValue(f.GetValue(src), ctx));
+        }
+
+        // Unity serializes fields that are public or [SerializeField], not [NonSerialized] or readonly, of a serializable
+        // type. The stand-in's own engine classes keep all their other fields: that is the engine's native state.
+        static bool IsSerialized(FieldInfo f)
+        {
+            if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
+            if (IsEngine(f.DeclaringType)) return true;
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && IsSerializable(f.FieldType, true);
+        }
+
+        static bool IsEngine(Type t) => t.Assembly == typeof(Object).Assembly && (t.Namespace ?? "").StartsWith("UnityEngine");
+
+        // Plain values, engine objects and values, [Serializable] classes and structs, and arrays or lists of them.
+        static bool IsSerializable(Type t, bool container)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || IsEngine(t)) return true;
+            if (t.IsArray) return container && t.GetArrayRank() == 1 && IsSerializable(t.GetElementType(), false);
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return container && IsSerializable(t.GetGenericArguments()[0], false);
+#pragma warning disable SYSLIB0050
+            return !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t)
+                && !(t.Namespace ?? "").StartsWith("System");
+#pragma warning restore SYSLIB0050
         }
 
         static Object CloneLoose(Object original)
@@ -152,7 +175,8 @@ namespace UnityEngine
             }
         }
 
-        // Objects inside the cloned tree map to their clones; lists/arrays get new containers; [Serializable] data classes are deep-copied.
+        // Objects inside the cloned tree map to their clones; lists/arrays get new containers; [Serializable] data objects are
+        // copied by the same rule as components.
         internal static object CloneValue(object v, Context ctx)
         {
             if (v == null) return null;
@@ -163,8 +187,8 @@ namespace UnityEngine
             if (type.IsValueType)
             {
                 if (type.Assembly == typeof(object).Assembly) return v;
-                object boxed = s_MemberwiseClone.Invoke(v, null);
-                foreach (var f in AllFields(type)) f.SetValue(boxed, CloneValue(f.GetValue(v), ctx));
+                object boxed = Activator.CreateInstance(type);
+                CopyFields(v, boxed, ctx);
                 return boxed;
             }
             if (v is Array arr)
@@ -182,22 +206,15 @@ namespace UnityEngine
                 foreach (var e in (IList)v) nl.Add(CloneValue(e, ctx));
                 return nl;
             }
-            if (v is UnityEventBase)
+            if (IsSerializable(type, false))
             {
-                // Runtime listeners are not serialized in Unity, so a clone starts with none.
-                var ne = Activator.CreateInstance(type, true);
-                ctx.Map[v] = ne;
-                return ne;
-            }
-#pragma warning disable SYSLIB0050
-            if ((type.Attributes & TypeAttributes.Serializable) != 0 && !(v is Delegate) && type.Assembly != typeof(object).Assembly && !type.IsCOMObject)
-            {
-                var no = RuntimeHelpers.GetUninitializedObject(type);
+                object no;
+                try { no = Activator.CreateInstance(type, true); }
+                catch (MissingMethodException) { no = RuntimeHelpers.GetUninitializedObject(type); }
                 ctx.Map[v] = no;
-                foreach (var f in AllFields(type)) f.SetValue(no, CloneValue(f.GetValue(v), ctx));
+                CopyFields(v, no, ctx);
                 return no;
             }
-#pragma warning restore SYSLIB0050
             return v;
         }
     }

@@ -38,6 +38,28 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheTriplePowerUpReactsAroundWhereItLands()
+		{
+			for (int i = 0; i < 12; i++)
+			{
+				var go = new GameObject("Bubble" + i);
+				go.transform.position = new Vector3(i % 4, i / 4, 0);
+				go.AddComponent<BubbleModelBehaviour>();
+				new Bubble(go, BubbleType.Red);
+			}
+			var nearest = new List<Vector3>();
+			GlobalState.EventService.AddEventHandler<ReactionEvent>(e =>
+			{
+				if (e.Reaction.Delay == 0) nearest.AddRange(e.Reaction.Bubbles.Select(bubble => bubble.gameObject.transform.position));
+			});
+
+			Object.Instantiate(GlobalState.AssetService.LoadAsset<GameObject>("PowerUps/TriplePowerUp"), new Vector3(2, 1, 0), Quaternion.identity);
+			PlayerLoop.Run(2);
+
+			Assert.Equal(new[] { new Vector3(2, 1, 0) }, nearest);
+		}
+
+		[Fact]
 		public void TheTrailSpawnerSpawnsItsTrailWhereItIs()
 		{
 			var spawner = Spawn("PowerUps/PowerUpButton").GetComponent<PowerUpTrailSpawner>();
