@@ -26,6 +26,11 @@
 //   components; a field typed Transform or a Component type may omit "component" (the field type decides).
 // - { "asset": "Path", "type": "Full.Type" } loads through Resources.Load (type defaults to the field type).
 // - Refs work inside lists/arrays and nested objects; they are resolved after the whole tree and all components exist.
+// - A UnityEvent field (a Button's "onClick" too) takes its inspector-set (persistent) calls, made on Invoke before the
+//   runtime listeners: "onClick": [ { "target": { "ref": "", "component": "PVP.PVPPopupLauncher" }, "method": "LaunchLeaderboard" } ]
+//   "target" is a ref (a GameObject without "component"), "method" a public method of it taking no parameter, or one
+//   when an "argument" is given: "argument": true (converted to the parameter's type; a ref or asset works too).
+//   Instantiate copies them with the target re-pointed to the clone.
 // - The prefab is an asset: not in the scene, no messages; Awake etc. run on the Instantiate'd clone.
 using System;
 using System.Collections;
@@ -34,6 +39,7 @@ using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Newtonsoft.Json.Linq;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -266,6 +272,7 @@ namespace UnityEngine
             }
             if (token is JArray a)
             {
+                if (typeof(UnityEventBase).IsAssignableFrom(type)) return PersistentCalls(a, type, ctx);
                 if (type.IsArray)
                 {
                     var et = type.GetElementType();
@@ -287,6 +294,21 @@ namespace UnityEngine
                 return a.ToObject(type);
             }
             return token.ToObject(type);
+        }
+
+        static UnityEventBase PersistentCalls(JArray calls, Type type, PrefabContext ctx)
+        {
+            var ev = (UnityEventBase)Activator.CreateInstance(type, true);
+            foreach (var t in calls)
+            {
+                if (!(t is JObject c)) continue;
+                var call = new PersistentCall { m_Target = Convert(c["target"], typeof(Object), ctx) as Object, m_MethodName = (string)c["method"], m_HasArgument = c["argument"] != null };
+                var m = PersistentCall.Find(call.m_Target, call.m_MethodName, call.m_HasArgument);
+                if (m == null) { Debug.LogError("Resources: '" + ctx.Source + "': no method '" + call.m_MethodName + "' on " + call.m_Target); continue; }
+                if (call.m_HasArgument) call.m_Argument = Convert(c["argument"], m.GetParameters()[0].ParameterType, ctx);
+                ev.m_PersistentCalls.Add(call);
+            }
+            return ev;
         }
 
         static object CreateData(Type type)
