@@ -434,7 +434,8 @@ namespace LiveEvents
 
         private void OnUserStateChange(FinishUserStateChangeEvent gameEvent)
         {
-            if (GlobalState.LiveEventService.CurrentLevelUpChallenge == null)
+            // Only the challenge's own handler shifts it; every event registers this handler.
+            if (GlobalState.LiveEventService.CurrentLevelUpChallenge != this)
             {
                 return;
             }

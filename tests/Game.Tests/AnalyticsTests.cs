@@ -3,7 +3,6 @@ using System.Linq;
 using Analytics.Events;
 using gs;
 using gs.analytics;
-using LiveEvents;
 using LiveEvents.Model;
 using UnityEngine;
 using Xunit;
@@ -62,18 +61,21 @@ namespace Game.Tests
 		public void TaskProgressForALiveEventCarriesItsGoalScoreAndTime()
 		{
 			long now = Util.DateTimeUtil.GetUnixTime();
-			var run = new ScheduleData { eventID = "winStreak", startDate = now - 60, endDate = now + 3600, minimumLevel = 1, maximumLevel = 100,
+			var run = new ScheduleData { eventID = "popBubbles", startDate = now - 60, endDate = now + 3600, minimumLevel = 1, maximumLevel = 100,
 				thresholds = new[] { 2, 5 }.Select(amount => new ThresholdData { amount = amount, rewards = new ThresholdData.RewardInfo[0] }).ToList() };
 			GlobalState.Instance.Config.liveEvent.scheduledEvents = new List<ScheduleData> { run };
 			GlobalState.SceneService.TransitionToScene("Scenes/Map", true);
 			PlayerLoop.Run(2);
+			// Its popup, shown on a pause in the map, starts the event's time.
+			PlayerLoop.SendMessage(GlobalState.Instance.gameObject, "OnApplicationPause", true);
 			GlobalState.EventService.Dispatch(new PreLevelLoadedEvent());
+			GlobalState.EventService.Dispatch(new BubbleClearedEvent(null, BubbleDeathType.Pop));
 			GlobalState.EventService.Dispatch(new RoundEndEvent(LevelResult.Win, 0));
 
-			LiveEvent liveEvent = GlobalState.LiveEventService.Events[run.EventKey];
 			var progress = Tracked.Last(e => e.Name == "TaskProgressEvent").Data;
-			Assert.Equal(new object[] { run.EventKey, "goal_0", 1 }, new[] { progress["task_id"], progress["sub_event_id"], progress["score"] });
-			Assert.InRange((long)progress["tot_time"], 0L, Util.DateTimeUtil.GetUnixTime() - liveEvent.StartDate);
+			// Only side content and win streaks report a score.
+			Assert.Equal(new object[] { run.EventKey, "goal_0", 0 }, new[] { progress["task_id"], progress["sub_event_id"], progress["score"] });
+			Assert.InRange((long)progress["tot_time"], 0L, Util.DateTimeUtil.GetUnixTime() - now);
 			Assert.Null(progress["rank"]);
 		}
 

@@ -259,6 +259,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void OneUserStateReplacementShiftsTheChallengesStartLevelOnceWhateverTheEventsRunning()
+		{
+			Run("popBubbles", Now + 3600, 1, 50);
+			Run("winStreak", Now + 3600, 1, 5);
+			Run("levelUpChallenge", Now + 3600, 1, 5);
+			GlobalState.User.maxLevel = 40;
+			GoToMap();
+			GlobalState.User.maxLevel = 45;
+			GlobalState.EventService.Dispatch(new FinishUserStateChangeEvent());
+			Assert.Equal(45, Tracker.CurrentLevelUpChallenge.StartedAtLevel);
+		}
+
+		[Fact]
 		public void AnEventsDriverPrefabIsBoundToItAndGoesOnItsCompletion()
 		{
 			var pop = Run("popBubbles", Now + 3600, 1, 5);

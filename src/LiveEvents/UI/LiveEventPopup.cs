@@ -37,6 +37,8 @@ namespace LiveEvents.UI
             // The text comes first: a subclass may put its own timer in while setting it up.
             SetupText();
             timer.Setup(currentEvent);
+            // The first view starts the event's time and sends its start analytics.
+            currentEvent.SendViewedAnalytics();
 
             LiveEventDefinition definition = currentEvent.Definition;
             if (definition.showProgressBar && !string.IsNullOrEmpty(definition.progressPrefab))
