@@ -113,6 +113,11 @@ public class GlobalState : Util.SingletonBehaviour<GlobalState>
 		{
 			InitializerService.InitializePending();
 			UpdateService.OnUpdate();
+			if (Input.GetKeyDown(KeyCode.Escape))
+			{
+				// A press while a popup shows is for that popup.
+				EventService.Dispatch(new Android.AndroidBackButtonEvent { quitLevel = PopupService.Current == null });
+			}
 		}
 	}
 

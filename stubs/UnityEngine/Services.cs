@@ -112,10 +112,12 @@ namespace UnityEngine
     public static partial class Input
     {
         static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+        static readonly Dictionary<KeyCode, int> s_DownFrame = new Dictionary<KeyCode, int>(); // the frame that sees the press
         public static bool GetKey(KeyCode key) => s_Held.Contains(key);
-        // Stand-in only: hosts/tests press and release keys.
-        public static void SetKey(KeyCode key, bool down) { if (down) s_Held.Add(key); else s_Held.Remove(key); }
-        internal static void ResetKeys() => s_Held.Clear();
+        public static bool GetKeyDown(KeyCode key) => s_DownFrame.TryGetValue(key, out var frame) && frame == Time.frameCount;
+        // Stand-in only: hosts/tests press and release keys; a press is down in the next frame.
+        public static void SetKey(KeyCode key, bool down) { if (!down) s_Held.Remove(key); else if (s_Held.Add(key)) s_DownFrame[key] = Time.frameCount + 1; }
+        internal static void ResetKeys() { s_Held.Clear(); s_DownFrame.Clear(); }
     }
 
     public static partial class SystemInfo

@@ -125,5 +125,21 @@ namespace Game.Tests
 			});
 			Assert.Equal("You got a booster_name_unknown!", TextOf("Text"));
 		}
+
+		[Fact]
+		public void BackClosesTheShowingPopupButNotTheLoadingOrTheChestClaimPopup()
+		{
+			Popups.Enqueue(new PopupConfig { Type = PopupType.Debug });
+			Store.StoreHelper.ShowLoadingPopup();
+			PressBack();
+			Assert.Equal(PopupType.GenericLoading, Popups.Current.Config.Type);
+			PressBack();
+			Assert.Equal(PopupType.GenericLoading, Popups.Current.Config.Type);
+
+			Popups.Current.Close();
+			Popups.Enqueue(new LiveEvents.LevelUpChallenge.UI.Rewards.LevelUpChallengeRewardClaimPopupConfig());
+			PressBack();
+			Assert.Equal(PopupType.LevelUpChallengeRewardClaim, Popups.Current.Config.Type);
+		}
 	}
 }

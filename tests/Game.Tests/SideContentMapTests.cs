@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Android;
 using LiveEvents;
 using LiveEvents.Events;
 using LiveEvents.Model;
@@ -98,7 +97,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void TheBadgeEntersTheSideMapAndLeavesItByButtonOrBackEvent()
+		public void TheBadgeEntersTheSideMapAndLeavesItByButtonOrBackKey()
 		{
 			GlobalState.User.currentLevel = 15;
 			GoToMap();
@@ -115,9 +114,11 @@ namespace Game.Tests
 			Assert.False(hud.activeSelf);
 			Assert.True(badge.GetComponent<Animator>().IsTriggerSet("EnableExitButton"));
 
-			GlobalState.EventService.Dispatch(new AndroidBackButtonEvent());
+			GlobalState.PopupService.Enqueue(new PopupConfig { Type = PopupType.Debug });
+			PressBack();
+			Assert.Null(GlobalState.PopupService.Current);
 			Assert.True(OpenSideContentMap.InMap());
-			GlobalState.EventService.Dispatch(new AndroidBackButtonEvent { quitLevel = true });
+			PressBack();
 			PlayerLoop.Run(2);
 			Assert.False(OpenSideContentMap.InMap());
 			Assert.Equal(2, GlobalState.SceneService.WorldID);

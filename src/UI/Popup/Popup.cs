@@ -22,6 +22,10 @@ namespace UI.Popup
 		public virtual void Display()
 		{
 			gameObject.SetActive(true);
+			if (!Config.IgnoreBackKey)
+			{
+				GlobalState.EventService.AddEventHandler<Android.AndroidBackButtonEvent>(Close);
+			}
 		}
 
 		public virtual void Affirmative()
@@ -38,12 +42,14 @@ namespace UI.Popup
 
 		public void CloseWithNoCallbacks()
 		{
+			GlobalState.EventService.RemoveEventHandler<Android.AndroidBackButtonEvent>(Close);
 			Destroy(gameObject);
 			GlobalState.PopupService.OnClosed(this);
 		}
 
 		protected virtual void OnDestroy()
 		{
+			GlobalState.EventService.RemoveEventHandler<Android.AndroidBackButtonEvent>(Close);
 			GlobalState.PopupService.OnClosed(this);
 		}
 
