@@ -74,6 +74,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void PlayOnThePreLevelPopupLoadsTheLevelSceneKeepingItsData()
+		{
+			EnterLevelHelper.GoToLevel(1, LevelType.Normal);
+			GlobalState.PopupService.Current.transform.Find("Play").GetComponent<Button>().onClick.Invoke();
+			PlayerLoop.Run(1);
+			Assert.Equal("Scenes/Level", SceneManager.GetActiveScene().name);
+			Assert.Equal(1, GlobalState.SceneService.LevelNumber);
+			Assert.Contains("3f1c2a9e-level-1", GlobalState.SceneService.NextLevelData);
+		}
+
+		[Fact]
 		public void WithoutHeartsOnlyTheOutOfHeartsPopupIsQueued()
 		{
 			GlobalState.User.purchasables.hearts.quantity = 0;

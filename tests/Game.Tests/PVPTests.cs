@@ -243,22 +243,20 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void FinalRewardClaimClearsTheMapAndLooksUpTheNextEvent()
+		public void ClaimButtonOfTheEndedEventsLeaderboardBringsTheFinalRewardAndTheNextEvent()
 		{
 			PVPServer.Event spring = Enrol();
 			PVPMapIcons node = MapNode(GlobalState.User.maxLevel + 3);
-			spring.endTime = Now - 1;
+			spring.endTime = Pvp.Events["spring"].endTime = Now - 1;
 			new GameObject("Launcher").AddComponent<PVPPopupLauncher>().LaunchLeaderboard();
-			PlayerLoop.Run(1);
-			var claimer = GlobalState.PopupService.Current.GetComponentInChildren<PVPRewardClaimer>();
-			int succeeded = 0, failed = 0;
-			EventOf(claimer, "onFinalSuccess").AddListener(() => succeeded++);
-			EventOf(claimer, "onFinalFail").AddListener(() => failed++);
+			PlayerLoop.Run(2);
+			Transform claim = GlobalState.PopupService.Current.transform.Find("ClaimButton");
+			Assert.True(claim.gameObject.activeSelf);
 			long hearts = GlobalState.User.purchasables.hearts.quantity;
 
-			claimer.ClaimFinalReward();
+			claim.GetComponent<Button>().onClick.Invoke();
 			Settle();
-			Assert.Equal(new[] { 1, 0 }, new[] { succeeded, failed });
+			Assert.Equal(PopupType.Reward, GlobalState.PopupService.Current.Config.Type);
 			Assert.Equal(hearts + 1, GlobalState.User.purchasables.hearts.quantity);
 			Assert.Contains(sent, e => e is ClaimedFinalRewardEvent);
 			Assert.False(node.transform.Find("Portraits").gameObject.activeSelf);

@@ -48,6 +48,15 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheCloseButtonClosesTheShownPopupAndTheNextQueuedOneShows()
+		{
+			Store.StoreHelper.ShowGenericPopup("t", "m");
+			new GameObject("Mail").AddComponent<MailBoxButton>().ShowMail();
+			Popups.Current.transform.Find("CloseButton").GetComponent<Button>().onClick.Invoke();
+			Assert.Equal(PopupType.NoMail, Popups.Current.Config.Type);
+		}
+
+		[Fact]
 		public void GenericPopupShowsTitleBodyAndButtonFromTranslationKeys()
 		{
 			var translations = GlobalState.TranslationService;

@@ -36,6 +36,16 @@ namespace UI.Popup
 		}
 
 		/// <summary>
+		/// The play button: goes to the level's scene, closing without the close actions so the
+		/// scene data stays set.
+		/// </summary>
+		public void Play()
+		{
+			GlobalState.SceneService.TransitionToScene(config.nextScene, true);
+			CloseWithNoCallbacks();
+		}
+
+		/// <summary>
 		/// The banner shows the level's number.
 		/// </summary>
 		protected virtual void SetBannerText(int levelNumber)
