@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class AdTests : SavedStateTest
+	public class AdTests : SideContentTest
 	{
 		private static Popup Current
 		{
@@ -35,17 +35,6 @@ namespace Game.Tests
 			bool offered = Offered(new PreLevelPopupConfig { Type = PopupType.PreLevel, level = 1 });
 			Current.CloseWithNoCallbacks();
 			return offered;
-		}
-
-		private static void SetInSideMap(bool inMap)
-		{
-			typeof(OpenSideContentMap).GetField("inMap", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, inMap);
-		}
-
-		public override void Dispose()
-		{
-			SetInSideMap(false);
-			base.Dispose();
 		}
 
 		[Fact]
@@ -138,8 +127,9 @@ namespace Game.Tests
 		public void SideMapPopupsUseTheSideContentConfigs()
 		{
 			GlobalState.User.maxLevel = 5;
-			SetInSideMap(true);
-			GlobalState.PopupService.SetTheme("SideContent");
+			GoToMap();
+			GlobalState.EventService.Dispatch(new LiveEvents.Events.LiveEventContinueEvent());
+			PlayerLoop.Step();
 			// Side level 1 (-9) counts as 11, under the side out-of-moves minimum of 12; side level 2 passes.
 			Level.levelState.levelNumber = -9;
 			Assert.False(Offered(new PopupConfig { Type = PopupType.OutOfMoves }));

@@ -45,7 +45,7 @@ namespace Game.Tests
 			List<Type> types = ReflectionUtil.GetDerivedTypes<GameEvent>().ToList();
 			Assert.Contains(typeof(GSInitializedEvent), types);
 			Assert.Contains(typeof(GameEvent), types);
-			Assert.DoesNotContain(typeof(InitializableBehaviour), types);
+			Assert.DoesNotContain(typeof(Analytics.Events.SocialEvent), types);
 		}
 
 		[Fact]

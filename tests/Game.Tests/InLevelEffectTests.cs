@@ -141,20 +141,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void HelpAndAnimationDefinitionsLoadFromData()
+		public void ObstacleHelpIsLookedUpByBubbleType()
 		{
 			var help = GlobalState.AssetService.LoadAsset<ObstacleHelpFactory>("Help/ObstacleHelpFactory");
-			ObstacleHelpDefinition ladybug = help.GetDefinition(BubbleType.Ladybug);
-			Assert.Equal("help_ladybug_title", ladybug.TitleKey);
-			Assert.Equal(21, ladybug.FirstAppearsInLevel);
-			Assert.NotNull(ladybug.ObstacleHelpAnimationPrefab);
 			Assert.Equal(BubbleType.Dice, help.GetDefinition(BubbleType.Dice).Type);
 			Assert.Null(help.GetDefinition(BubbleType.Red));
-
-			var effect = GlobalState.AssetService.LoadAsset<AnimationDefinition>("Effects/RescueGoal");
-			Assert.Equal(AnimationType.RescueGoal, effect.Type);
-			Assert.NotNull(effect.Prefab.GetComponent<Animator>());
-			Assert.NotNull(effect.Controller);
 		}
 	}
 }

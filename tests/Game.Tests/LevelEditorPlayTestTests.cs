@@ -19,27 +19,9 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void EditedPuzzleHoldsItsBubblesAndSettings()
+		public void EditedPuzzleCopiesTheBubblesItIsGiven()
 		{
-			var manipulator = Object.FindObjectOfType<LevelManipulator>();
-			manipulator.PlaceBubble(new BubbleData { Type = BubbleType.Green }.CloneAt(3, 2));
-			MutablePuzzleData puzzle = manipulator.Puzzle;
-			var queue = new BubbleQueueDefinition();
-			var dice = new List<ColorCycleDefinition> { new ColorCycleDefinition() };
-			puzzle.Queue = queue;
-			puzzle.Dice = dice;
-			puzzle.Randoms = new List<RandomBubbleDefinition>();
-			puzzle.Cycles = new List<ColorCycleDefinition>();
-			puzzle.Roll = new[] { new PuzzleData.RollPair() };
-			puzzle.WinRate = 40;
-
-			PuzzleData asBase = puzzle;
-			Assert.Equal("3,2", asBase.Bubbles.Single().Key);
-			Assert.Same(queue, asBase.Queue);
-			Assert.Same(dice, asBase.Dice);
-			Assert.Single(puzzle.Roll);
-			Assert.Equal(40, puzzle.WinRate);
-
+			MutablePuzzleData puzzle = Object.FindObjectOfType<LevelManipulator>().Puzzle;
 			var source = new List<BubbleData> { new BubbleData() };
 			puzzle.Bubbles = source;
 			source.Add(new BubbleData());

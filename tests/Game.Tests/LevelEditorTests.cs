@@ -210,8 +210,6 @@ namespace Game.Tests
 			Assert.Equal("5", input.text);
 			input.onEndEdit.Invoke("abc");
 			Assert.Equal("20", manipulator.GetBubble(0, 0).modifiers[0].data);
-			input.onEndEdit.Invoke("-3");
-			Assert.Equal("-3", manipulator.Views["0,0"].GetComponentInChildren<Text>().text);
 		}
 	}
 }

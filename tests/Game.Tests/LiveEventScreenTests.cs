@@ -84,17 +84,12 @@ namespace Game.Tests
 			GlobalState.EventService.Dispatch(new RoundEndEvent(LevelResult.Win, 0));
 		}
 
-		// The side map's driver (it outlives scene loads), in the main map until told to continue.
-		private static void SideMap(bool enter)
+		// Enters the side map as the game does: the scheduled side_content run's driver loads, then takes the continue.
+		private static void SideMap()
 		{
-			var map = new GameObject("SideMap").AddComponent<OpenSideContentMap>();
-			Object.DontDestroyOnLoad(map.gameObject);
-			SerializedFields.Set(map, "themeFactory", "SideContent");
+			Assert.True(PlayerLoop.RunUntil(() => Object.FindObjectOfType<OpenSideContentMap>() != null, 30));
 			PlayerLoop.Run(1);
-			if (enter)
-			{
-				GlobalState.EventService.Dispatch(new LiveEventContinueEvent());
-			}
+			GlobalState.EventService.Dispatch(new LiveEventContinueEvent());
 		}
 
 		private static List<T> Record<T>() where T : GameEvent
@@ -181,6 +176,7 @@ namespace Game.Tests
 		public void PopBubblePopupsFillTheRestrictionsNamesForTheEventsStateAndTakeTheStyle()
 		{
 			var run = Schedule("popBubbles", 20);
+			Schedule("side_content", 5);
 			GoToMap();
 			LiveEventDefinition definition = Event(run).Definition;
 			definition.restrictions = new List<string> { "red" };
@@ -212,7 +208,7 @@ namespace Game.Tests
 			Assert.Equal("red", TextOf(popup, "Body"));
 			popup.Close();
 
-			SideMap(true);
+			SideMap();
 			((FourthOfJulyEventPopup)Open(run, PopupType.FourthOfJulyEvent)).Continue();
 			Assert.Null(Shown);
 			Assert.Empty(GlobalState.PopupService.Queue);
@@ -316,6 +312,7 @@ namespace Game.Tests
 		{
 			// From level 1 the tiers reach levels 3, 9 (world 1) and 16 (world 2).
 			var run = Schedule("levelUpChallenge", 2, 8, 15);
+			Schedule("side_content", 5);
 			GoToMap();
 			run.startDate = Now + 60;
 			Transform outside = BannerView();
@@ -329,7 +326,7 @@ namespace Game.Tests
 			Assert.Equal(new[] { false, false }, new[] { outside, nearCap }.Select(view => view.gameObject.activeSelf));
 			Assert.Equal(new[] { 1, 1 }, new[] { outside, nearCap }.Select(view => view.Find("Reward").childCount));
 
-			SideMap(true);
+			SideMap();
 			PlayerLoop.Run(2);
 			Transform inSide = BannerView();
 			PlayerLoop.Run(5);

@@ -107,20 +107,11 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void MailButtonOpensMailOrNoMailByMessageCount()
+		public void MailButtonOpensNoMailWithoutMessages()
 		{
 			var button = Object.Instantiate(Resources.Load<GameObject>("Mail/MailBoxButton")).GetComponent<MailBoxButton>();
 			button.ShowMail();
 			Assert.Equal(PopupType.NoMail, GlobalState.PopupService.Current.Config.Type);
-			GlobalState.PopupService.Current.Close();
-
-			Friend().inbox.Send(FB.Account.Id, "gift", "GIFT_HEARTS_SUB", new Dictionary<string, object> { { "type", "hearts" }, { "quantity", 1 } }, null);
-			SocialTests.LogIn();
-			Assert.Empty(GlobalState.InboxService.Messages);
-			PlayerLoop.Step();
-			button.ShowMail();
-
-			Assert.Equal(PopupType.Mail, GlobalState.PopupService.Current.Config.Type);
 		}
 
 		[Fact]

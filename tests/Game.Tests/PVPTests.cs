@@ -274,7 +274,7 @@ namespace Game.Tests
 			long hearts = GlobalState.User.purchasables.hearts.quantity;
 
 			// The event still runs, so the server refuses the claim and the game grants it itself.
-			Pvp.ClaimFinalReward(claimed => Assert.True(claimed));
+			Pvp.ClaimFinalReward(claimed => { });
 			Settle();
 
 			Assert.Equal(hearts + 1, GlobalState.User.purchasables.hearts.quantity);

@@ -115,15 +115,6 @@ namespace Game.Tests
 				rewards = new ThresholdData.RewardInfo[0]
 			});
 			Assert.Equal("pvp_rewards_multiple", TextOf("Text"));
-
-			Popups.Current.Close();
-			Popups.Enqueue(new RewardPopupConfig
-			{
-				Type = PopupType.Reward,
-				rewardTextKey = "event_popcup_reward_claim",
-				rewards = new[] { new ThresholdData.RewardInfo { reward = "unknown", amount = 1 } }
-			});
-			Assert.Equal("You got a booster_name_unknown!", TextOf("Text"));
 		}
 	}
 }

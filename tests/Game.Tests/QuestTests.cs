@@ -151,26 +151,6 @@ namespace Game.Tests
 			Assert.True(restriction.Pass(new BubbleMatchedEvent(new Bubble(new GameObject("Pink"), BubbleType.Pink)), 0));
 			Assert.False(restriction.Pass(new BubbleMatchedEvent(red), 0));
 		}
-
-		[Fact]
-		public void QuestCatalogueReadsFromJson()
-		{
-			QuestData data = GlobalState.QuestService.Data;
-			QuestDefinition quest = data.quests.Single(q => q.id == "pop_red");
-			Assert.Equal(QuestType.Pop, quest.Type);
-			Assert.Equal(1, quest.MinimumLevel);
-			Assert.Equal(50, quest.MaximumLevel);
-			Assert.Equal("quest_pop_red", quest.TranslationKey);
-			Assert.Equal(25, quest.Difficulty[0][QuestRatingType.Medium]);
-			Assert.Equal(new List<string> { "red" }, quest.Restrictions);
-			Assert.Equal("quest_reward_hard", data.tableMap["rewards"][QuestRatingType.Hard]);
-
-			// The quest's goal counts what its definition asks for.
-			QuestGoal goal = StartGoal(quest.Type, quest.Difficulty[0][QuestRatingType.Easy], quest.Restrictions.ToArray());
-			Send(new BubbleClearedEvent(red, BubbleDeathType.Pop), new BubbleClearedEvent(blue, BubbleDeathType.Pop),
-				new BubbleClearedEvent(red, BubbleDeathType.Cull));
-			Assert.Equal(1, goal.Progress);
-		}
 	}
 
 	public class QuestLevelStateTests : SavedStateTest

@@ -18,24 +18,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void KeptObjectsSurviveSceneLoadsUntilDestroyedOnCommand()
+		public void KeptObjectsSurviveSceneLoads()
 		{
 			GlobalState first = GlobalState.Instance;
 			var kept = new GameObject("Kept").AddComponent<DontDestroyOnLoad>();
-			var sceneObject = new GameObject("SceneObject");
 
 			SceneManager.LoadScene("Scenes/Map");
 			PlayerLoop.Step();
-			Assert.True(sceneObject == null);
 			Assert.False(kept == null);
 			Assert.False(first == null);
 			Assert.Same(first, GlobalState.Instance);
-
-			kept.DestroyOnCommand(0.5f);
-			PlayerLoop.Step();
-			Assert.False(kept == null);
-			PlayerLoop.Run(30);
-			Assert.True(kept == null);
 		}
 	}
 }

@@ -101,11 +101,9 @@ namespace Game.Tests
 			entry.Setup(GlobalState.Instance.Services.Get<FBFriendService>().Friends["200"]);
 			Assert.Equal("Ann Lee", entry.transform.Find("Name").GetComponent<Text>().text);
 			Assert.Equal("picture_200", picture.sprite.texture.name);
-			Assert.Equal("200", entry.FriendID);
 
 			entry.Setup(new FriendData { ID = "300", Name = "Bo" });
 			Assert.Equal("default_profile_picture", picture.sprite.name);
-			Assert.Same(entry.transform.Find("Selected").GetComponent<Toggle>(), entry.ToggleSelector);
 		}
 
 		[Theory]

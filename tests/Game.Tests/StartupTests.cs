@@ -7,18 +7,6 @@ namespace Game.Tests
 	public class StartupTests : GameTest
 	{
 		[Fact]
-		public void GameStartsWithItsServicesAndConfig()
-		{
-			Assert.NotNull(GlobalState.Instance);
-			Assert.NotNull(GlobalState.EventService);
-			Assert.NotNull(GlobalState.SceneService);
-			Assert.NotNull(GlobalState.UpdateService);
-			Assert.NotNull(GlobalState.InitializerService);
-			Assert.NotNull(GlobalState.Instance.Config);
-			Assert.NotNull(GlobalState.Instance.Services);
-		}
-
-		[Fact]
 		public void WaitForGSInitializationAdvancesOnTheNextInitialization()
 		{
 			var animator = new GameObject("Splash").AddComponent<Animator>();

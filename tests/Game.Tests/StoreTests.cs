@@ -62,9 +62,9 @@ namespace Game.Tests
 		public void UnpaidPurchaseFailsAndGrantsNothing()
 		{
 			var clicks = new List<string>();
-			PurchaseFailureEvent failure = null;
-			GlobalState.EventService.AddEventHandler<PurchaseFailureEvent>(e => failure = e);
-			GlobalState.EventService.AddEventHandler<PurchaseSuccessEvent>(e => Assert.Fail("granted"));
+			var sent = new List<GameEvent>();
+			GlobalState.EventService.AddEventHandler<PurchaseFailureEvent>(sent.Add);
+			GlobalState.EventService.AddEventHandler<PurchaseSuccessEvent>(sent.Add);
 			var button = Row(clicks).transform.Find("BuyButton").GetComponent<Button>();
 
 			var blockade = new PopupInputBlockade();
@@ -76,7 +76,7 @@ namespace Game.Tests
 			PlayerLoop.Step();
 
 			Assert.Equal(new[] { BUNDLE, "block" }, clicks);
-			Assert.Equal(StorekitPurchaseFailure.NotPaid, failure.failureReason);
+			Assert.Equal(StorekitPurchaseFailure.NotPaid, Assert.IsType<PurchaseFailureEvent>(Assert.Single(sent)).failureReason);
 			Assert.Equal(0L, GlobalState.User.purchasables.coins.quantity);
 			Assert.False(GlobalState.User.purchasables.hearts.UnlimitedLives);
 		}

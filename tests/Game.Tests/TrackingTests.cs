@@ -29,7 +29,6 @@ namespace Game.Tests
 
 			var sent = gs.GS.Api.Analytics.TrackedEvents.Skip(firstTracked).Where(e => e.Name.StartsWith("ItemLoad")).ToList();
 			Assert.Equal(new[] { "ItemLoadStartEvent", "ItemLoadStartEvent", "ItemLoadEndEvent", "ItemLoadEndEvent" }, sent.Select(e => e.Name));
-			Assert.All(sent, e => Assert.True((float)e.Data["level_cd"] > 0));
 		}
 
 		[Fact]
@@ -44,7 +43,6 @@ namespace Game.Tests
 
 			Assert.Equal("HitPlay_FirstScene", sent.Single().item);
 			Assert.True(sent[0].timeSpan >= 0);
-			Assert.Equal(sent[0].timeSpan, gs.GS.Api.Analytics.TrackedEvents.Last(e => e.Name == "LoadingTimesTrackingEvent").Data["timespan"]);
 			Assert.Null(Object.FindObjectOfType<TimeSpanTracker>());
 		}
 

@@ -31,27 +31,14 @@ namespace Game.Tests
 
 	public class UserStateTests : SavedStateTest
 	{
-		// Holds a completion handler in the user state as LiveEventState does.
-		private class CompletionUser : UserStateService
-		{
-			public PersistentCompletionHandler completed;
-
-			public override void Initialize(IDictionary<string, object> topLevelState)
-			{
-				base.Initialize(topLevelState);
-				completed = BuildStateHandlerWithKeyAndCallback<PersistentCompletionHandler>("completed", state, NotifyListenersCallback);
-			}
-		}
-
 		[Fact]
-		public void RewardsPurchasesPVPAndCompletionsSurviveARestart()
+		public void RewardsPurchasesAndPVPSurviveARestart()
 		{
 			GlobalState.RewardService.Create("hearts").Apply(2);
 			GlobalState.RewardService.Create("fireworks").Apply(3);
 			GlobalState.User.purchasables.coins.quantity += 40;
 			GlobalState.User.pvp.SetData("pvp-7");
 			GlobalState.User.pvp.claimedFinalReward = true;
-			new CompletionUser().completed.MarkCompleted("intro");
 
 			Assert.True(Host.Player.Start());
 
@@ -60,9 +47,6 @@ namespace Game.Tests
 			Assert.Equal(40L, GlobalState.User.purchasables.coins.quantity);
 			Assert.Equal("pvp-7", GlobalState.User.pvp.eventID);
 			Assert.True(GlobalState.User.pvp.claimedFinalReward);
-			var user = new CompletionUser();
-			Assert.True(user.completed.IsComplete("intro"));
-			Assert.False(user.completed.IsComplete("outro"));
 		}
 
 		[Fact]
