@@ -248,8 +248,8 @@ namespace Game.Tests
 			PVPServer.Event spring = Enrol();
 			PVPMapIcons node = MapNode(GlobalState.User.maxLevel + 3);
 			spring.endTime = Pvp.Events["spring"].endTime = Now - 1;
-			new GameObject("Launcher").AddComponent<PVPPopupLauncher>().LaunchLeaderboard();
-			PlayerLoop.Run(2);
+			Load<PVPPopupLauncher>("PVP/PVPBadge");
+			PlayerLoop.Run(4);
 			Transform claim = GlobalState.PopupService.Current.transform.Find("ClaimButton");
 			Assert.True(claim.gameObject.activeSelf);
 			long hearts = GlobalState.User.purchasables.hearts.quantity;
