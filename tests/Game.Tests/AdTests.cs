@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using System.Reflection;
 using Advertisements;
 using Advertisements.Events;
 using Rewards;
-using SideContent;
 using UI.Popup;
 using UnityEngine;
 using Xunit;
