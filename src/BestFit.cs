@@ -107,7 +107,7 @@ public class BestFit : MonoBehaviour, UpdateReceiver
         GlobalState.UpdateService.Updates.Add(this);
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         GlobalState.UpdateService.Updates.Remove(this);
     }

@@ -23,6 +23,6 @@ public class CurveRangeAttribute : PropertyAttribute
 
     public Rect Ranges
     {
-        get { return new Rect(minTime, minValue, maxTime, maxValue); }
+        get { return new Rect(minTime, minValue, maxTime - minTime, maxValue - minValue); }
     }
 }

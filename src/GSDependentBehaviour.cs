@@ -19,6 +19,11 @@ public abstract class GSDependentBehaviour : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        GlobalState.EventService.RemoveEventHandler<GSInitializedEvent>(this.OnGSInitialized);
+    }
+
     private void OnGSInitialized()
     {
         GlobalState.EventService.RemoveEventHandler<GSInitializedEvent>(this.OnGSInitialized);

@@ -6,11 +6,13 @@ using UnityEngine;
 public class HideIfNotDebug : MonoBehaviour
 {
     /// <summary>
-    /// Disables the game object this script is attached to.
+    /// Disables the game object this script is attached to, unless this is a debug build.
     /// </summary>
     void Start()
     {
-        // Always hides the object on its first frame, whatever the build.
-        gameObject.SetActive(false);
+        if (!Debug.isDebugBuild)
+        {
+            gameObject.SetActive(false);
+        }
     }
 }

@@ -41,6 +41,7 @@ public class LevelGoalMonitor : MonoBehaviour
 
     protected void OnDestroy()
     {
+        GlobalState.EventService.RemoveEventHandler<GoalCreatedEvent>(GoalCreatedHandler);
         GlobalState.EventService.RemoveEventHandler<MovedToCanvasEvent>(AnimateGoal);
     }
 

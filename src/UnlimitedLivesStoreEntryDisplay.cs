@@ -26,7 +26,7 @@ public class UnlimitedLivesStoreEntryDisplay : MonoBehaviour
     {
         var time = new TimeSpan(count * TimeSpan.TicksPerSecond);
         var unformatedText = GlobalState.TranslationService.GetTranslationForKey(LOCALIZATION_STRING);
-        // Hours is only the hours component, so 90000 seconds (25 hours) shows "1".
-        countText.text = String.Format(unformatedText, time.Hours.ToString());
+        // Whole hours in all, so 90000 seconds (25 hours) shows "25".
+        countText.text = String.Format(unformatedText, ((int)time.TotalHours).ToString());
     }
 }

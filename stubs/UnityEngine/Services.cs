@@ -39,6 +39,8 @@ namespace UnityEngine
 
     public static partial class Debug
     {
+        // The host plays a release build.
+        public static bool isDebugBuild => false;
         public static void Log(object message) => Console.WriteLine(message);
         public static void Log(object message, Object context) => Console.WriteLine(message);
         public static void LogFormat(string format, params object[] args) => Console.WriteLine(string.Format(format, args));

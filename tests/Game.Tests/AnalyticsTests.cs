@@ -77,6 +77,8 @@ namespace Game.Tests
 			Assert.Equal(new object[] { run.EventKey, "goal_0", 0 }, new[] { progress["task_id"], progress["sub_event_id"], progress["score"] });
 			Assert.InRange((long)progress["tot_time"], 0L, Util.DateTimeUtil.GetUnixTime() - now);
 			Assert.Null(progress["rank"]);
+			// An item that no collection set holds has no time.
+			Assert.Null(Send(new TaskProgressEvent("no_item", TaskType.CollectionItem))["tot_time"]);
 		}
 
 		[Fact]

@@ -42,6 +42,12 @@ namespace Game.Tests
 			PlayerLoop.Step();
 
 			Assert.Equal(40, text.fontSize);
+
+			// Disabled, it no longer refits.
+			label.SetActive(false);
+			text.text = "Hello world";
+			PlayerLoop.Step();
+			Assert.Equal(40, text.fontSize);
 		}
 
 		[Fact]

@@ -131,6 +131,8 @@ namespace Game.Tests
 			var entry = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Store/UnlimitedLivesStoreEntry"));
 			entry.GetComponent<UnlimitedLivesStoreEntryDisplay>().Setup(7200);
 			Assert.Equal("2h", entry.GetComponentInChildren<Text>().text);
+			entry.GetComponent<UnlimitedLivesStoreEntryDisplay>().Setup(90000);
+			Assert.Equal("25h", entry.GetComponentInChildren<Text>().text);
 		}
 
 		[Fact]

@@ -44,9 +44,9 @@ namespace Analytics.Data
         {
             Service.CollectablesService collectables = GlobalState.Collectables;
             // An item event only names the item, so the owning set is found by searching all sets;
-            // FirstOrDefault yields null when no set holds the item.
+            // an item that no set holds has no time.
             Collectables.SetInfo set = collectables.Sets.FirstOrDefault(s => s.Items.Any(i => i.ID == gameEvent.TaskID));
-            return GetTotalTime(set.SurfacedAt);
+            return set != null ? GetTotalTime(set.SurfacedAt) : null;
         }
 
         protected override object GetLiveEventData(BaseTaskEvent gameEvent)
