@@ -105,8 +105,12 @@ namespace LiveEvents
             if (SideContent.OpenSideContentMap.InMap())
             {
                 // Side content is excluded above, so it is added back by hand in the side content
-                // map; it can be null.
-                liveEvents.Add(GetEventByType(QuestType.SideContent));
+                // map, when one is tracked.
+                var sideContent = GetEventByType(QuestType.SideContent);
+                if (sideContent != null)
+                {
+                    liveEvents.Add(sideContent);
+                }
             }
             foreach (var liveEvent in liveEvents)
             {

@@ -32,6 +32,11 @@ namespace SideContent
       GlobalState.EventService.AddEventHandler<MapProgressLostEvent>(Play);
     }
 
+    private void OnDestroy()
+    {
+      GlobalState.EventService.RemoveEventHandler<MapProgressLostEvent>(Play);
+    }
+
     private void Play()
     {
       // Input stays blocked until the delayed callback removes this blockade.

@@ -152,6 +152,27 @@ namespace Game.Tests
 			Shown.Close();
 			Shown.Close();
 			Assert.Equal("12/20", TextOf(bar, "Bubble/Offset/Text"));
+
+			// Moved on, the bubble keeps the same shift from its spot (half its width less the tail).
+			bar.transform.Find("Bubble").GetComponent<LiveEventProgressBubble>().Setup(16, 20, 0.8f);
+			Assert.Equal(-30f, bar.transform.Find("Bubble/Offset").localPosition.x);
+
+			// A threshold with no reward list is reported and still gets an icon.
+			var missing = Load<LiveEventReward>("LiveEvents/Thresholds/Reward");
+			missing.Setup(new ThresholdData { amount = 30 }, false);
+			Assert.Equal("trophy", missing.transform.Find("Icon").GetComponent<Image>().sprite.name);
+		}
+
+		[Fact]
+		public void ABarOpenedOnProgressNotYetShownKeepsInputBlockedUntilItsRewardIsQueued()
+		{
+			var run = Schedule("popBubbles", 5);
+			GoToMap();
+			Event(run).Progress = 6;
+			var unblocked = Record<Registry.BlockadeEvent.InputUnblocked>();
+			Load<LiveEventProgressBar>("LiveEvents/Progress/PopBubbles").Setup(Event(run));
+			Assert.True(PlayerLoop.RunUntil(() => unblocked.Count > 0, 60));
+			Assert.IsType<RewardPopup>(Shown);
 		}
 
 		[Fact]

@@ -161,9 +161,11 @@ namespace Game.Tests
 			PlayRound(LevelResult.Win, 3);
 			var saved = GlobalState.User.events.activeEvents[pop.EventKey];
 			Assert.Equal(3L, saved.offlineProgress);
+			// A round before the answer sends only its own count, not the 3 still on the way.
+			PlayRound(LevelResult.Win, 2);
 			PlayerLoop.Run(1);
 
-			Assert.Equal(43, Tracker.Events[pop.EventKey].Progress);
+			Assert.Equal(45, Tracker.Events[pop.EventKey].Progress);
 			Assert.Equal(0L, saved.offlineProgress);
 		}
 

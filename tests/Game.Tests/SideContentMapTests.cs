@@ -204,6 +204,12 @@ namespace Game.Tests
 			Assert.True(buttons[0].GetComponent<Button>().interactable);
 			Assert.False(buttons[0].transform.Find("Check").gameObject.activeSelf);
 			Assert.False(buttons[2].GetComponent<Button>().interactable);
+
+			// Once the poof is gone, a later loss blocks nothing.
+			Object.Destroy(Object.FindObjectOfType<SnoopyPoofController>().gameObject);
+			PlayerLoop.Run(1);
+			GlobalState.EventService.Dispatch(new MapProgressLostEvent());
+			Assert.False(GlobalState.Blockade.InputBlocked);
 		}
 
 		[Fact]

@@ -31,6 +31,8 @@ namespace LiveEvents.State
     private const string STARTED_AT_LEVEL = "startedAtLevel";
 
     private bool completed;
+    // Deltas sent to the global counter whose answer has not come back yet.
+    private long sending;
 
 		/// <summary>
 		/// Completion is one-way: setting true after it is already true, or setting false, does
@@ -87,9 +89,10 @@ namespace LiveEvents.State
 
         if (global)
         {
-          // Global events accumulate unsent deltas until the server confirms them.
+          // Global events accumulate unsent deltas until the server confirms them; deltas still
+          // awaiting an answer are not sent again.
           offlineProgress += (value - previous);
-          UpdateGlobalCounter(offlineProgress, GlobalCounterResponseCallback);
+          UpdateGlobalCounter(offlineProgress - sending, GlobalCounterResponseCallback);
         }
       }
 		}
@@ -160,17 +163,18 @@ namespace LiveEvents.State
       }
     }
 
-    private void GlobalCounterResponseCallback(string id)
+    private void GlobalCounterResponseCallback(long confirmed)
     {
-      // A confirmed send clears the pending delta so it is not counted twice.
-      if (!string.IsNullOrEmpty(id))
-        offlineProgress = 0;
+      // A confirmed send clears its own delta so it is not counted twice.
+      offlineProgress -= confirmed;
     }
 
-    private void UpdateGlobalCounter(long score, Action<string> callback = null)
+    private void UpdateGlobalCounter(long score, Action<long> callback = null)
     {
+      sending += score;
       UniversalCounterOp.Update(eventKey, score, (response) =>
       {
+        sending -= score;
         if (response.ok)
         {
           // The server's total replaces local progress. SetValue bypasses the setter so this write
@@ -179,7 +183,7 @@ namespace LiveEvents.State
           NotifyListenersCallback(null);
 
           if (callback != null)
-            callback(eventKey);
+            callback(score);
         }
       });
     }

@@ -97,5 +97,10 @@ namespace LiveEvents.UI
                 GlobalState.EventService.RemoveEventHandler<LiveEventCompleteEvent>(OnComplete);
             }
         }
+
+        private void OnDestroy()
+        {
+            GlobalState.EventService.RemoveEventHandler<LiveEventCompleteEvent>(OnComplete);
+        }
     }
 }

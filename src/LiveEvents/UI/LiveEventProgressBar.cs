@@ -63,6 +63,7 @@ namespace LiveEvents.UI
             {
                 progressBar.fillAmount = currentEvent.Progress / (float)currentEvent.Target * maxBarFill;
                 fillParticles.gameObject.SetActive(false);
+                IncrementBlockadeCount();
                 Collect(hideRewardPopup);
             }
         }
@@ -95,7 +96,7 @@ namespace LiveEvents.UI
                 yield return null;
             }
 
-            blockade.Add(this);
+            IncrementBlockadeCount();
 
             float time = 0;
             float maxFillAmount = (float)current / (float)target * maxBarFill;

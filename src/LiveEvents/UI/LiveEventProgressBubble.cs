@@ -51,9 +51,9 @@ namespace LiveEvents.UI
                 textContainer.localScale = Vector3.one;
                 offset -= bubbleTailOffset;
             }
-            // The offset is subtracted from the current position rather than set, so each move
-            // shifts from where it was.
-            offsetContainer.localPosition -= new Vector3(offset, 0f, 0f);
+            // The offset is set, not added to the last one, so each move shifts from the bubble's
+            // own spot.
+            offsetContainer.localPosition = new Vector3(-offset, offsetContainer.localPosition.y, offsetContainer.localPosition.z);
         }
 
         /// <summary>

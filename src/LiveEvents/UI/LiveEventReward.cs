@@ -30,9 +30,9 @@ namespace LiveEvents.UI
         public virtual void Setup(ThresholdData threshold, bool complete)
         {
             SetupText(threshold);
-            // One reward uses its own icon asset named with an "_icon" suffix; more uses the
-            // multiple reward icon.
-            SetupSprite(threshold.rewards.Length == 1 ? (threshold.rewards[0].reward + "_icon") : multipleRewardIcon);
+            // One reward uses its own icon asset named with an "_icon" suffix; more, or missing
+            // data (reported by SetupText), uses the multiple reward icon.
+            SetupSprite(threshold?.rewards?.Length == 1 ? (threshold.rewards[0].reward + "_icon") : multipleRewardIcon);
             if (complete)
             {
                 Collect();

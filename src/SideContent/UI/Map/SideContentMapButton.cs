@@ -57,7 +57,7 @@ namespace SideContent.UI.Map
 
       var eventService = GlobalState.EventService;
       eventService.AddEventHandler<SetMapProgressEvent>(OnSetEventProgress);
-      eventService.AddEventHandler<MapProgressLostEvent>(() => progressLost = true);
+      eventService.AddEventHandler<MapProgressLostEvent>(OnProgressLost);
     }
 
     protected override void OnDestroy()
@@ -66,6 +66,12 @@ namespace SideContent.UI.Map
 
       GlobalState.EventService
           .RemoveEventHandler<SetMapProgressEvent>(OnSetEventProgress);
+      GlobalState.EventService.RemoveEventHandler<MapProgressLostEvent>(OnProgressLost);
+    }
+
+    private void OnProgressLost()
+    {
+      progressLost = true;
     }
 
     private void OnSetEventProgress(SetMapProgressEvent gameEvent)

@@ -99,5 +99,9 @@ namespace LiveEvents.LevelUpChallenge.UI.Rewards
             }
         }
 
+        private void OnDestroy()
+        {
+            GlobalState.EventService.RemoveEventHandler<LiveEvents.Events.LiveEventCompleteEvent>(OnLiveEventComplete);
+        }
     }
 }
