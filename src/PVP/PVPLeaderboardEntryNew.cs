@@ -92,11 +92,10 @@ namespace PVP
             // ToDictionary throws if two icons share the same reward name.
             var rewardIconsDict = rewardIcons.ToDictionary(rewardIcon => rewardIcon.reward, rewardIcon => rewardIcon.icon);
 
-            // The indexer throws if no key exists for this position, so the caller's dictionary
-            // needs an entry for every row index, even a null one.
-            var rewardInfo = userRewards[currentPosition];
-            // A null entry means this position gets no reward, and the reward entry is left
-            // unfilled.
+            FinalRewardInfo rewardInfo;
+            userRewards.TryGetValue(currentPosition, out rewardInfo);
+            // A position with no entry, or a null one, gets no reward, and the reward entry is
+            // left unfilled.
             if (rewardInfo != null)
             {
                 var rewardEntryNew = gameObject.GetComponentInChildren<PVPRewardEntryNew>();

@@ -132,12 +132,14 @@ namespace PVP
         }
 
         /// <summary>
-        /// Removing the handler keeps a destroyed node from being called if the group is assigned
-        /// later.
+        /// Removing the handlers keeps a destroyed node from being called if the group is assigned
+        /// or a reward is claimed later.
         /// </summary>
         private void OnDestroy()
         {
             GlobalState.EventService.RemoveEventHandler<GroupAssignedEvent>(OnGroupAssigned);
+            GlobalState.EventService.RemoveEventHandler<ClaimedIntermediateRewardEvent>(PossiblyHideRewardIcon);
+            GlobalState.EventService.RemoveEventHandler<ClaimedFinalRewardEvent>(HideIcons);
         }
     }
 }

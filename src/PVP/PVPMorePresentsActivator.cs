@@ -45,18 +45,15 @@ namespace PVP
                 {
                     foreach (IntermediateReward reward in GlobalState.PVPService.Event.intermediateRewards)
                     {
-                        // Adds the reward score to the max level as a level count. Example: level
-                        // 58 plus score 5 reaching a new world triggers the events.
-                        if (MapUtil.WorldForLevel(maxProgress + (int)reward.score) > maxProgressWorld)
+                        // Adds the score still to go to the max level as a level count. Example:
+                        // level 58 with 5 to go reaching a new world triggers the events.
+                        if (MapUtil.WorldForLevel(maxProgress + (int)(reward.score - GlobalState.PVPService.User.Progress)) > maxProgressWorld)
                         {
                             // should show
                             eventsOnTrigger.Invoke();
                             
                             // should remove
-                            GlobalState.EventService.AddEventHandler<ClaimedFinalRewardEvent>(() =>
-                            {
-                                gameObject.SetActive(false);
-                            });
+                            GlobalState.EventService.AddEventHandler<ClaimedFinalRewardEvent>(Hide);
                             
                             // One trigger is enough, so the loop stops at the first qualifying
                             // reward.
@@ -68,9 +65,15 @@ namespace PVP
 
         }
         
+        private void Hide()
+        {
+            gameObject.SetActive(false);
+        }
+
         private void OnDestroy()
         {
             GlobalState.EventService.RemoveEventHandler<GroupAssignedEvent>(OnGroupAssigned);
+            GlobalState.EventService.RemoveEventHandler<ClaimedFinalRewardEvent>(Hide);
         }
     }
 }

@@ -207,6 +207,13 @@ namespace Game.Tests
 			Assert.Equal(180f, bob.Find("Arrow").eulerAngles.z, 1);
 			Assert.Equal(2, bob.Find("Rewards").childCount);
 			Assert.False(GlobalState.PopupService.Current.transform.Find("RewardsButton").gameObject.activeSelf);
+
+			// Ranks past the last rewarded one get a row with no reward.
+			Pvp.Event.finalRewards.RemoveAt(2);
+			GlobalState.PopupService.Current.Close();
+			new GameObject("Launcher").AddComponent<PVPPopupLauncher>().LaunchLeaderboard();
+			PlayerLoop.Run(1);
+			Assert.Equal(new[] { 1, 0 }, new[] { Content.GetChild(2), Content.GetChild(4) }.Select(row => row.Find("Rewards").childCount));
 		}
 
 		[Fact]
@@ -345,6 +352,14 @@ namespace Game.Tests
 			GlobalState.User.maxLevel = 12;
 			var none = Load<PVPCatchupActivator>("PVP/PVPCatchupHint");
 			EventOf(none, "eventsOnTrigger").AddListener(() => shown++);
+			PlayerLoop.Run(1);
+			Assert.Equal(2, shown);
+
+			// With the reward's score reached, it lies on the player's level, not in the next world.
+			LevelUp(2);
+			GlobalState.User.maxLevel = 19;
+			var passed = Load<PVPMorePresentsActivator>("PVP/PVPMorePresentsHint");
+			EventOf(passed, "eventsOnTrigger").AddListener(() => shown++);
 			PlayerLoop.Run(1);
 			Assert.Equal(2, shown);
 
