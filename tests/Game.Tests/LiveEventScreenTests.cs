@@ -92,13 +92,6 @@ namespace Game.Tests
 			GlobalState.EventService.Dispatch(new LiveEventContinueEvent());
 		}
 
-		private static List<T> Record<T>() where T : GameEvent
-		{
-			var seen = new List<T>();
-			GlobalState.EventService.Persistent.AddEventHandler<T>(seen.Add);
-			return seen;
-		}
-
 		[Fact]
 		public void BadgesCountDownPerRunningEventOpenItsPopupAndGoWhenItCompletes()
 		{

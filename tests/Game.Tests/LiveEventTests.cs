@@ -82,13 +82,6 @@ namespace Game.Tests
 			PlayerLoop.SendMessage(GlobalState.Instance.gameObject, "OnApplicationPause", true);
 		}
 
-		private static List<T> Record<T>() where T : GameEvent
-		{
-			var seen = new List<T>();
-			GlobalState.EventService.Persistent.AddEventHandler<T>(seen.Add);
-			return seen;
-		}
-
 		[Fact]
 		public void ScheduledRunsSurfaceOnASceneLoadWithTheSavedOnes()
 		{

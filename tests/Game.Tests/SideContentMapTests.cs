@@ -52,13 +52,6 @@ namespace Game.Tests
 			events.Dispatch(new Analytics.Events.RoundEndEvent(result, 0));
 		}
 
-		protected static List<T> Record<T>() where T : GameEvent
-		{
-			var seen = new List<T>();
-			GlobalState.EventService.Persistent.AddEventHandler<T>(seen.Add);
-			return seen;
-		}
-
 		protected static SideContentMapButton[] Buttons()
 		{
 			var map = GameObject.Find("SideContentMap(Clone)").transform;

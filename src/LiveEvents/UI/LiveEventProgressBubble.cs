@@ -26,7 +26,7 @@ namespace LiveEvents.UI
             progressText.text = GetFormattedProgress(currentProgress, threshold);
 
             Vector3 targetLocalPos = new Vector3(Mathf.Lerp(progressStartPosition.localPosition.x, progressEndPosition.localPosition.x, overallProgress), 0f, 0f);
-            // Same spot means the bubble is already placed; offsets applied again would pile up.
+            // Same spot means the bubble is already placed.
             if (targetLocalPos == transform.localPosition)
             {
                 return;
