@@ -185,11 +185,11 @@ namespace LiveEvents
             // progress.
             if (!Complete)
             {
-                var result = GlobalState.EventService;
-                result.Persistent.AddEventHandler<PreLevelLoadedEvent>(OnLevelLoaded);
-                result.Persistent.AddEventHandler<RoundEndEvent>(OnRoundEnd);
-                result.Persistent.AddEventHandler<FinishUserStateChangeEvent>(OnUserStateChange);
-                result.Persistent.AddEventHandler<LevelUpEvent>(OnLevelUp);
+                var eventService = GlobalState.EventService;
+                eventService.Persistent.AddEventHandler<PreLevelLoadedEvent>(OnLevelLoaded);
+                eventService.Persistent.AddEventHandler<RoundEndEvent>(OnRoundEnd);
+                eventService.Persistent.AddEventHandler<FinishUserStateChangeEvent>(OnUserStateChange);
+                eventService.Persistent.AddEventHandler<LevelUpEvent>(OnLevelUp);
             }
 
             if (!string.IsNullOrEmpty(definition.eventPrefab))
