@@ -38,13 +38,13 @@ namespace LiveEvents.UI
                         }
                     }
                 }
-                // Prefabs are cached only while building badges, so several events sharing an ID
-                // load their asset once; the cache is then dropped.
+                // Prefabs are cached by event key only while building badges; the cache is then
+                // dropped.
                 badgePrefabs.Clear();
             }
         }
 
-        private void SetupBadge(string eventID, LiveEvent activeEvent)
+        private void SetupBadge(string eventKey, LiveEvent activeEvent)
         {
             // While the side content map is open, only side content events get a badge.
             if (SideContent.OpenSideContentMap.InMap() && activeEvent.Definition.type != Questing.QuestType.SideContent)
@@ -54,26 +54,26 @@ namespace LiveEvents.UI
 
             if (!string.IsNullOrEmpty(activeEvent.Definition.badgePrefab))
             {
-                if (!badgePrefabs.ContainsKey(eventID))
+                if (!badgePrefabs.ContainsKey(eventKey))
                 {
                     string badge = activeEvent.Definition.badgePrefab;
-                    badgePrefabs[eventID] = GlobalState.AssetService.LoadAsset<GameObject>("LiveEvents/Badges/" + badge);
+                    badgePrefabs[eventKey] = GlobalState.AssetService.LoadAsset<GameObject>("LiveEvents/Badges/" + badge);
                 }
 
-                // Each event ID keeps one badge; a second call for the same ID overwrites the
+                // Each event key keeps one badge; a second call for the same key overwrites the
                 // entry without destroying the earlier instance.
-                badges[eventID] = Instantiate(badgePrefabs[eventID], contentContainer, false) as GameObject;
+                badges[eventKey] = Instantiate(badgePrefabs[eventKey], contentContainer, false) as GameObject;
 
-                LiveEventUITimer liveEventUITimer = badges[eventID].GetComponent<LiveEventUITimer>();
+                LiveEventUITimer liveEventUITimer = badges[eventKey].GetComponent<LiveEventUITimer>();
                 if (liveEventUITimer != null)
                 {
                     liveEventUITimer.Setup(activeEvent);
                 }
 
-                LiveEventPopupLauncher launcher = badges[eventID].GetComponent<LiveEventPopupLauncher>();
+                LiveEventPopupLauncher launcher = badges[eventKey].GetComponent<LiveEventPopupLauncher>();
                 if (launcher != null)
                 {
-                    launcher.Setup(eventID);
+                    launcher.Setup(eventKey);
                 }
             }
         }
