@@ -415,7 +415,7 @@ namespace PVP {
 		private void SetSocialPortrait(string socialID, Texture texture) {
 			if (texture != null) {
 				string id = SOCIAL_PREFIX + socialID;
-				Rect rect = new Rect(0f, 0f, (float)texture.width, (float)texture.height);
+				Rect rect = new Rect(0f, 0f, texture.width, texture.height);
 				this.portraits[id] = Sprite.Create((Texture2D)texture, rect, new Vector2(0.5f, 0.5f), 100.0f);
 			}
 		}
