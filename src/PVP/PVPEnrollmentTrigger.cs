@@ -25,8 +25,7 @@ namespace PVP {
 		}
 
 		private void ShowPopups() {
-			TaskStartedEvent taskStartedEvent = new TaskStartedEvent(string.Empty, TaskType.PVP);
-			GlobalState.EventService.Dispatch(taskStartedEvent);
+			GlobalState.EventService.Dispatch(new TaskStartedEvent(string.Empty, TaskType.PVP));
 			GlobalState.PVPService.NewlyEnrolled = false;
 
 			PopupHelper.EnqueueWithDelay(this.delay, new PopupConfig {

@@ -308,8 +308,7 @@ namespace PVP {
 				this.LogAPIError(error);
 				if (this.cachedPVPEventResponse != null) {
 					try {
-						var cachedDict = this.cachedPVPEventResponse;
-						var eventsDict = cachedDict["events"] as IDictionary<string, object>;
+						var eventsDict = this.cachedPVPEventResponse["events"] as IDictionary<string, object>;
 						if (eventsDict.Keys.Count > 0) {
 							this.OnGetEventsSuccess(this.cachedPVPEventResponse);
 						}
@@ -423,8 +422,7 @@ namespace PVP {
 		private void SendTaskUpdate() {
 			this.cachedPVPResponse = GS.Api.pvp.updateScore(this.EventID, data => {
 					this.Update(data);
-					TaskProgressEvent taskProgressEvent = new TaskProgressEvent(string.Empty, TaskType.PVP);
-					GlobalState.EventService.Dispatch(taskProgressEvent);
+					GlobalState.EventService.Dispatch(new TaskProgressEvent(string.Empty, TaskType.PVP));
 				}, this.UseCached);
 		}
 	}
