@@ -21,7 +21,7 @@ namespace Questing {
     [JsonProperty]
     public List<Dictionary<QuestRatingType, int>> difficulty;
     /// <summary>
-    /// Restriction names, presumably resolved to restriction classes by their attribute type.
+    /// Restriction keys, each naming a definition in the QuestRestrictionFactory asset.
     /// </summary>
     [JsonProperty]
     public List<string> restrictions;
