@@ -308,8 +308,7 @@ namespace PVP {
 				this.LogAPIError(error);
 				if (this.cachedPVPEventResponse != null) {
 					try {
-						var cachedDict = this.cachedPVPEventResponse;
-						var eventsDict = cachedDict["events"] as IDictionary<string, object>;
+						var eventsDict = this.cachedPVPEventResponse["events"] as IDictionary<string, object>;
 						if (eventsDict.Keys.Count > 0) {
 							this.OnGetEventsSuccess(this.cachedPVPEventResponse);
 						}
@@ -415,7 +414,7 @@ namespace PVP {
 		private void SetSocialPortrait(string socialID, Texture texture) {
 			if (texture != null) {
 				string id = SOCIAL_PREFIX + socialID;
-				Rect rect = new Rect(0f, 0f, (float)texture.width, (float)texture.height);
+				Rect rect = new Rect(0f, 0f, texture.width, texture.height);
 				this.portraits[id] = Sprite.Create((Texture2D)texture, rect, new Vector2(0.5f, 0.5f), 100.0f);
 			}
 		}
@@ -423,8 +422,7 @@ namespace PVP {
 		private void SendTaskUpdate() {
 			this.cachedPVPResponse = GS.Api.pvp.updateScore(this.EventID, data => {
 					this.Update(data);
-					TaskProgressEvent taskProgressEvent = new TaskProgressEvent(string.Empty, TaskType.PVP);
-					GlobalState.EventService.Dispatch(taskProgressEvent);
+					GlobalState.EventService.Dispatch(new TaskProgressEvent(string.Empty, TaskType.PVP));
 				}, this.UseCached);
 		}
 	}
