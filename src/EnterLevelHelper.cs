@@ -13,8 +13,8 @@ public static class EnterLevelHelper
     /// </summary>
     public static void GoToMaxLevel()
     {
-        // Turns the stored max level and type into ints before passing them on.
-        GoToLevel((int)GlobalState.User.maxLevel, (LevelType)(int)GlobalState.User.maxLevelType);
+        // Turns the stored max level (a long) into an int and its type into a LevelType.
+        GoToLevel((int)GlobalState.User.maxLevel, (LevelType)GlobalState.User.maxLevelType);
     }
 
     /// <summary>
@@ -25,7 +25,7 @@ public static class EnterLevelHelper
         int maxLevel = (int)GlobalState.User.maxLevel;
         // Builds the same asset name as the two-argument overload, but puts the popup at the front
         // of the queue.
-        GoToLevel(maxLevel, (LevelType)(int)GlobalState.User.maxLevelType, "Level_" + maxLevel, true);
+        GoToLevel(maxLevel, (LevelType)GlobalState.User.maxLevelType, "Level_" + maxLevel, true);
     }
 
     /// <summary>

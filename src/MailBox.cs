@@ -45,7 +45,7 @@ public class MailBox : MonoBehaviour
     {
         bool success = false;
         // The id must be in the local copy, or the lookup throws.
-        var message = this.messages[id] as Dictionary<string, object>;
+        var message = this.messages[id];
 
         var type = message["type"] as string;
         var senderID = message["fromId"] as string;
