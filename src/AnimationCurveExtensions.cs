@@ -6,7 +6,6 @@ public static class AnimationCurveExtensions {
   /// </summary>
   public static float EndTime(this AnimationCurve curve) {
     var keys = curve.keys;
-    var key = keys[keys.Length - 1];
-    return key.time;
+    return keys[keys.Length - 1].time;
   }
 }

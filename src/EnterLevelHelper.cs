@@ -36,9 +36,7 @@ public static class EnterLevelHelper
     /// <param name="levelType">Level type to determine what assets and scenes to use.</param>
     public static void GoToLevel(int levelNumber, LevelType levelType)
     {
-        var Levelasset = "Level_" + levelNumber;
-
-        GoToLevel(levelNumber, levelType, Levelasset);
+        GoToLevel(levelNumber, levelType, "Level_" + levelNumber);
     }
 
     /// <summary>

@@ -74,9 +74,7 @@ public class MailBox : MonoBehaviour
 
                         this.inbox.DeleteMessages(new List<string> { id }, null);
 
-                        var targetSocialId = senderID;
-                        var heartsGifted = quantity;
-                        GlobalState.EventService.Dispatch<GiftReceivedEvent>(new GiftReceivedEvent(id, targetSocialId, heartsGifted, null));
+                        GlobalState.EventService.Dispatch<GiftReceivedEvent>(new GiftReceivedEvent(id, senderID, quantity, null));
 
                     }
                     break;
