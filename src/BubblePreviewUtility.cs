@@ -30,9 +30,9 @@ public class BubblePreviewUtility
 
     public Sprite LookupSprite(GameObject target)
     {
-        Sprite texture = null;
+        Sprite sprite = null;
         // A null sprite is cached too, so an object without renderers is never inspected twice.
-        if (!spriteLookup.TryGetValue(target, out texture))
+        if (!spriteLookup.TryGetValue(target, out sprite))
         {
             if (setupStage)
             {
@@ -81,13 +81,13 @@ public class BubblePreviewUtility
 
                 // Pixels per unit tracks scaleFactor, keeping the sprite's world size independent
                 // of it.
-                texture = Sprite.Create(previewTexture, rect, pivot, 125f * scaleFactor, 1u);
+                sprite = Sprite.Create(previewTexture, rect, pivot, 125f * scaleFactor, 1u);
             }
 
-            spriteLookup.Add(target, texture);
+            spriteLookup.Add(target, sprite);
         }
 
-        return texture;
+        return sprite;
     }
 
     /// <summary>
