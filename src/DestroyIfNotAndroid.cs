@@ -1,4 +1,4 @@
 /// <summary>
-/// Destroys its game object on Awake; this code does so unconditionally.
+/// Has no Awake of its own, so unlike DestroyIfNotIOS it keeps its game object.
 /// </summary>
 public class DestroyIfNotAndroid : UnityEngine.MonoBehaviour {}

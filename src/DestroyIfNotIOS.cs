@@ -1,5 +1,5 @@
 /// <summary>
-/// Destroys its game object on Awake; this code does so unconditionally.
+/// Destroys its game object on Awake, on every platform.
 /// </summary>
 public class DestroyIfNotIOS : UnityEngine.MonoBehaviour {
   void Awake() {

@@ -1,7 +1,7 @@
 using UnityEngine;
  
 /// <summary>
-/// Only tags a field as flags; the code shown defines no behaviour for it.
+/// Only tags a field as flags; nothing in the game gives it behaviour.
 /// </summary>
 public class EnumFlagsAttribute : PropertyAttribute 
 {
