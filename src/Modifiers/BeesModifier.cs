@@ -27,7 +27,7 @@ namespace Modifiers
         {
             // data.data holds the asset path of the bees prefab to load.
             var beesModifierResource = GlobalState.AssetService.LoadAsset<GameObject>( data.data );
-            var instance = (GameObject) Instantiate( beesModifierResource );
+            var instance = Instantiate( beesModifierResource );
 
             instance.name = "Bees Modifier";
             

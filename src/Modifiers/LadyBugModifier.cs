@@ -42,7 +42,7 @@ namespace Modifiers
         private void CreateInstance( GameObject parent, BubbleData.ModifierData data )
         {
             var beesModifierResource = GlobalState.AssetService.LoadAsset<GameObject>( data.data );
-            var instance = (GameObject) Instantiate( beesModifierResource );
+            var instance = Instantiate( beesModifierResource );
 
             instance.name = "LadyBug Modifier";
 
