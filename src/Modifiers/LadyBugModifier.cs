@@ -41,8 +41,8 @@ namespace Modifiers
 
         private void CreateInstance( GameObject parent, BubbleData.ModifierData data )
         {
-            var beesModifierResource = GlobalState.AssetService.LoadAsset<GameObject>( data.data );
-            var instance = Instantiate( beesModifierResource );
+            var ladyBugModifierResource = GlobalState.AssetService.LoadAsset<GameObject>( data.data );
+            var instance = Instantiate( ladyBugModifierResource );
 
             instance.name = "LadyBug Modifier";
 
