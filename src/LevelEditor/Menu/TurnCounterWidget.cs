@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Model;
+using Modifiers;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -32,7 +33,7 @@ namespace LevelEditor.Menu
             var go = UnityEngine.Object.Instantiate(prefab);
             var input = go.GetComponentInChildren<InputField>();
             // The default "20" leaves the field as the prefab has it; only other values are shown.
-            if (modifierData.data != "20")
+            if (modifierData.data != TurnCounterModifier.MISSING_VALUE)
             {
                 input.text = modifierData.data;
             }
@@ -46,7 +47,7 @@ namespace LevelEditor.Menu
             int.TryParse(input, out value);
             // TryParse leaves value at 0 on failure, so empty, non-numeric or zero input stores
             // the default "20"; negative numbers are kept.
-            modifierData.data = (value == 0) ? "20" : value.ToString();
+            modifierData.data = (value == 0) ? TurnCounterModifier.MISSING_VALUE : value.ToString();
             bubbleViewText.text = modifierData.data;
         }
     }
