@@ -16,10 +16,10 @@ namespace UI.Popup
 
         protected override int GetLevelNumber()
         {
-            int tag = 10;
+            int levelOffset = 10;
             // The base side-content check adds its own 10 on top of this, so level 5 is compared
             // there as 25.
-            return Level.levelState.levelNumber + tag;
+            return Level.levelState.levelNumber + levelOffset;
         }
     }
 }
