@@ -43,10 +43,10 @@ namespace LevelEditor
 		{
 			if (obj != null && GetType() == obj.GetType())
 			{
-				var v2 = (GridPosition)obj;
+				var other = (GridPosition)obj;
 				// Quadrant is ignored, so two positions that differ only in quadrant compare
 				// equal.
-				if (X == v2.X && Y == v2.Y)
+				if (X == other.X && Y == other.Y)
 					return true;
 			}
 			return false;
