@@ -91,7 +91,7 @@ namespace UI.Popup
 		/// </summary>
 		protected List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition> GetConfigs()
 		{
-            List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition> configs = new List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition>() 
+            return new List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition>() 
             { 
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.preLevel,
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.outOfMoves,
@@ -100,7 +100,6 @@ namespace UI.Popup
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.preLevelSideContent,
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.outOfHeartsSideContent
             };
-            return configs;
         }
 
 		protected virtual void Start()
