@@ -107,20 +107,20 @@ namespace UI.Popup
 			// side content maps use their own configs
 			if (rewardType == AdRewardConfig.OutOfLives && SideContent.OpenSideContentMap.InMap())
 			{
-				config = configs()[5];
+				config = GetConfigs()[5];
 			}
 			else if (rewardType == AdRewardConfig.PreLevel && SideContent.OpenSideContentMap.InMap())
 			{
-				config = configs()[4];
+				config = GetConfigs()[4];
 			}
 			else if (rewardType == AdRewardConfig.OutOfMoves && SideContent.OpenSideContentMap.InMap())
 			{
-				config = configs()[3];
+				config = GetConfigs()[3];
 			}
 			else
 			{
 				// (int)rewardType must be 0, 1 or 2 to land on the regular configs.
-				config = configs()[(int)rewardType];
+				config = GetConfigs()[(int)rewardType];
 			}
 
 			placementName = config.PlacementName;
@@ -212,11 +212,6 @@ namespace UI.Popup
 		{
             // Every reward type writes this same Unix timestamp.
             GlobalState.User.advertisement.lastPreLevelAd = Util.DateTimeUtil.GetUnixTime();
-		}
-
-		private List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition> configs()
-		{
-			return GetConfigs();
 		}
 	}
 }
