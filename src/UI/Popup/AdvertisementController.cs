@@ -91,7 +91,7 @@ namespace UI.Popup
 		/// </summary>
 		protected List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition> GetConfigs()
 		{
-            List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition> configs = new List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition>() 
+            return new List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition>() 
             { 
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.preLevel,
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.outOfMoves,
@@ -100,7 +100,6 @@ namespace UI.Popup
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.preLevelSideContent,
                 Util.SingletonBehaviour<GlobalState>.Instance.Config.advertisements.outOfHeartsSideContent
             };
-            return configs;
         }
 
 		protected virtual void Start()
@@ -108,20 +107,20 @@ namespace UI.Popup
 			// side content maps use their own configs
 			if (rewardType == AdRewardConfig.OutOfLives && SideContent.OpenSideContentMap.InMap())
 			{
-				config = configs()[5];
+				config = GetConfigs()[5];
 			}
 			else if (rewardType == AdRewardConfig.PreLevel && SideContent.OpenSideContentMap.InMap())
 			{
-				config = configs()[4];
+				config = GetConfigs()[4];
 			}
 			else if (rewardType == AdRewardConfig.OutOfMoves && SideContent.OpenSideContentMap.InMap())
 			{
-				config = configs()[3];
+				config = GetConfigs()[3];
 			}
 			else
 			{
 				// (int)rewardType must be 0, 1 or 2 to land on the regular configs.
-				config = configs()[(int)rewardType];
+				config = GetConfigs()[(int)rewardType];
 			}
 
 			placementName = config.PlacementName;
@@ -213,11 +212,6 @@ namespace UI.Popup
 		{
             // Every reward type writes this same Unix timestamp.
             GlobalState.User.advertisement.lastPreLevelAd = Util.DateTimeUtil.GetUnixTime();
-		}
-
-		private List<GameConfig.AdvertisementConfig.AdvertisementConfigDefinition> configs()
-		{
-			return GetConfigs();
 		}
 	}
 }
