@@ -21,7 +21,7 @@ namespace FTUE.Rewards
                 // get no reward.
                 if (property.PropertyType == typeof(long))
                 {
-                    rewards[property.Name] = new BoosterTutorialReward(property.Name as string);
+                    rewards[property.Name] = new BoosterTutorialReward(property.Name);
                 }
             }
         }
