@@ -31,8 +31,7 @@ namespace Graph
             // neighbours.
             if (includeTouching)
             {
-                IEnumerable<GraphNode> combinedNeighbors = origin.Neighbors.Concat(origin.Touching);
-                return combinedNeighbors;
+                return origin.Neighbors.Concat(origin.Touching);
             }
             else
             {
