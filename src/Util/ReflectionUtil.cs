@@ -19,9 +19,8 @@ namespace Util
 
 			// The query is lazy, so each enumeration re-runs the filters over the loaded type
 			// array.
-			IEnumerable<Type> q1 = from t in types where baseType.IsAssignableFrom(t) select t;
-			IEnumerable<Type> q2 = from t in q1 where !t.IsAbstract && !t.IsInterface select t;
-			return q2;
+			IEnumerable<Type> derived = from t in types where baseType.IsAssignableFrom(t) select t;
+			return from t in derived where !t.IsAbstract && !t.IsInterface select t;
 		}
 	}
 }
