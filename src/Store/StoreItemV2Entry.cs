@@ -106,8 +106,7 @@ namespace Store
             }
 
             
-            var buttonGo = button;
-            var buttonComponent = buttonGo.GetComponent<Button>();
+            var buttonComponent = button.GetComponent<Button>();
             // The closure captures storeItem and sku, so the listener always buys the item this
             // entry was initialized with.
             buttonComponent.onClick.AddListener(() =>

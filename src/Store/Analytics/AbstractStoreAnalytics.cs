@@ -40,13 +40,12 @@ namespace Store.Analytics
                 purchaseTime = receipt.purchaseDate.UnixTime();
             }
             // Dereferences purchasedProduct.definition, so a null product throws here.
-            var productDetails = new Dictionary <string, object>
+            return new Dictionary <string, object>
             {
                 { "packageName", Application.bundleIdentifier },
                 { "productId", purchasedProduct.definition.id },
                 { "purchaseTime", purchaseTime }
             };
-            return productDetails;
         }
 
         protected void TrackMTXWithData(Dictionary<string, object> values, string sku)
@@ -63,9 +62,8 @@ namespace Store.Analytics
                 trackingData.ResponseCode = (string)values["response_code"];
                 trackingData.StoreTransactionId = (string)values["store_transaction_id"];
                 trackingData.MarketId = (string)values["market_id"];
-                var analytics = GS.Api.Analytics;
                 // The second argument is passed as null.
-                analytics.TrackMTX(trackingData, null);
+                GS.Api.Analytics.TrackMTX(trackingData, null);
             }
             catch (Exception exp)
             {

@@ -35,8 +35,7 @@ namespace Store.Details
 			}
             
 			// The second argument is "0" when the active scene is the map, otherwise "1".
-			StorekitProductDetails details = new StorekitProductDetails(GlobalState.User.maxLevel.ToString(), (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Scenes/Map" ? 0 : 1).ToString(), string.Empty, rewards);
-			return details;
+			return new StorekitProductDetails(GlobalState.User.maxLevel.ToString(), (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Scenes/Map" ? 0 : 1).ToString(), string.Empty, rewards);
 		}
 	}
 }
