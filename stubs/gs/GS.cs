@@ -1,4 +1,4 @@
-// Stand-in for the gs backend SDK and its server: in process, no network. Each area's calls are added as the game needs them.
+// Stand-in for the gs backend SDK and its server: in process, no network.
 using System.Collections;
 
 namespace gs
