@@ -2,38 +2,32 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Newtonsoft.Json;
 
 namespace UnityEngine
 {
     // Simulated time, advanced by PlayerLoop.Step (deltaTime = PlayerLoop.FrameTime * timeScale).
     public static partial class Time
     {
-        static float s_Time, s_Unscaled, s_Delta = 1f / 30f, s_UnscaledDelta = 1f / 30f, s_LevelLoad, s_TimeScale = 1f;
+        static float s_Time, s_Delta = 1f / 30f, s_LevelLoad, s_TimeScale = 1f;
         static int s_FrameCount;
 
         public static float deltaTime => s_Delta;
-        public static float unscaledDeltaTime => s_UnscaledDelta;
         public static float time => s_Time;
-        public static float unscaledTime => s_Unscaled;
         public static float timeSinceLevelLoad => s_Time - s_LevelLoad;
         public static int frameCount => s_FrameCount;
-        public static float realtimeSinceStartup => s_Unscaled; // simulated, so tests stay deterministic
         public static float timeScale { get => s_TimeScale; set => s_TimeScale = Math.Max(0f, value); }
 
         internal static void Advance(float frameTime)
         {
             s_FrameCount++;
-            s_UnscaledDelta = frameTime;
             s_Delta = frameTime * s_TimeScale;
-            s_Unscaled += frameTime;
             s_Time += s_Delta;
         }
         internal static void MarkLevelLoad() => s_LevelLoad = s_Time;
         internal static void ResetTime()
         {
-            s_Time = s_Unscaled = s_LevelLoad = 0f; s_FrameCount = 0; s_TimeScale = 1f;
-            s_Delta = s_UnscaledDelta = PlayerLoop.FrameTime;
+            s_Time = s_LevelLoad = 0f; s_FrameCount = 0; s_TimeScale = 1f;
+            s_Delta = PlayerLoop.FrameTime;
         }
     }
 
@@ -42,16 +36,11 @@ namespace UnityEngine
         // The host plays a release build.
         public static bool isDebugBuild => false;
         public static void Log(object message) => Console.WriteLine(message);
-        public static void Log(object message, Object context) => Console.WriteLine(message);
         public static void LogFormat(string format, params object[] args) => Console.WriteLine(string.Format(format, args));
         public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogWarningFormat(string format, params object[] args) => LogWarning(string.Format(format, args));
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception exception) => Console.WriteLine("Exception: " + exception);
-        public static void LogException(Exception exception, Object context) => LogException(exception);
         public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawLine(Vector3 start, Vector3 end) { }
     }
@@ -61,7 +50,6 @@ namespace UnityEngine
         static string s_Persistent, s_Streaming;
 
         public static bool isPlaying => true;
-        public static bool isEditor => false;
         public static string version { get; set; } = "1.0";
         public static string identifier { get; set; } = "com.example.game";
         [Obsolete("bundleIdentifier is deprecated. Use identifier instead")]
@@ -126,55 +114,5 @@ namespace UnityEngine
     {
         public static string deviceModel { get; set; } = "Stand-in device"; // settable so a host can play the device
         public static string operatingSystem => Environment.OSVersion.ToString();
-    }
-
-    // Kept in <persistentDataPath>/PlayerPrefs.json; written on every change and on Save().
-    public static partial class PlayerPrefs
-    {
-        sealed class Store
-        {
-            public Dictionary<string, int> ints = new Dictionary<string, int>();
-            public Dictionary<string, float> floats = new Dictionary<string, float>();
-            public Dictionary<string, string> strings = new Dictionary<string, string>();
-        }
-        static Store s_Store;
-        static string s_Path;
-        static readonly object s_Lock = new object();
-
-        static Store Data
-        {
-            get
-            {
-                var path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
-                if (s_Store == null || s_Path != path)
-                {
-                    s_Path = path;
-                    s_Store = null;
-                    try { if (File.Exists(path)) s_Store = JsonConvert.DeserializeObject<Store>(File.ReadAllText(path)); }
-                    catch (Exception e) { Debug.LogException(e); }
-                    s_Store ??= new Store();
-                }
-                return s_Store;
-            }
-        }
-
-        public static void SetInt(string key, int value) { lock (s_Lock) { var d = Data; d.floats.Remove(key); d.strings.Remove(key); d.ints[key] = value; Save(); } }
-        public static void SetFloat(string key, float value) { lock (s_Lock) { var d = Data; d.ints.Remove(key); d.strings.Remove(key); d.floats[key] = value; Save(); } }
-        public static void SetString(string key, string value) { lock (s_Lock) { var d = Data; d.ints.Remove(key); d.floats.Remove(key); d.strings[key] = value ?? ""; Save(); } }
-        public static int GetInt(string key, int defaultValue = 0) { lock (s_Lock) return Data.ints.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static float GetFloat(string key, float defaultValue = 0f) { lock (s_Lock) return Data.floats.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { lock (s_Lock) return Data.strings.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static bool HasKey(string key) { lock (s_Lock) { var d = Data; return d.ints.ContainsKey(key) || d.floats.ContainsKey(key) || d.strings.ContainsKey(key); } }
-        public static void DeleteKey(string key) { lock (s_Lock) { var d = Data; d.ints.Remove(key); d.floats.Remove(key); d.strings.Remove(key); Save(); } }
-        public static void DeleteAll() { lock (s_Lock) { var d = Data; d.ints.Clear(); d.floats.Clear(); d.strings.Clear(); Save(); } }
-        public static void Save()
-        {
-            lock (s_Lock)
-            {
-                var d = Data;
-                try { File.WriteAllText(s_Path, JsonConvert.SerializeObject(d, Formatting.Indented)); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
-        }
     }
 }
