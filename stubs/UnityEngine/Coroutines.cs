@@ -10,7 +10,6 @@ namespace UnityEngine
     public sealed partial class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
-        internal IEnumerator m_Routine;
         internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
         internal object m_Wait;          // what the routine is waiting on
         internal int m_WaitFrame;        // frame the wait started in (never resumes in the same frame)
@@ -27,42 +26,16 @@ namespace UnityEngine
 
     public sealed partial class WaitForEndOfFrame : YieldInstruction { }
 
-    // Unity's base of WaitUntil/WaitWhile: an IEnumerator that keeps the coroutine waiting while keepWaiting.
-    public abstract partial class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current => null;
-        public bool MoveNext() => keepWaiting;
-        public virtual void Reset() { }
-    }
-
-    public sealed partial class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitUntil(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => !m_Predicate();
-    }
-
-    public sealed partial class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public WaitWhile(Func<bool> predicate) { m_Predicate = predicate; }
-        public override bool keepWaiting => m_Predicate();
-    }
-
     public partial class AsyncOperation : YieldInstruction
     {
         internal bool m_IsDone;
-        internal float m_Progress;
         public bool isDone => m_IsDone;
-        public float progress => m_IsDone ? 1f : m_Progress;
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Complete()
         {
             if (m_IsDone) return;
-            m_IsDone = true; m_Progress = 1f;
+            m_IsDone = true;
             try { completed?.Invoke(this); } catch (Exception e) { Debug.LogException(e); }
         }
     }
@@ -80,7 +53,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + (owner != null ? owner.name : "") + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_Owner = owner, m_Routine = routine };
+            var co = new Coroutine { m_Owner = owner };
             co.m_Stack.Push(routine);
             Active.Add(co);
             Advance(co); // runs up to the first yield, as Unity does
@@ -88,10 +61,6 @@ namespace UnityEngine
         }
 
         internal static void Stop(Coroutine co) { if (co != null) Finish(co); }
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (var co in Active.ToArray()) if (co.m_Owner == (object)owner && co.m_Routine == routine) Finish(co);
-        }
         internal static void StopAll(MonoBehaviour owner)
         {
             if (Active.Count == 0) return;

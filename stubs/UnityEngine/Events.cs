@@ -45,16 +45,13 @@ namespace UnityEngine.Events
         [NonSerialized] internal List<Delegate> m_Listeners = new List<Delegate>();
         internal void InvokePersistent() { foreach (var c in m_PersistentCalls.ToArray()) c.Invoke(); }
         internal void Add(Delegate d) { if (d != null) (m_Listeners ??= new List<Delegate>()).Add(d); }
-        internal void Remove(Delegate d) { if (m_Listeners == null) return; int i = m_Listeners.LastIndexOf(d); if (i >= 0) m_Listeners.RemoveAt(i); }
         internal Delegate[] Snapshot() => m_Listeners == null ? Array.Empty<Delegate>() : m_Listeners.ToArray();
-        public void RemoveAllListeners() => m_Listeners?.Clear();
     }
 
     [Serializable]
     public partial class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => Add(call);
-        public void RemoveListener(UnityAction call) => Remove(call);
         public void Invoke() { InvokePersistent(); foreach (UnityAction d in Snapshot()) d(); }
     }
 
@@ -62,7 +59,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
-        public void RemoveListener(UnityAction<T0> call) => Remove(call);
         public void Invoke(T0 arg0) { InvokePersistent(); foreach (UnityAction<T0> d in Snapshot()) d(arg0); }
     }
 
@@ -70,7 +66,6 @@ namespace UnityEngine.Events
     public partial class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) => Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
         public void Invoke(T0 arg0, T1 arg1) { InvokePersistent(); foreach (UnityAction<T0, T1> d in Snapshot()) d(arg0, arg1); }
     }
 }

@@ -49,7 +49,7 @@ namespace UnityEngine.SceneManagement
             while (s_Pending.Count > 0)
             {
                 var p = s_Pending[0];
-                if (!p.Op.allowSceneActivation) { p.Op.m_Progress = 0.9f; return; }
+                if (!p.Op.allowSceneActivation) return;
                 s_Pending.RemoveAt(0);
                 Load(p.Name);
                 p.Op.Complete();
