@@ -8,12 +8,10 @@ namespace UnityEngine
 
     public partial struct AnimatorStateInfo
     {
-        internal string m_Name;
         internal int m_Hash;
         internal float m_NormalizedTime;
         public float normalizedTime => m_NormalizedTime;
         public int shortNameHash => m_Hash;
-        public bool IsName(string name) => name == m_Name || (m_Name != null && name == "Base Layer." + m_Name);
     }
 
     public partial class RuntimeAnimatorController : Object { }
@@ -31,7 +29,6 @@ namespace UnityEngine
             public List<(string trigger, string to)> Transitions = new List<(string, string)>();
         }
 
-        Dictionary<string, float> m_Floats = new Dictionary<string, float>();
         Dictionary<string, int> m_Ints = new Dictionary<string, int>();
         Dictionary<string, bool> m_Bools = new Dictionary<string, bool>();
         HashSet<string> m_Triggers = new HashSet<string>();
@@ -40,8 +37,6 @@ namespace UnityEngine
         State m_Current;
         float m_TimeInState;
 
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-
         public void SetTrigger(string name) => m_Triggers.Add(name);
         public void ResetTrigger(string name) => m_Triggers.Remove(name);
         public bool IsTriggerSet(string name) => m_Triggers.Contains(name); // stand-in only
@@ -49,8 +44,6 @@ namespace UnityEngine
         public bool GetBool(string name) => m_Bools.TryGetValue(name, out var v) && v;
         public void SetInteger(string name, int value) => m_Ints[name] = value;
         public int GetInteger(string name) => m_Ints.TryGetValue(name, out var v) ? v : 0;
-        public void SetFloat(string name, float value) => m_Floats[name] = value;
-        public float GetFloat(string name) => m_Floats.TryGetValue(name, out var v) ? v : 0f;
 
         // Stand-in only. The first state added is the default state, entered on the first update.
         public void AddState(string stateName, params StateMachineBehaviour[] behaviours)
@@ -75,18 +68,6 @@ namespace UnityEngine
         {
             if (!m_States.TryGetValue(stateName, out var s)) { Debug.LogWarning("Animator.Play: state '" + stateName + "' not found"); return; }
             Enter(s, normalizedTime);
-        }
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour
-        {
-            foreach (var s in m_States.Values) foreach (var b in s.Behaviours) if (b is T t) return t;
-            return null;
-        }
-        public T[] GetBehaviours<T>() where T : StateMachineBehaviour
-        {
-            var list = new List<T>();
-            foreach (var s in m_States.Values) foreach (var b in s.Behaviours) if (b is T t) list.Add(t);
-            return list.ToArray();
         }
 
         // Advances the state machine by hand (the PlayerLoop calls it each frame too).
@@ -125,7 +106,7 @@ namespace UnityEngine
             foreach (var b in s.Behaviours.ToArray()) Call(() => b.OnStateEnter(this, info, 0));
         }
 
-        AnimatorStateInfo Info() => new AnimatorStateInfo { m_Name = m_Current?.Name, m_Hash = m_Current?.Hash ?? 0, m_NormalizedTime = m_TimeInState };
+        AnimatorStateInfo Info() => new AnimatorStateInfo { m_Hash = m_Current?.Hash ?? 0, m_NormalizedTime = m_TimeInState };
 
         static void Call(Action a) { try { a(); } catch (Exception e) { Debug.LogException(e); } }
 
@@ -143,7 +124,6 @@ namespace UnityEngine
         internal override void OnClonedFrom(Component source, Cloning.Context ctx)
         {
             var src = (Animator)source;
-            m_Floats = new Dictionary<string, float>(src.m_Floats);
             m_Ints = new Dictionary<string, int>(src.m_Ints);
             m_Bools = new Dictionary<string, bool>(src.m_Bools);
             m_Triggers = new HashSet<string>(src.m_Triggers);
@@ -173,7 +153,6 @@ namespace UnityEngine
         public AnimationCurve() { m_Keys = new Keyframe[0]; }
         public AnimationCurve(params Keyframe[] keys) { m_Keys = keys ?? new Keyframe[0]; }
         public Keyframe[] keys { get => (Keyframe[])m_Keys.Clone(); set => m_Keys = value ?? new Keyframe[0]; }
-        public int length => m_Keys.Length;
 
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
