@@ -19,7 +19,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) => m_GameObject != null && m_GameObject.CompareTag(tag);
         public T GetComponent<T>() => m_GameObject != null ? m_GameObject.GetComponent<T>() : default;
-        public T[] GetComponents<T>() => m_GameObject != null ? m_GameObject.GetComponents<T>() : new T[0];
         public T GetComponentInChildren<T>(bool includeInactive = false) => m_GameObject != null ? m_GameObject.GetComponentInChildren<T>(includeInactive) : default;
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => m_GameObject != null ? m_GameObject.GetComponentsInChildren<T>(includeInactive) : new T[0];
         public T GetComponentInParent<T>() => m_GameObject != null ? m_GameObject.GetComponentInParent<T>() : default;

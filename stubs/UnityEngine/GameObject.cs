@@ -143,8 +143,5 @@ namespace UnityEngine
                 if (go.tag == tag && go.activeInHierarchy) return go;
             return null;
         }
-
-        // Calls the named method on every MonoBehaviour of this (active) object, like Unity's SendMessage.
-        public void SendMessage(string methodName, object value = null) => EngineCore.SendMessage(this, methodName, value);
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
     public partial class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes ?? new byte[0]; }
         public string text
@@ -27,7 +26,6 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(b, start, b.Length - start);
             }
         }
-        public byte[] bytes => (byte[])m_Bytes.Clone();
         public override string ToString() => text;
     }
 
@@ -59,10 +57,9 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100f;
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-            => new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
+            => new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit, name = texture != null ? texture.name : "" };
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit, uint extrude) => Create(texture, rect, pivot, pixelsPerUnit);
     }
 
@@ -106,7 +103,6 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
 
         public partial struct Particle
         {
@@ -134,14 +130,11 @@ namespace UnityEngine
     public partial class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }
-        public float volume { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
         public readonly List<AudioClip> Played = new List<AudioClip>(); // stand-in only
         public void Play() { isPlaying = clip != null; if (clip != null) Played.Add(clip); }
         public void PlayOneShot(AudioClip clip) { if (clip != null) Played.Add(clip); }
-        public void PlayOneShot(AudioClip clip, float volumeScale) => PlayOneShot(clip);
         public void Stop() => isPlaying = false;
     }
 
@@ -161,8 +154,5 @@ namespace UnityEngine
         internal AssetBundle m_Bundle;
         public AssetBundle assetBundle => m_Bundle;
     }
-    public partial class AssetBundleRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
+    public partial class AssetBundleRequest : AsyncOperation { }
 }

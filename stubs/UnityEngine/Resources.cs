@@ -65,7 +65,6 @@ namespace UnityEngine
         internal static void ClearCache() { lock (s_Cache) s_Cache.Clear(); }
 
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
-        public static Object Load(string path) => Load(path, typeof(Object));
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -82,8 +81,6 @@ namespace UnityEngine
             }
         }
 
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
         public static ResourceRequest LoadAsync(string path, Type type)
         {
             var req = new ResourceRequest();

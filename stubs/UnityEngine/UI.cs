@@ -87,9 +87,7 @@ namespace UnityEngine.UI
 
     public partial class ScrollRect : UIBehaviour
     {
-        [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
-        public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
     }
 
