@@ -34,15 +34,10 @@ namespace UnityEngine
     public sealed partial class CreateAssetMenuAttribute : Attribute
     {
         public string menuName { get; set; }
-        public string fileName { get; set; }
-        public int order { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
-    public abstract partial class PropertyAttribute : Attribute
-    {
-        public int order { get; set; }
-    }
+    public abstract partial class PropertyAttribute : Attribute { }
 }
 
 namespace UnityEngine.Serialization
