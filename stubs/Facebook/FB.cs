@@ -21,24 +21,22 @@ namespace Facebook.Unity
         IDictionary<string, object> ResultDictionary { get; }
     }
 
-    public interface ILoginResult : IResult { AccessToken AccessToken { get; } }
+    public interface ILoginResult : IResult { }
     public interface IGraphResult : IResult { Texture2D Texture { get; } }
-    public interface IAppRequestResult : IResult { string RequestID { get; } IEnumerable<string> To { get; } }
-    public interface IShareResult : IResult { string PostId { get; } }
+    public interface IAppRequestResult : IResult { }
+    public interface IShareResult : IResult { }
 
     public class AccessToken
     {
-        public AccessToken(string tokenString, string userId, IEnumerable<string> permissions)
+        public AccessToken(string tokenString, string userId)
         {
             TokenString = tokenString;
             UserId = userId;
-            Permissions = permissions;
         }
 
         public static AccessToken CurrentAccessToken { get; internal set; }
         public string TokenString { get; private set; }
         public string UserId { get; private set; }
-        public IEnumerable<string> Permissions { get; private set; }
     }
 
     // Stand-in only: a Facebook account. Friends are id -> name.
@@ -61,8 +59,7 @@ namespace Facebook.Unity
     // Stand-in only: an app request as sent.
     public class SentAppRequest
     {
-        public string Id, Message, ObjectId, Data, Title;
-        public OGActionType ActionType;
+        public string Id;
         public List<string> To;
     }
 
@@ -70,7 +67,6 @@ namespace Facebook.Unity
     {
         static int s_NextId;
 
-        public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn => AccessToken.CurrentAccessToken != null;
 
         // Stand-in only: the account that signs in on this device. Init makes a new one with no friends.
@@ -84,7 +80,6 @@ namespace Facebook.Unity
             AccessToken.CurrentAccessToken = null;
             Account = new FBAccount(NewId(), "Player");
             SentRequests = new List<SentAppRequest>();
-            IsInitialized = true;
             Later(() => onInitComplete?.Invoke());
         }
 
@@ -97,8 +92,7 @@ namespace Facebook.Unity
                 if (account.DeclinesLogin) result.Cancelled = true;
                 else
                 {
-                    AccessToken.CurrentAccessToken = new AccessToken(Guid.NewGuid().ToString("N"), account.Id, permissions?.ToList() ?? new List<string>());
-                    result.AccessToken = AccessToken.CurrentAccessToken;
+                    AccessToken.CurrentAccessToken = new AccessToken(Guid.NewGuid().ToString("N"), account.Id);
                     result.ResultDictionary["user_id"] = account.Id;
                 }
                 callback?.Invoke(result);
@@ -120,10 +114,8 @@ namespace Facebook.Unity
             if (!IsLoggedIn) result.Error = "Not logged in";
             else
             {
-                var sent = new SentAppRequest { Id = NewId(), Message = message, ActionType = actionType, ObjectId = objectId, To = to?.ToList() ?? new List<string>(), Data = data, Title = title };
+                var sent = new SentAppRequest { Id = NewId(), To = to?.ToList() ?? new List<string>() };
                 SentRequests.Add(sent);
-                result.RequestID = sent.Id;
-                result.To = sent.To;
                 result.ResultDictionary["request"] = sent.Id;
                 result.ResultDictionary["to"] = string.Join(",", sent.To);
             }
@@ -185,10 +177,7 @@ namespace Facebook.Unity
             public string Error { get; set; }
             public bool Cancelled { get; set; }
             public IDictionary<string, object> ResultDictionary { get; } = new Dictionary<string, object>();
-            public AccessToken AccessToken { get; set; }
             public Texture2D Texture { get; set; }
-            public string RequestID { get; set; }
-            public IEnumerable<string> To { get; set; }
         }
     }
 }
