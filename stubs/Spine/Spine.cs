@@ -13,9 +13,7 @@ namespace Spine
 
     public class TrackEntry
     {
-        public int TrackIndex { get; internal set; }
         public Animation Animation { get; internal set; }
-        public bool Loop { get; set; }
     }
 
     public class AnimationState
@@ -24,7 +22,7 @@ namespace Spine
 
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
-            var entry = new TrackEntry { TrackIndex = trackIndex, Animation = new Animation(animationName), Loop = loop };
+            var entry = new TrackEntry { Animation = new Animation(animationName) };
             m_Tracks[trackIndex] = entry;
             return entry;
         }
@@ -34,7 +32,6 @@ namespace Spine
 
     public class Skeleton
     {
-        public bool FlipX { get; set; }
         public bool FlipY { get; set; }
     }
 }
@@ -45,7 +42,6 @@ namespace Spine.Unity
     {
         public bool freeze;
         public Spine.AnimationState AnimationState { get; } = new Spine.AnimationState();
-        public Spine.Skeleton Skeleton { get; } = new Spine.Skeleton();
     }
 
     public class SkeletonAnimator : MonoBehaviour
