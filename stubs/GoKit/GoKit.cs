@@ -12,7 +12,6 @@ public abstract class AbstractGoTween
 
     public float duration { get; protected set; }
     public float totalElapsedTime { get; protected set; }
-    public bool isComplete { get; protected set; }
 
     public void setOnCompleteHandler(Action<AbstractGoTween> onComplete) => m_OnComplete = onComplete;
 
@@ -22,7 +21,6 @@ public abstract class AbstractGoTween
         totalElapsedTime = Math.Min(totalElapsedTime + deltaTime, duration);
         onUpdate(duration > 0f ? totalElapsedTime / duration : 1f);
         if (totalElapsedTime < duration) return false;
-        isComplete = true;
         m_OnComplete?.Invoke(this);
         return true;
     }
@@ -54,7 +52,6 @@ public class GoTween : AbstractGoTween
 
     public AnimationCurve easeCurve { get; set; }
     public GoEaseType easeType { get; set; }
-    public object target => m_Target;
 
     public GoTween(Transform target, float duration, GoTweenConfig config)
     {
