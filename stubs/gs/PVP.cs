@@ -1,6 +1,6 @@
 // Stand-in for the gs backend's PVP service (GS.Api.pvp) and its server, in process, no network.
 // The server keeps events, the players' groups, the scores it is sent and the rewards it granted; a run fills it with
-// PVPServer.AddEvent / AddRival / SetScore and tells it where the player's score comes from (PVPServer.PlayerScore).
+// PVPServer.AddEvent / AddRival and tells it where the player's score comes from (PVPServer.PlayerScore).
 // Replies come 0.1 s of game time later, as over a network; each call gives back the reply the client last had (null at first).
 using System;
 using System.Collections.Generic;
@@ -170,11 +170,6 @@ namespace gs
 		public static void AddRival(string eventID, string userID, string name, long score)
 		{
 			rivals[eventID].Add(new Member { id = userID, name = name, image = string.Empty, currentVal = score });
-		}
-
-		public static void SetScore(string eventID, string userID, long score)
-		{
-			rivals[eventID].First(rival => rival.id == userID).currentVal = score;
 		}
 
 		public static void Clear()
