@@ -81,8 +81,7 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(System.Type type)
         {
-            var so = (ScriptableObject)System.Activator.CreateInstance(type, true);
-            return so;
+            return (ScriptableObject)System.Activator.CreateInstance(type, true);
         }
     }
 }
