@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain .NET replacement so the game's scripts run; not the engine.
+// Stand-in for the Unity engine (UnityEngine.Events): plain .NET replacement so the game's scripts run; not the engine.
 using System;
 using System.Collections.Generic;
 using System.Reflection;

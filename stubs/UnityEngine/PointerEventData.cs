@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain .NET replacement so the game's scripts run; not the engine.
+// Stand-in for the Unity engine (UnityEngine.EventSystems): plain .NET replacement so the game's scripts run; not the engine.
 namespace UnityEngine.EventSystems
 {
     public partial class PointerEventData

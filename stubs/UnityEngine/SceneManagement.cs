@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain .NET replacement so the game's scripts run; not the engine.
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): plain .NET replacement so the game's scripts run; not the engine.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
