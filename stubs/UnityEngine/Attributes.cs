@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain .NET replacement so the game's scripts run; not the engine.
+// Stand-in for the Unity engine (UnityEngine, UnityEngine.Serialization, UnityEngine.Assertions): plain .NET replacement so the game's scripts run; not the engine.
 using System;
 
 namespace UnityEngine
@@ -34,15 +34,10 @@ namespace UnityEngine
     public sealed partial class CreateAssetMenuAttribute : Attribute
     {
         public string menuName { get; set; }
-        public string fileName { get; set; }
-        public int order { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
-    public abstract partial class PropertyAttribute : Attribute
-    {
-        public int order { get; set; }
-    }
+    public abstract partial class PropertyAttribute : Attribute { }
 }
 
 namespace UnityEngine.Serialization

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain .NET replacement so the game's scripts run; not the engine.
+// Stand-in for the Unity engine (UnityEngine.SceneManagement): plain .NET replacement so the game's scripts run; not the engine.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -49,7 +49,7 @@ namespace UnityEngine.SceneManagement
             while (s_Pending.Count > 0)
             {
                 var p = s_Pending[0];
-                if (!p.Op.allowSceneActivation) { p.Op.m_Progress = 0.9f; return; }
+                if (!p.Op.allowSceneActivation) return;
                 s_Pending.RemoveAt(0);
                 Load(p.Name);
                 p.Op.Complete();

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): plain .NET replacement so the game's scripts run; not the engine.
+// Stand-in for the Unity engine (UnityEngine.UI): plain .NET replacement so the game's scripts run; not the engine.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -87,9 +87,7 @@ namespace UnityEngine.UI
 
     public partial class ScrollRect : UIBehaviour
     {
-        [SerializeField] bool m_Horizontal = true;
         [SerializeField] bool m_Vertical = true;
-        public bool horizontal { get => m_Horizontal; set => m_Horizontal = value; }
         public bool vertical { get => m_Vertical; set => m_Vertical = value; }
     }
 
