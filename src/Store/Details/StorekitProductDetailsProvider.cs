@@ -35,7 +35,8 @@ namespace Store.Details
 			}
             
 			// The second argument is "0" when the active scene is the map, otherwise "1".
-			return new StorekitProductDetails(GlobalState.User.maxLevel.ToString(), (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Scenes/Map" ? 0 : 1).ToString(), string.Empty, rewards);
+			StorekitProductDetails details = new StorekitProductDetails(GlobalState.User.maxLevel.ToString(), (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "Scenes/Map" ? 0 : 1).ToString(), string.Empty, rewards);
+			return details;
 		}
 	}
 }
